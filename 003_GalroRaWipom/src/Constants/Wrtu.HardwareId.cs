@@ -1,0 +1,32 @@
+namespace GalroRa.Wipom.Constants
+{
+	/// <summary>
+	/// Unknown is -1 and lies outside the numbered models. Value 8 is skipped, so casting 8 gives
+	/// an undefined enum member.
+	/// </summary>
+	public enum HardwareId
+	{
+		Unknown = -1,
+		MCAM_M3 = 0,
+		CG9104_900MT = 1,
+		MCAM_CG = 2,
+		ModGate = 3,
+		ModGateLowPower = 4,
+		Metrio = 5,
+		Prometheus = 6,
+		MCAM_M7 = 7,
+		FX30 = 9,
+		nanoWIPOM_ATM = 10,
+		CloudgateMini = 11,
+		MCAM_M7_DIN = 12,
+		MCAM_PICO = 13,
+		CELIA = 14,
+		CloudGate3G = 15,
+		CloudGateMicro = 16,
+		CloudGateNano = 17,
+		CloudGateRev2 = 18,
+		CloudGateRev3 = 19,
+		CloudGateRev4 = 20,
+		CloudGateProbe = 21
+	}
+}

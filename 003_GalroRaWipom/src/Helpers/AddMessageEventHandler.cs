@@ -1,0 +1,7 @@
+namespace GalroRa.Wipom.Helpers
+{
+    /// <summary>
+    /// The delegate signature follows the standard sender plus event-args pattern.
+    /// </summary>
+    public delegate void AddMessageEventHandler(object sender, AddMessageEventArgs e);
+}
