@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace GalroRa.WinMLib.Loaders
@@ -15,7 +16,8 @@ namespace GalroRa.WinMLib.Loaders
         {
             get
             {
-                return 0;
+                // The image size is the sum of its chunk sizes; no chunks give 0.
+                return Chunks == null ? 0 : Chunks.Sum(c => c.Size);
             }
         }
 

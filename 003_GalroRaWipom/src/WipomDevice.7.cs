@@ -1,4 +1,3 @@
-using ModbusClient;
 using System;
 using System.Collections.Generic;
 using GalroRa.Wipom.Constants;

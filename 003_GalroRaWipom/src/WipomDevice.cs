@@ -351,11 +351,11 @@ namespace GalroRa.Wipom
         public static bool IsCompatibleDevices(HardwareId hwIdSrc, HardwareId hwIdTarget)
         {
             // Identical ids always match. The only other matches are between MCAM_CG and
-            // Undefined, in either direction, which treats an unknown id as an MCAM_CG.
+            // Unknown, in either direction, which treats an unknown id as an MCAM_CG.
             if (hwIdSrc == hwIdTarget)
                 return true;
-            if (hwIdSrc == HardwareId.MCAM_CG || hwIdSrc == HardwareId.Undefined)
-                if (hwIdTarget == HardwareId.MCAM_CG || hwIdTarget == HardwareId.Undefined)
+            if (hwIdSrc == HardwareId.MCAM_CG || hwIdSrc == HardwareId.Unknown)
+                if (hwIdTarget == HardwareId.MCAM_CG || hwIdTarget == HardwareId.Unknown)
                     return true;
             return false;
         }
@@ -436,6 +436,40 @@ namespace GalroRa.Wipom
             AddMessageEventArgs e = new AddMessageEventArgs(Message);
             if (AddMessage != null)
                 AddMessage(this, e);
+        }
+
+        public event EventHandler<CfgOpProgressEventArgs> ConfigOperationProgress;
+
+        /// <summary>
+        /// Fires the ConfigOperationProgress event
+        /// </summary>
+        protected virtual void OnConfigOperationProgress(CfgOpProgressEventArgs e)
+        {
+            if (ConfigOperationProgress != null)
+                ConfigOperationProgress(this, e);
+        }
+
+        /// <summary>
+        /// DO channels are 1-based (coil 1 = DOUT1); DI and AI channels are 0-based.
+        /// </summary>
+        public static int DOChannelToModbusAddr(int channel)
+        {
+            return ModbusMap.WRTU_MB_DO1 + (channel - Limits.HW_NANO_DO_FIRST_CHANNEL);
+        }
+
+        public static int ModbusAddrToDOChannel(int modbusAddr)
+        {
+            return Limits.HW_NANO_DO_FIRST_CHANNEL + (modbusAddr - ModbusMap.WRTU_MB_DO1);
+        }
+
+        public static int DIChannelToModbusAddr(int channel)
+        {
+            return ModbusMap.WRTU_MB_DIN1 + (channel - Limits.HW_NANO_DI_FIRST_CHANNEL);
+        }
+
+        public static int AIChannelToModbusAddr(int channel)
+        {
+            return ModbusMap.WRTU_MB_AIN1 + (channel - Limits.HW_NANO_AI_FIRST_CHANNEL);
         }
 
         /// <summary>

@@ -27,6 +27,9 @@ namespace GalroRa.Wipom.Constants
 		CloudGateRev2 = 18,
 		CloudGateRev3 = 19,
 		CloudGateRev4 = 20,
-		CloudGateProbe = 21
+		CloudGateProbe = 21,
+		// Named by DeviceInfo's packet-version rule only; its device value is not known, so it takes
+		// an unused number (8 is left free: it was WiPOMCompanion in HardwareIdOld).
+		CB_MIRABEX = 22
 	}
 }

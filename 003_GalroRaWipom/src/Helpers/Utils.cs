@@ -142,7 +142,7 @@ namespace GalroRa.Wipom.Helpers
         /// </summary>
         public static bool IsAlarmConditionAndTypeRelated(AlarmCondition ac, AlarmTypes at)
         {
-            if ((at == AlarmTypes.WRTU_ALARM_TYPE_DISABLED) && (ac == AlarmCondition.WRTU_ALARM_NONE))
+            if ((at == AlarmTypes.WRTU_ALARM_TYPE_NONE) && (ac == AlarmCondition.WRTU_ALARM_NONE))
                 return true;
 
             if ((at == AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE) && (ac == AlarmCondition.WRTU_ALARM_VALUE_CHANGED))

@@ -4,12 +4,12 @@ using System.Text;
 
 #region Namespaces
 
-using GalroRa.Calledor.Constants;
-using GalroRa.Calledor.Helpers;
+using GalroRa.Wipom.Constants;
+using GalroRa.Wipom.Helpers;
 
 #endregion
 
-namespace GalroRa.Calledor.Configuration
+namespace GalroRa.Wipom.Configuration
 {
     /// <summary>
     /// Value equality compares only FirstName and LastName, trimmed and case-insensitive, while

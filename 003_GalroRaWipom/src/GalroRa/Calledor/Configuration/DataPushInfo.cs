@@ -1,7 +1,7 @@
-using GalroRa.Calledor.Constants;
+using GalroRa.Wipom.Constants;
 using System;
 
-namespace GalroRa.Calledor.Configuration
+namespace GalroRa.Wipom.Configuration
 {
     public class DataPushInfo : ICloneable
     {
