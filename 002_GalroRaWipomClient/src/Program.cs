@@ -12,6 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using GalroRa.Wipom;
+using Constants = GalroRa.Wipom.Constants;
 using Microsoft.Win32;
 using GalroRa.WinMLib.Comparers;
 using GalroRa.WipomClient.Forms;
@@ -205,7 +206,7 @@ namespace GalroRa.WipomClient
                 {
                     List<string> _ports = new List<string>();
 
-                    foreach (ManagementObject queryObj in searcher.Get())
+                    foreach (var queryObj in PnPEntitySearch.Get(searcher))
                     {
                         if (queryObj["Caption"] != null)
                         {
@@ -296,29 +297,29 @@ namespace GalroRa.WipomClient
             String typeName = "UNKNOWN";
             switch (_HardwareId)
             {
-                case Constants.HardwareId.WRTU_CGLTE2:
+                case Constants.HardwareId.FX30:
                     typeName = "WiPOM Cloudgate";
                     break;
-                case Constants.HardwareId.WPMCOMP:
+                case Constants.HardwareId.Companion:
                     typeName = "WiPOM Companion";
                     break;
-                case Constants.HardwareId.WRTU_CG9101LTE:
+                case Constants.HardwareId.MCAM_CG:
                     // The branded name is used when present; otherwise the fixed fallback applies.
                     typeName = ResManager.GetString("CG9101nanoWiPOM") ?? "CG9101-nanoWiPOM";
                     break;
-                case Constants.HardwareId.nanoWiPOM:
+                case Constants.HardwareId.MCAM_M3:
                     typeName = ResManager.GetString("nanoWiPOM") ?? "nanoWiPOM";
                     break;
-                case Constants.HardwareId.PLC2H:
+                case Constants.HardwareId.ModGate:
                     typeName = ResManager.GetString("ModGate") ?? "ModGate";
                     break;
-                case Constants.HardwareId.PLC300LPWR:
+                case Constants.HardwareId.ModGateLowPower:
                     typeName = ResManager.GetString("ModGateLP") ?? "ModGate Low Power";
                     break;
-                case Constants.HardwareId.WPM_500_VZW:
+                case Constants.HardwareId.Metrio:
                     typeName = "METRIO";
                     break;
-                case Constants.HardwareId.WRTU_CGM7E20:
+                case Constants.HardwareId.MCAM_M7:
                     typeName = "nanoWiPOM M7";
                     break;
             }

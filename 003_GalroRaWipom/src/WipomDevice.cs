@@ -57,6 +57,11 @@ namespace GalroRa.Wipom
         }
 
         /// <summary>
+        /// The Modbus transport of the current connection (null before any Init call and after Disconnect)
+        /// </summary>
+        public IModbusClient ModbusClient => _ModbusClient;
+
+        /// <summary>
         /// Create a new WipomRTU object
         /// </summary>
         public WipomDevice()

@@ -166,7 +166,7 @@ namespace GalroRa.WipomClient.Forms
 
                     _DevCfg.AddTag(newTag);
                     // Each tag is synced by its Id right after it joins the configuration.
-                    _Gui.AutoSyncChanges(WrtuCfgSyncActions.TagAdded, newTag.Id);
+                    _Gui.AutoSyncChanges(WrtuCfgSyncActions.AddTag, newTag.Id);
                 }
                 // The tags list is refreshed once, after all copies are added.
                 _Gui.UpdateTagsList(-1);
@@ -199,7 +199,7 @@ namespace GalroRa.WipomClient.Forms
                     if (!string.IsNullOrEmpty(lvi.SubItems[3].Text) && (newTag.Type == TagTypeModbusTcp))
                         newTag.mbTcpRemotePort = Int32.Parse(lvi.SubItems[3].Text);
                     _DevCfg.AddTag(newTag);
-                    _Gui.AutoSyncChanges(WrtuCfgSyncActions.TagAdded, newTag.Id);
+                    _Gui.AutoSyncChanges(WrtuCfgSyncActions.AddTag, newTag.Id);
                     count++;
                 }
             }
@@ -252,7 +252,7 @@ namespace GalroRa.WipomClient.Forms
             this.tabSimpleDuplication = new System.Windows.Forms.TabPage();
             this.tabMultiDuplication = new System.Windows.Forms.TabPage();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this._ctrlDuplications = new GalroRa.WipomClient.Forms.UCMultiCopies();
+            this._ctrlDuplications = new GalroRa.WipomClient.UCMultiCopies();
             this.label3 = new System.Windows.Forms.Label();
             this._ctrlNewTagsList = new System.Windows.Forms.ListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
@@ -334,7 +334,7 @@ namespace GalroRa.WipomClient.Forms
             this._ctrlDuplications.Size = new System.Drawing.Size(873, 397);
             this._ctrlDuplications.SourceEntity = null;
             this._ctrlDuplications.TabIndex = 1;
-            this._ctrlDuplications.CopiesChange += new GalroRa.WipomClient.Forms.UCMultiCopies.CopiesChangeHandle(this._ctrlDuplications_CopiesChange);
+            this._ctrlDuplications.CopiesChange += new GalroRa.WipomClient.UCMultiCopies.CopiesChangeHandle(this._ctrlDuplications_CopiesChange);
             // 
             // label3
             // 

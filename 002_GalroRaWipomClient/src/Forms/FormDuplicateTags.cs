@@ -130,7 +130,7 @@ namespace GalroRa.WipomClient.Forms
             string ipAddr = null;
             foreach (var tag in _Tags)
                 {
-                if (tag.Type == (int)DeviceConfiguration.DeviceType.dtPortMBTCP)
+                if (tag.Type == (int)Wipom.Constants.TagType.WRTU_TAG_TYPE_MBTCP)
                     {
                     if (ipAddr == null)
                         ipAddr = tag.mbTcpRemoteAddr;
@@ -153,7 +153,7 @@ namespace GalroRa.WipomClient.Forms
             int port = -1;
             foreach (var tag in _Tags)
                 {
-                if (tag.Type == (int)DeviceConfiguration.DeviceType.dtPortMBTCP)
+                if (tag.Type == (int)Wipom.Constants.TagType.WRTU_TAG_TYPE_MBTCP)
                     {
                     if (port == -1)
                         port = tag.mbTcpRemotePort;

@@ -291,7 +291,7 @@ namespace GalroRa.WipomClient.Forms
         private HardwareId GetSelectedHardware()
         {
             if (_ctrlTargetBoard.SelectedIndex == 1)
-                return HardwareId.CELIA_E;
+                return HardwareId.CELIA;
 
             return HardwareId.FX30;
         }

@@ -6,11 +6,9 @@ using System.Management;
 using System.Reflection;
 using System.Windows.Forms;
 using OfficeOpenXml;
-using WinMLib;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
-using GalroRa.Wipom.Protocol;
 using GalroRa.WipomClient.Helpers;
 
 namespace GalroRa.WipomClient.Forms
@@ -31,7 +29,7 @@ namespace GalroRa.WipomClient.Forms
                 return;
             }
 
-            AutoSyncChanges(WrtuCfgSyncActions.Change_Tag, tagId);
+            AutoSyncChanges(WrtuCfgSyncActions.UpdateTag, tagId);
 
             // Saving a tag can leave a user expression whose register address no longer matches
             // any tag. This runs after the tag sync so the expression delete goes out second.
@@ -64,11 +62,11 @@ namespace GalroRa.WipomClient.Forms
         /// </summary>
         private void UpdatePollingStateForOtherTags(TagConfig tagConfig)
         {
-            if (tagConfig.Type != TagType.Modbus && tagConfig.Type != TagType.Discrete)
+            if (tagConfig.Type != (byte)TagType.WRTU_TAG_TYPE_MB && tagConfig.Type != (byte)TagType.Discrete)
                 return;
             int rtu = tagConfig.mbRtu;
             List<TagConfig> slaveTags =
-                _DevCfg.Tags.Where(o => o.mbRtu == rtu && (o.Type == TagType.Modbus || o.Type == TagType.Discrete)).
+                _DevCfg.Tags.Where(o => o.mbRtu == rtu && (o.Type == (byte)TagType.WRTU_TAG_TYPE_MB || o.Type == (byte)TagType.Discrete)).
                     ToList();
             if (slaveTags.Count <= 0)
                 return;
@@ -80,7 +78,7 @@ namespace GalroRa.WipomClient.Forms
             foreach (TagConfig tc in slaveTags)
             {
                 tc.IsScanEnabled = tagConfig.IsScanEnabled;
-                AutoSyncChanges(WrtuCfgSyncActions.Change_Tag, tc.Id);
+                AutoSyncChanges(WrtuCfgSyncActions.UpdateTag, tc.Id);
             }
             DeleteUnusedUserExpressions();
         }
@@ -99,7 +97,7 @@ namespace GalroRa.WipomClient.Forms
             FormTagInfo frm = new FormTagInfo(this, _DeviceClient, HardwareId, _DevCfg, tagId, true);
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.Add_Tag, frm.AddedTagId);
+                AutoSyncChanges(WrtuCfgSyncActions.AddTag, frm.AddedTagId);
                 UpdateTagsList();
                 SetMainFormTitle();
             }
@@ -149,15 +147,15 @@ namespace GalroRa.WipomClient.Forms
             // lose the message ids held in devTag.AlarmCfg.
             foreach(int tagId in ids)
             {
-                foreach (VMapItem vmapItem in _DevCfg.VMapItems.Where(x => x.SourceTag == tagId).ToList())
+                foreach (VMapItem vmapItem in _DevCfg.VMapItems.Where(x => x.TagId == tagId).ToList())
                 {
                     _DevCfg.RemoveVMapItem(vmapItem.Id);
-                    AutoSyncChanges(WrtuCfgSyncActions.Delete_VAlarms, vmapItem.Id);
+                    AutoSyncChanges(WrtuCfgSyncActions.DeleteVMapItem, vmapItem.Id);
                 }
-                foreach (BitMapItem bitMapItem in _DevCfg.BitMapItems.Where(x => x.SourceTag == tagId).ToList())
+                foreach (BitMapItem bitMapItem in _DevCfg.BitMapItems.Where(x => x.TagId == tagId).ToList())
                 {
                     _DevCfg.RemoveBitMapItem((int)bitMapItem.Id);
-                    AutoSyncChanges(WrtuCfgSyncActions.Delete_BitAlarms, (int)bitMapItem.Id);
+                    AutoSyncChanges(WrtuCfgSyncActions.DeleteBitMapItem, (int)bitMapItem.Id);
                 }
 
                 TagConfig devTag = _DevCfg.GetTagConfigByTagId(tagId);
@@ -165,16 +163,16 @@ namespace GalroRa.WipomClient.Forms
                 {
                     MessageInfo msg1 = _DevCfg.GetMessageByMsgId(kvp.Value);
                     _DevCfg.RemoveMessage(msg1);
-                    AutoSyncChanges(WrtuCfgSyncActions.Delete_Message, kvp.Value);
+                    AutoSyncChanges(WrtuCfgSyncActions.DeleteMessage, kvp.Value);
                 }
             }
 
-            // The tags are removed from the configuration in one call, then one Delete_Tag sync is
+            // The tags are removed from the configuration in one call, then one DeleteTag sync is
             // sent per id, after the dependant deletes above.
             _DevCfg.RemoveTags(ids);
             foreach (int id in ids)
             {                
-                AutoSyncChanges(WrtuCfgSyncActions.Delete_Tag, id);
+                AutoSyncChanges(WrtuCfgSyncActions.DeleteTag, id);
             }
             DeleteUnusedUserExpressions();
             UpdateTagsList();
@@ -216,11 +214,11 @@ namespace GalroRa.WipomClient.Forms
             _DevCfg.RemoveAllUserExpressions();
             _DevCfg.RemoveAllTags();
 
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_Messages);
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_VAlarms);
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_BitAlarms);
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_Custom_Expressions);
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_Tags);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllMessages);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllVMapItems);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllBitMapItems);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllUserExpressionItems);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllTags);
 
             UpdateTagsList();
             UpdateActionList(-1);
@@ -246,7 +244,7 @@ namespace GalroRa.WipomClient.Forms
             foreach (int id in ids)
             {
                 _DevCfg.RemoveUserExpression(id);
-                AutoSyncChanges(WrtuCfgSyncActions.Delete_Custom_Expression, id);
+                AutoSyncChanges(WrtuCfgSyncActions.DeleteUserExpressionItem, id);
             }
         }
 
@@ -457,7 +455,7 @@ namespace GalroRa.WipomClient.Forms
             FormContactInfo frm = new FormContactInfo(_DevCfg);
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.Add_Contact, frm.AddedContactId);
+                AutoSyncChanges(WrtuCfgSyncActions.AddContact, frm.AddedContactId);
             }
             UpdateContactsList();
             SetMainFormTitle();
@@ -470,7 +468,7 @@ namespace GalroRa.WipomClient.Forms
             FormContactInfo frm = new FormContactInfo(_DevCfg, id);
             if (frm.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.Change_Contact, id);
+                AutoSyncChanges(WrtuCfgSyncActions.UpdateContact, id);
             }
             UpdateContactsList();
             SetMainFormTitle();
@@ -515,7 +513,7 @@ namespace GalroRa.WipomClient.Forms
             _DevCfg.RemoveContacts(ids);
             foreach (int id in ids)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.Delete_Contact, id);
+                AutoSyncChanges(WrtuCfgSyncActions.DeleteContact, id);
             }
             UpdateContactsList();
             SetMainFormTitle();
@@ -553,7 +551,7 @@ namespace GalroRa.WipomClient.Forms
             }
 
             _DevCfg.RemoveAllContacts();
-            AutoSyncChanges(WrtuCfgSyncActions.Delete_All_Contacts);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllContacts);
             UpdateContactsList();
             SetMainFormTitle();
         }
@@ -603,7 +601,7 @@ namespace GalroRa.WipomClient.Forms
                 {
                     _DevCfg.AddContact(c);
                     if (_ClientState == ClientState.Online)
-                        AutoSyncChanges(WrtuCfgSyncActions.Add_Contact, c.Id);
+                        AutoSyncChanges(WrtuCfgSyncActions.AddContact, c.Id);
                 }
                 catch (Exception exp)
                 {

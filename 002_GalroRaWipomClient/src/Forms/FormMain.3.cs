@@ -9,8 +9,8 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using OfficeOpenXml;
 using WipomClient.Helpers;
-using static GalroRa.Wipom.Configuration;
-using static GalroRa.Wipom.Constants;
+using GalroRa.Wipom.Configuration;
+using GalroRa.Wipom.Constants;
 
 namespace GalroRa.WipomClient.Forms
 {
@@ -442,7 +442,7 @@ namespace GalroRa.WipomClient.Forms
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                if (dlg.ReadDataMethod == ReadLoggedDataMethod.All)
+                if (dlg.ReadDataMethod == ReadLoggedDataMethod.AllData)
                 {
                     _Records.Clear();
                     _ctrlDataRecords.Items.Clear();
@@ -735,7 +735,7 @@ namespace GalroRa.WipomClient.Forms
             // use async for CDMA connection to pause TCP Session timer
             // while records are being read
             //
-            if (_DeviceClient.ConnectionType == Wipom.Constants.ConnectionType.Cdma)
+            if (_DeviceClient.ConnectionType == Wipom.Constants.ConnectionType.ModbusTcp)
             {
                 // For CDMA the session timer is stopped for the whole blocking read so the TCP
                 // session is not ended partway through.
@@ -750,7 +750,7 @@ namespace GalroRa.WipomClient.Forms
             //
             // resume TCP Session timer
             //
-            if (_DeviceClient.ConnectionType == Wipom.Constants.ConnectionType.Cdma)
+            if (_DeviceClient.ConnectionType == Wipom.Constants.ConnectionType.ModbusTcp)
             {
                 _TcpSessionTimer.Start();
             }

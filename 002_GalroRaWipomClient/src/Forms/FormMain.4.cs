@@ -17,9 +17,7 @@ using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.ClientProtocol;
 using GalroRa.Wipom.Helpers;
-using GalroRa.Wipom.Device.Protocol;
 using GalroRa.WipomClient.Helpers;
-using GalroRa.WipomClient.Controls;
 using GalroRa.WinMLib;
 using static GalroRa.WipomClient.Helpers.ExportDataInfo;
 
@@ -104,16 +102,16 @@ namespace GalroRa.WipomClient.Forms
                         {
                             UpdateTitleTextOnReadLoggedDataDialog($"Re-connect device ...");
                             Program.Log.Message($"Re-connect device ...");
-                            // Serial (RTU) links go through ReconnectSerialPort, which takes the
-                            // board reset flag and delay. Every other transport uses the plain
-                            // Reconnect.
+                            // Serial (RTU) links go through Reconnect with the
+                            // board reset flag and delay. Every other transport reconnects without
+                            // them.
                             if ((_DeviceClient.ModbusClient is ModbusRtuClient) == true)
                             {
-                                _DeviceClient.ReconnectSerialPort(_ResetBoard, _ResetDelay);
+                                _DeviceClient.Reconnect(_ResetBoard, _ResetDelay);
                             }
                             else
                             {
-                                _DeviceClient.Reconnect();
+                                _DeviceClient.Reconnect(false, null);
                             }
                             UpdateTitleTextOnReadLoggedDataDialog($"Device connected.");
                             Program.Log.Message($"Device connected.");
@@ -158,7 +156,7 @@ namespace GalroRa.WipomClient.Forms
                             // Reconnect failures back off 60 s on TCP/IP and 5 s on any other
                             // connection type. lastReadTime is reset here so the countdown starts
                             // from this failure.
-                            if (_DeviceClient.ConnectionType == ConnectionType.TcpIp)
+                            if (_DeviceClient.ConnectionType == ConnectionType.ModbusTcp)
                             {
                                 Program.Log.Error("Couldn't re-connect to device. Wait 1 min and try again ...");
                                 UpdateErrorTextOnReadLoggedDataDialog("Couldn't re-connect to device. Wait 1 min and try again ...");
@@ -243,7 +241,7 @@ namespace GalroRa.WipomClient.Forms
                     // connection is reused and only the read is delayed.
                     if (_DeviceClient.Connected == false)
                     {
-                        if (_DeviceClient.ConnectionType == ConnectionType.TcpIp)
+                        if (_DeviceClient.ConnectionType == ConnectionType.ModbusTcp)
                         {
                             Program.Log.Error("Lost connection to device. Wait 1 min and try again ...");
                             UpdateErrorTextOnReadLoggedDataDialog("Lost connection to device. Wait 1 min and try again ...");
@@ -260,7 +258,7 @@ namespace GalroRa.WipomClient.Forms
                             waitBeforeReconnect = 5;
                         }
                     }
-                    else if (_DeviceClient.ConnectionType == ConnectionType.SerialPort)
+                    else if (_DeviceClient.ConnectionType == ConnectionType.ModbusRtu)
                     {
                         Program.Log.Error("Failed read data records from device. Retry after 5 second ...");
                         UpdateErrorTextOnReadLoggedDataDialog("Failed read data records from device. Retry after 5 second ...");
@@ -423,13 +421,13 @@ namespace GalroRa.WipomClient.Forms
             }
 
             // These locals persist across loop iterations. tagType is not reset per record, so if
-            // a tag's Type cast fails, the previous record's type (or LAST) is used.
+            // a tag's Type cast fails, the previous record's type (or UNKNOWN) is used.
             ListViewItem it;
             string rawValueText = "";
             string calcValueText = "";
             string tagName = "";
             TagConfig tag = null;
-            TagType tagType = TagType.LAST;
+            TagType tagType = TagType.WRTU_TAG_TYPE_UNKNOWN;
             bool bDeletedTag = false;
             string unitsText = "";
 
@@ -462,7 +460,7 @@ namespace GalroRa.WipomClient.Forms
                             {
                             }
 
-                            if (tagType == TagType.DI || tagType == TagType.SetPoint || tagType == TagType.ON_OFF || tagType == TagType.QuoVadisLED)
+                            if (tagType == TagType.WRTU_TAG_TYPE_DI || tagType == TagType.SetPoint || tagType == TagType.ON_OFF || tagType == TagType.QuoVadisLED)
                             {
                                 calcValueText = "";
                                 if (r.CalcValue == 0)
@@ -559,7 +557,7 @@ namespace GalroRa.WipomClient.Forms
                         _EventRecordNumber++;
 
                         break;
-                    case RecordTypes.Process:
+                    case RecordTypes.Data:
                         // unitsText is filled only for analog tags. Binary tags put their state
                         // label in the calculated-value column instead.
                         unitsText = "";
@@ -638,7 +636,7 @@ namespace GalroRa.WipomClient.Forms
                                 }
                             }
 
-                            else if (tagType == TagType.DI || tagType == TagType.SetPoint)
+                            else if (tagType == TagType.WRTU_TAG_TYPE_DI || tagType == TagType.SetPoint)
                             {
                                 rawValueText = "";
                                 calcValueText = "";
@@ -809,7 +807,7 @@ namespace GalroRa.WipomClient.Forms
                     s = string.Format("{0}", r.Id);
                     break;
                 case ExportFileColumns.EventId:
-                    if (r.Type == RecordTypes.Process || r.Type == RecordTypes.Alarm)
+                    if (r.Type == RecordTypes.Data || r.Type == RecordTypes.Alarm)
                     {
                         s = "";
                     }
@@ -825,7 +823,7 @@ namespace GalroRa.WipomClient.Forms
                     s = WipomDevice.GetRecordTypeText(r.Type);
                     break;
                 case ExportFileColumns.TagName:
-                    if (r.Type == RecordTypes.Process || r.Type == RecordTypes.Alarm)
+                    if (r.Type == RecordTypes.Data || r.Type == RecordTypes.Alarm)
                     {
                         string tagName = r.TagId.ToString();
 
@@ -840,7 +838,7 @@ namespace GalroRa.WipomClient.Forms
                     }
                     break;
                 case ExportFileColumns.Units:
-                    if (r.Type == RecordTypes.Process || r.Type == RecordTypes.Alarm)
+                    if (r.Type == RecordTypes.Data || r.Type == RecordTypes.Alarm)
                     {
                         s = "";
                         TagConfig tag = _DevCfg.GetTagConfigByTagId((int)r.TagId);
@@ -852,7 +850,7 @@ namespace GalroRa.WipomClient.Forms
                     }
                     break;
                 case ExportFileColumns.RawValue:
-                    if (r.Type == RecordTypes.Process || r.Type == RecordTypes.Alarm)
+                    if (r.Type == RecordTypes.Data || r.Type == RecordTypes.Alarm)
                     {
                         TagValueInfo tvi = new TagValueInfo()
                         {
@@ -867,7 +865,7 @@ namespace GalroRa.WipomClient.Forms
                     }
                     break;
                 case ExportFileColumns.CalculatedValue:
-                    if (r.Type == RecordTypes.Process || r.Type == RecordTypes.Alarm)
+                    if (r.Type == RecordTypes.Data || r.Type == RecordTypes.Alarm)
                     {
                         TagValueInfo tvi = new TagValueInfo()
                         {

@@ -1,5 +1,4 @@
 using GalroRa.Wipom;
-using GalroRa.Wipom.Adapters;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.ClientProtocol;
 using GalroRa.WipomClient.Helpers;
@@ -35,7 +34,7 @@ namespace GalroRa.WipomClient.Forms
             // column gets a header and no column is filtered out.
             if (!edi.UseSeparateSheets)
             {
-                AppendHeaderToExcelFileOneSheet(Sheets[0], edi, Constants.RecordTypes.Unknown);
+                AppendHeaderToExcelFileOneSheet(Sheets[0], edi, Constants.RecordTypes.None);
                 return;
             }
 
@@ -62,7 +61,7 @@ namespace GalroRa.WipomClient.Forms
             {
                 // Per-type filtering applies only on separate sheets. On a combined sheet
                 // (Unknown), every column appears for every record type.
-                if (rt != Constants.RecordTypes.Unknown)
+                if (rt != Constants.RecordTypes.None)
                 {
                     // Header is 'Data' only
                     if ((rt == Constants.RecordTypes.Data) &&
@@ -165,7 +164,7 @@ namespace GalroRa.WipomClient.Forms
         {
             if (!edi.UseSeparateSheets)
             {
-                AppendRecordsToExcelFileOneSheet(Sheets[0], _Records, edi, Constants.RecordTypes.Unknown, token);
+                AppendRecordsToExcelFileOneSheet(Sheets[0], _Records, edi, Constants.RecordTypes.None, token);
                 return;
             }
 
@@ -197,7 +196,7 @@ namespace GalroRa.WipomClient.Forms
 
                 // On a separate sheet, only records matching that sheet's type are written.
                 // Unknown accepts all types.
-                if ((Record.Type != rt) && (rt != Constants.RecordTypes.Unknown)) continue;
+                if ((Record.Type != rt) && (rt != Constants.RecordTypes.None)) continue;
 
                 // Data and alarm records are written only when their tag is in the current device
                 // configuration. Event records are written even without a matching tag.
@@ -210,7 +209,7 @@ namespace GalroRa.WipomClient.Forms
                     foreach (ExportFileColumns Column in edi.Columns)
                     {
                         // Skip column
-                        if (rt != Constants.RecordTypes.Unknown)
+                        if (rt != Constants.RecordTypes.None)
                         {
                             // Header is 'Data' only
                             if ((rt == Constants.RecordTypes.Data) &&
@@ -348,7 +347,7 @@ namespace GalroRa.WipomClient.Forms
         {
             if (!edi.UseSeparateSheets)
             {
-                SetColumnsAlignmentOneSheet(Sheets[0], edi, Constants.RecordTypes.Unknown);
+                SetColumnsAlignmentOneSheet(Sheets[0], edi, Constants.RecordTypes.None);
                 return;
             }
 
@@ -369,7 +368,7 @@ namespace GalroRa.WipomClient.Forms
             // that are not skipped.
             foreach (ExportFileColumns Column in edi.Columns)
             {
-                if (rt != Constants.RecordTypes.Unknown)
+                if (rt != Constants.RecordTypes.None)
                 {
                     // Header is 'Data' only
                     if ((rt == Constants.RecordTypes.Data) &&
@@ -780,7 +779,7 @@ namespace GalroRa.WipomClient.Forms
 
                     // The session timer is started only for TCP connections, measured from the UTC
                     // start time.
-                    if(_DeviceClient.ConnectionType == Constants.ConnectionType.TCP)
+                    if(_DeviceClient.ConnectionType == Constants.ConnectionType.ModbusTcp)
                     {
                         _SessionStartTime = DateTime.UtcNow;
                         _TcpSessionTimer.Start();

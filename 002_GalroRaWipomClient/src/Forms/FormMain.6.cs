@@ -10,7 +10,6 @@ using GalroRa.Wipom;
 using GalroRa.Wipom.Constants;  // Ńęëŕäűâŕĺě ăëîá. ďĺđĺěĺííűĺ č äđóăčĺ ęîíńňŕíňű. 
 using GalroRa.Wipom.Configuration; //Ęîíôčăóđŕöčč
 using GalroRa.Wipom.ClientProtocol; //Ďđîňîęîëű
-using GalroRa.Wipom.Terminal;
 using System.Threading;
 using System.Threading.Tasks;
 using IPAddressControlLib;
@@ -782,11 +781,13 @@ namespace GalroRa.WipomClient.Forms
           }
 
           // These actions are one-off device commands rather than configuration writes, so they go
-          // through UpdateConfig.
+          // through UpdateConfig; port settings go there too, for its reboot prompt.
           if ((task.SyncAction == WrtuCfgSyncActions.ChangeRtcAge)
               || (task.SyncAction == WrtuCfgSyncActions.ClearAlarmChannelStates)
               || (task.SyncAction == WrtuCfgSyncActions.StartLogger)
               || (task.SyncAction == WrtuCfgSyncActions.StopLogger)
+              || (task.SyncAction == WrtuCfgSyncActions.UpdateRS485Config)
+              || (task.SyncAction == WrtuCfgSyncActions.UpdateUart1Config)
              )
           {
             UpdateConfig(task.SyncAction);
@@ -899,7 +900,7 @@ namespace GalroRa.WipomClient.Forms
       {
         lock (Program.DeviceLock)
         {
-          _DeviceClient.WriteRegister(regAddr, newValue);
+          _DeviceClient.ModbusClient.WriteRegister(regAddr, newValue);
         }
 
         Program.Log.Message(string.Format("DAC was set to {0}", newValue));

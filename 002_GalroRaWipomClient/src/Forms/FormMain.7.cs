@@ -7,7 +7,6 @@ using System.IO;
 using System.Web;
 using System.Windows.Forms;
 using System.Xml.Schema;
-using ModbusClient;
 
 namespace GalroRa.WipomClient.Forms
 {
@@ -2796,6 +2795,8 @@ namespace GalroRa.WipomClient.Forms
             _ctrlDataRecords.TabIndex = 12;
             _ctrlDataRecords.UseCompatibleStateImageBehavior = false;
             _ctrlDataRecords.View = View.Details;
+            _ctrlDataRecords.VirtualMode = true;
+            _ctrlDataRecords.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(LogRecords_OnRetrieveVirtualItem);
             _ctrlDataRecords.ColumnClick += new ColumnClickEventHandler(DataRecords_OnColumnClick);
             _ctrlDataRecords.ColumnWidthChanged += new ColumnWidthChangedEventHandler(LogRecordsTables_OnColumnWidthChanged);
             // _tabAlarms
@@ -2817,6 +2818,8 @@ namespace GalroRa.WipomClient.Forms
             _ctrlAlarmRecords.TabIndex = 13;
             _ctrlAlarmRecords.UseCompatibleStateImageBehavior = false;
             _ctrlAlarmRecords.View = View.Details;
+            _ctrlAlarmRecords.VirtualMode = true;
+            _ctrlAlarmRecords.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(LogRecords_OnRetrieveVirtualItem);
             _ctrlAlarmRecords.ColumnClick += new ColumnClickEventHandler(AlarmRecords_OnColumnClick);
             _ctrlAlarmRecords.ColumnWidthChanged += new ColumnWidthChangedEventHandler(LogRecordsTables_OnColumnWidthChanged);
             // _tabEvents
@@ -2840,6 +2843,8 @@ namespace GalroRa.WipomClient.Forms
             _ctrlEventRecords.TabIndex = 13;
             _ctrlEventRecords.UseCompatibleStateImageBehavior = false;
             _ctrlEventRecords.View = View.Details;
+            _ctrlEventRecords.VirtualMode = true;
+            _ctrlEventRecords.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(LogRecords_OnRetrieveVirtualItem);
             _ctrlEventRecords.ColumnClick += new ColumnClickEventHandler(EventRecords_OnColumnClick);
             _ctrlEventRecords.ColumnWidthChanged += new ColumnWidthChangedEventHandler(LogRecordsTables_OnColumnWidthChanged);
             // _btnClearAllLoggedRecords

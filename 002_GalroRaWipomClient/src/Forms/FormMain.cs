@@ -5,15 +5,10 @@ using System.Threading;
 using System.Windows.Forms;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
-using GalroRa.Wipom.ModGate.Configuration;
-using GalroRa.WipomClient.Forms.Components;
 using GalroRa.WipomClient.Helpers;
 using Device = GalroRa.Wipom.Configuration.DeviceConfiguration;
 using GalroRa.Wipom.ClientProtocol;
 using GalroRa.Wipom.Constants;
-using GalroRa.Wipom.ModGate.Constants;
-using GalroRa.Wipom.WinClientProtocol;
-using GalroRa.WipomClient.Forms.TagsDialogs;
 using System.Security.Cryptography;
 
 

@@ -55,7 +55,7 @@ namespace GalroRa.WipomClient.Forms
                 switch (ConnectionType)
                 {
                     case ConnType.RTU: DeviceClient.InitWithPortName(ComPortName); break;
-                    case ConnType.TCP: DeviceClient.InitWithTCPAddr(_ctrlIPAddress.Text); break;
+                    case ConnType.TCP: IPAddress = _ctrlIPAddress.Text; DeviceClient.InitWithTCPAddr(IPAddress); break;
                 }
 
                 if (ConnectionType == ConnType.TCP)

@@ -86,7 +86,7 @@ namespace GalroRa.WipomClient.Forms
             // independent, and the last match wins.
             var resImg = (System.Drawing.Image)(Program.LocalResManager.GetObject("Board_Unknown"));
             var id = GetSelection();
-            if (id == HardwareId.Cloudgate)
+            if (id == HardwareId.FX30)
             {
                 resImg = (System.Drawing.Image)(Program.LocalResManager.GetObject("Board_Cloudgate"));
             }
@@ -94,11 +94,11 @@ namespace GalroRa.WipomClient.Forms
             {
                 resImg = (System.Drawing.Image)(Program.LocalResManager.GetObject("Board_Companion"));
             }
-            if (id == HardwareId.Cloudgate_NanoWiPOM)
+            if (id == HardwareId.MCAM_CG)
             {
                 resImg = (System.Drawing.Image)(Program.LocalResManager.GetObject("Board_Cloudgate_NanoWiPOM"));
             }
-            if (id == HardwareId.NanoWiPOM)
+            if (id == HardwareId.MCAM_M3)
             {
                 resImg = (System.Drawing.Image)(Program.LocalResManager.GetObject("Board_NanoWiPOM"));
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using GalroRa.WinMLib.Forms;
 using GalroRa.Modbus;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
@@ -81,7 +80,7 @@ namespace GalroRa.WipomClient.Forms
                 MessageBox.Show("Tag Type has wrong value. Set to default.", MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            if ((_TagCfg.Type == (byte)TagType.ModbusRS485) || (_TagCfg.Type == (byte)TagType.ModbusTCP))
+            if ((_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MB) || (_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MBTCP))
             {
                 this._ctrlMBRtu.Text = _TagCfg.mbRtu.ToString();
                 this._ctrlMBRegister.Text = _TagCfg.mbRegister.ToString();
@@ -119,8 +118,8 @@ namespace GalroRa.WipomClient.Forms
             // Modbus and SDI-12 tags have no address in the data source list, so the selection is
             // cleared. For other types, an address that is not in the list leaves the selection at
             // -1 and only warns.
-            if ((_TagCfg.Type == (byte)TagType.ModbusRS485) || (_TagCfg.Type == (byte)TagType.ModbusTCP) ||
-                (_TagCfg.Type == (byte)TagType.Sdi12))
+            if ((_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MB) || (_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MBTCP) ||
+                (_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_SDI12))
             {
                 this._ctrlDataSourceAddr.SelectedIndex = -1;
             }
@@ -202,7 +201,7 @@ namespace GalroRa.WipomClient.Forms
             // Modbus value types 2 and 3. Positions outside that range are skipped so they never
             // index past the bit map rows.
             int MaxValidValue = 16;
-            if (_TagCfg.Type == (byte)TagType.ModbusRS485 || _TagCfg.Type == (byte)TagType.ModbusTCP)
+            if (_TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MB || _TagCfg.Type == (byte)TagType.WRTU_TAG_TYPE_MBTCP)
             {
                 if (_TagCfg.mbValueType == 2 || _TagCfg.mbValueType == 3)
                 {
@@ -342,9 +341,9 @@ namespace GalroRa.WipomClient.Forms
                 switch (tagType)
                 {
                     // It's analog input or DAQ or holding register (all of these tags read a register as the data source)
-                    case TagType.AnalogInput:
-                    case TagType.Daq2543Adc:
-                    case TagType.HoldingRegister:
+                    case TagType.WRTU_TAG_TYPE_AI:
+                    case TagType.WRTU_TAG_TYPE_TLC2543:
+                    case TagType.WRTU_TAG_TYPE_REG:
                         UpdateCurrentCountsFromDeviceRegister(ModbusClient);
                         break;
                 }
@@ -456,30 +455,30 @@ namespace GalroRa.WipomClient.Forms
         {
             if (TypeText == "Limit")
             {
-                return AlarmTypes.Limit;
+                return AlarmTypes.WRTU_ALARM_TYPE_LIMIT;
             }
             if (TypeText == "Value Changed")
             {
-                return AlarmTypes.ValueChanged;
+                return AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE;
             }
             if (TypeText == "On Exact Value")
             {
-                return AlarmTypes.OnExactValue;
+                return AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE;
             }
-            return AlarmTypes.None;
+            return AlarmTypes.WRTU_ALARM_TYPE_NONE;
         }
 
         private EquationType GetEquationType(string TypeText)
         {
             if (TypeText == "Linear [A * X + B]")
             {
-                return EquationType.Linear;
+                return EquationType.WRTU_EQUATION_LINEAR;
             }
             if (TypeText == "Quadratic [A * ( X ^ B )]")
             {
                 return EquationType.Quadratic;
             }
-            return EquationType.Original;
+            return EquationType.WRTU_EQUATION_RAW;
         }
 
         private int GetIndexForMBRegisterType(byte MBRegisterType)
@@ -499,8 +498,8 @@ namespace GalroRa.WipomClient.Forms
             int index = 0;
             switch(et)
             {
-                case EquationType.Original: index = 0; break;
-                case EquationType.Linear: index = 1; break;
+                case EquationType.WRTU_EQUATION_RAW: index = 0; break;
+                case EquationType.WRTU_EQUATION_LINEAR: index = 1; break;
                 case EquationType.Quadratic: index = 2; break;
                 default: break;
             }
@@ -511,68 +510,68 @@ namespace GalroRa.WipomClient.Forms
         {
             if (TypeText == "SDI-12")
             {
-                return TagType.Sdi12;
+                return TagType.WRTU_TAG_TYPE_SDI12;
             }
             if (TypeText == "MaxBotix MB7389")
             {
-                return TagType.MaxBotixMB7389;
+                return TagType.WRTU_TAG_TYPE_MB7389;
             }
             if (TypeText == "OPTO-8-DC [DI]")
             {
-                return TagType.Opto8;
+                return TagType.WRTU_TAG_TYPE_DI_OPTO8DC;
             }
             if (TypeText == "OPTO-9 [DI]")
             {
-                return TagType.Opto9;
+                return TagType.WRTU_TAG_TYPE_DI_OPTO9;
             }
             if (TypeText == "Digital Input [DI]")
             {
-                return TagType.BinaryInput;
+                return TagType.WRTU_TAG_TYPE_DI;
             }
             if (TypeText == "Digital Output [DO]")
             {
-                return TagType.BinaryOutput;
+                return TagType.WRTU_TAG_TYPE_DO;
             }
             if (TypeText == "Analog Input [AI]")
             {
-                return TagType.AnalogInput;
+                return TagType.WRTU_TAG_TYPE_AI;
             }
             if (TypeText == "Holding Register [HR]")
             {
                 if (!IsUserDefined)
                 {
-                    return TagType.HoldingRegister;
+                    return TagType.WRTU_TAG_TYPE_REG;
                 }
                 else
                 {
-                    return TagType.UserExpression;
+                    return TagType.WRTU_TAG_TYPE_EXPR;
                 }
             }
             if (TypeText == "Frequency Counter [FC]")
             {
-                return TagType.FrequencyCounter;
+                return TagType.WRTU_TAG_TYPE_DI_FREQ;
             }
             if (TypeText == "Voltage RMS [VRMS]")
             {
-                return TagType.VoltageRms;
+                return TagType.WRTU_TAG_TYPE_AI_RMS;
             }
             if (TypeText == "Modbus RS485 [MB RTU]")
             {
-                return TagType.ModbusRS485;
+                return TagType.WRTU_TAG_TYPE_MB;
             }
             if (TypeText == "Modbus TCP [MB TCP]")
             {
-                return TagType.ModbusTCP;
+                return TagType.WRTU_TAG_TYPE_MBTCP;
             }
             if (TypeText == "DAQ2543 ADC [DAQ2543]")
             {
-                return TagType.Daq2543Adc;
+                return TagType.WRTU_TAG_TYPE_TLC2543;
             }
             if (TypeText == "Pulse Counter [PC]")
             {
-                return TagType.PulseCounter;
+                return TagType.WRTU_TAG_TYPE_DI_COUNTER;
             }
-            return TagType.Unknown;
+            return TagType.WRTU_TAG_TYPE_UNKNOWN;
         }
 
         /// <summary>
@@ -589,11 +588,11 @@ namespace GalroRa.WipomClient.Forms
             {
                 switch (tt)
                 {
-                    case TagType.HoldingRegister: index = 0; break;
-                    case TagType.UserExpression: index = 0; break;
-                    case TagType.ModbusRS485: index = 1; break;
-                    case TagType.ModbusTCP: index = 2; break;
-                    case TagType.AnalogInput: index = 3; break;
+                    case TagType.WRTU_TAG_TYPE_REG: index = 0; break;
+                    case TagType.WRTU_TAG_TYPE_EXPR: index = 0; break;
+                    case TagType.WRTU_TAG_TYPE_MB: index = 1; break;
+                    case TagType.WRTU_TAG_TYPE_MBTCP: index = 2; break;
+                    case TagType.WRTU_TAG_TYPE_AI: index = 3; break;
                     default: break;
                 }
             }
@@ -601,13 +600,13 @@ namespace GalroRa.WipomClient.Forms
             {
                 switch (tt)
                 {
-                    case TagType.BinaryInput: index = 0; break;
-                    case TagType.BinaryOutput: index = 1; break;
-                    case TagType.AnalogInput: index = 2; break;
-                    case TagType.HoldingRegister: index = 3; break;
-                    case TagType.UserExpression: index = 3; break;
-                    case TagType.ModbusRS485: index = 4; break;
-                    case TagType.Daq2543Adc: index = 5; break;
+                    case TagType.WRTU_TAG_TYPE_DI: index = 0; break;
+                    case TagType.WRTU_TAG_TYPE_DO: index = 1; break;
+                    case TagType.WRTU_TAG_TYPE_AI: index = 2; break;
+                    case TagType.WRTU_TAG_TYPE_REG: index = 3; break;
+                    case TagType.WRTU_TAG_TYPE_EXPR: index = 3; break;
+                    case TagType.WRTU_TAG_TYPE_MB: index = 4; break;
+                    case TagType.WRTU_TAG_TYPE_TLC2543: index = 5; break;
                     default: break;
                 }
             }
@@ -615,27 +614,27 @@ namespace GalroRa.WipomClient.Forms
             {
                 switch (tt)
                 {
-                    case TagType.BinaryInput: index = 0; break;
-                    case TagType.Opto8: index = 1; break;
-                    case TagType.Opto9: index = 2; break;
-                    case TagType.BinaryOutput: index = 3; break;
-                    case TagType.AnalogInput: index = 4; break;
-                    case TagType.HoldingRegister: index = 5; break;
-                    case TagType.UserExpression: index = 5; break;
-                    case TagType.FrequencyCounter: index = 6; break;
-                    case TagType.VoltageRms: index = 7; break;
-                    case TagType.ModbusRS485: index = 8; break;
-                    case TagType.Daq2543Adc: index = 9; break;
-                    case TagType.PulseCounter:
+                    case TagType.WRTU_TAG_TYPE_DI: index = 0; break;
+                    case TagType.WRTU_TAG_TYPE_DI_OPTO8DC: index = 1; break;
+                    case TagType.WRTU_TAG_TYPE_DI_OPTO9: index = 2; break;
+                    case TagType.WRTU_TAG_TYPE_DO: index = 3; break;
+                    case TagType.WRTU_TAG_TYPE_AI: index = 4; break;
+                    case TagType.WRTU_TAG_TYPE_REG: index = 5; break;
+                    case TagType.WRTU_TAG_TYPE_EXPR: index = 5; break;
+                    case TagType.WRTU_TAG_TYPE_DI_FREQ: index = 6; break;
+                    case TagType.WRTU_TAG_TYPE_AI_RMS: index = 7; break;
+                    case TagType.WRTU_TAG_TYPE_MB: index = 8; break;
+                    case TagType.WRTU_TAG_TYPE_TLC2543: index = 9; break;
+                    case TagType.WRTU_TAG_TYPE_DI_COUNTER:
                         // Items after Daq2543 move down by one unless the hardware is Unknown or
                         // Gem3Base, because the list holds the DAQ2543 entry only for those. This
                         // uses _HardwareId, not the hardwareId parameter.
                         index = ((_HardwareId == HardwareId.Unknown) || (_HardwareId == HardwareId.Gem3Base)) ? 10 : 9;
                         break;
-                    case TagType.MaxBotixMB7389:
+                    case TagType.WRTU_TAG_TYPE_MB7389:
                         index = ((_HardwareId == HardwareId.Unknown) || (_HardwareId == HardwareId.Gem3Base)) ? 11 : 10;
                         break;
-                    case TagType.Sdi12:
+                    case TagType.WRTU_TAG_TYPE_SDI12:
                         index = ((_HardwareId == HardwareId.Unknown) || (_HardwareId == HardwareId.Gem3Base)) ? 12 : 11;
                         break;
                 }
@@ -671,9 +670,9 @@ namespace GalroRa.WipomClient.Forms
             string text = "None";
             switch ((AlarmTypes)(byte)AlarmType)
             {
-                case AlarmTypes.Limit: text = "Limit"; break;
-                case AlarmTypes.ValueChanged: text = "Value Changed"; break;
-                case AlarmTypes.OnExactValue: text = "On Exact Value"; break;
+                case AlarmTypes.WRTU_ALARM_TYPE_LIMIT: text = "Limit"; break;
+                case AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE: text = "Value Changed"; break;
+                case AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE: text = "On Exact Value"; break;
                 default: break;
             }
             int index;
@@ -708,30 +707,30 @@ namespace GalroRa.WipomClient.Forms
             this._btnClearMessage.Enabled = false;
             this._btnSetContacts.Enabled = false;
 
-            if (at == AlarmTypes.ValueChanged)
+            if (at == AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE)
             {
                 this._ctrlAlarmConditionsList.Enabled = true;
-                AddAlarmTextToAlarmConditionsList(AlarmCondition.ValueChanged);
+                AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_VALUE_CHANGED);
             }
-            if (at == AlarmTypes.Limit)
+            if (at == AlarmTypes.WRTU_ALARM_TYPE_LIMIT)
             {
                 this._ctrlAlarmConditionsList.Enabled = true;
                 
                 if (this._ctrlLowLowEnabled.Checked)
-                    AddAlarmTextToAlarmConditionsList(AlarmCondition.LowLow);
+                    AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_LOLO);
                 if (this._ctrlLowEnabled.Checked)
-                    AddAlarmTextToAlarmConditionsList(AlarmCondition.Low);
+                    AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_LO);
                 if (this._ctrlNormalEnabled.Checked)
-                    AddAlarmTextToAlarmConditionsList(AlarmCondition.Normal);
+                    AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_NORMAL);
                 if (this._ctrlHighEnabled.Checked)
-                    AddAlarmTextToAlarmConditionsList(AlarmCondition.High);
+                    AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_HI);
                 if (this._ctrlHighHighEnabled.Checked)
-                    AddAlarmTextToAlarmConditionsList(AlarmCondition.HighHigh);
+                    AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_HIHI);
             }
-            if (at == AlarmTypes.OnExactValue)
+            if (at == AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE)
             {
                 this._ctrlAlarmConditionsList.Enabled = true;
-                AddAlarmTextToAlarmConditionsList(AlarmCondition.OnExactValue);
+                AddAlarmTextToAlarmConditionsList(AlarmCondition.WRTU_ALARM_EXACT_VALUE);
             }
 
             //Restore selection

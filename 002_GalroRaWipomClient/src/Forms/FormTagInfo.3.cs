@@ -8,10 +8,6 @@ using System.Windows.Forms;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Helpers;
 using GalroRa.Wipom.Constants;
-using GalroRa.WipomClient.GUI;
-using GalroRa.Wipom.Services;
-using GalroRa.Wipom.Protocol;
-using GalroRa.Wipom.Helpers.Modbus;
 using GalroRa.WipomClient.Helpers;
 using GalroRa.WipomClient.Forms.TagExtraOptions;
 
@@ -156,7 +152,7 @@ namespace GalroRa.WipomClient.Forms
 							return;
 						}
 					}
-					if (_TagCfg.AlarmCfg.Type == (int)AlarmTypes.Limits)
+					if (_TagCfg.AlarmCfg.Type == (int)AlarmTypes.WRTU_ALARM_TYPE_LIMIT)
 					{
 						if (!ValidationRules.LimitAlarmEnabled(_TagCfg.AlarmCfg, act.ActionAlarm))
 						{
@@ -172,7 +168,7 @@ namespace GalroRa.WipomClient.Forms
 				}
 			}
 
-			if (_Mode == WipomClient.Modes.Add)
+			if (_Mode == OperationMode.Add)
 			{
 				_DevCfg.AddTag(_TagCfg);
 				AddedTagId = _TagCfg.Id;
@@ -199,12 +195,12 @@ namespace GalroRa.WipomClient.Forms
 				if (id != 0)
 				{
 					_DevCfg.UpdateVMapItem(vmapItem);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.EditValueMapItem, vmapItem.Id);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.UpdateVMapItem, vmapItem.Id);
 				}
 				else
 				{
 					_DevCfg.AddVMapItem(vmapItem);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddValueMapItem, vmapItem.Id);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddVMapItem, vmapItem.Id);
 				}
 			}
 
@@ -242,12 +238,12 @@ namespace GalroRa.WipomClient.Forms
 					if (itm.Id != 0)
 					{
 						_DevCfg.UpdateBitMapItem(itm);
-						_Gui.AutoSyncChanges(WrtuCfgSyncActions.UpdateBitmapItem, itm.Id);
+						_Gui.AutoSyncChanges(WrtuCfgSyncActions.UpdateBitMapItem, itm.Id);
 					}
 					else
 					{
 						_DevCfg.AddBitMapItem(itm);
-						_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddBitmapItem, itm.Id);
+						_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddBitMapItem, itm.Id);
 					}
 					// Every id still on this list after the loop is a bitmap item that existed
 					// when the dialog opened and now has both texts empty. Those ids are deleted
@@ -261,7 +257,7 @@ namespace GalroRa.WipomClient.Forms
 			//And sync changes with device
 			foreach (short id in _InitialBMapItemIdList)
 			{
-				_Gui.AutoSyncChanges(WrtuCfgSyncActions.DeleteBitmapItem, id);
+				_Gui.AutoSyncChanges(WrtuCfgSyncActions.DeleteBitMapItem, id);
 			}
 
 			//bitmap alarm flags
@@ -284,12 +280,12 @@ namespace GalroRa.WipomClient.Forms
 				if (_DevCfg.GetUserExpressionByAddr(_Expression.RegAddress) == null)
 				{
 					_DevCfg.AddUserExpression(_Expression);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddUserExpressionTag, _Expression.RegAddress);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddUserExpressionItem, _Expression.RegAddress);
 				}
 				else
 				{
 					_DevCfg.UpdateUserExpression(_Expression);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.EditUserExpressionTag, _Expression.RegAddress);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.UpdateUserExpressionItem, _Expression.RegAddress);
 				}
 			}
 
@@ -298,25 +294,25 @@ namespace GalroRa.WipomClient.Forms
 			// for each type therefore matches the control in the panel.
 			GalroRa.Wipom.Constants.TagType tagType = GetTagType(_ctrlTagType.Text, false);
 
-			if (tagType == GalroRa.Wipom.Constants.TagType.ModbusTCP)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				TagExtraOptions.MBTcp ctrl = _ctrlExtraOptions.Controls[0] as TagExtraOptions.MBTcp;
 				_TagCfg.mbTcpRemoteAddr = ctrl.MBTcpRemoteAddr;
 				_TagCfg.mbTcpRemotePort = ctrl.MBTcpRemotePort;
 				_TagCfg.AverageMethod = ctrl.AverageMethod;
 			}
-			if (tagType == GalroRa.Wipom.Constants.TagType.AnalogInput || tagType == TagType.ModbusRTU)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_AI || tagType == TagType.WRTU_TAG_TYPE_MB)
 			{
 				TagExtraOptions.AI ctrl = _ctrlExtraOptions.Controls[0] as TagExtraOptions.AI;
 				_TagCfg.AverageMethod = ctrl.AverageMethod;
 			}
-			if (tagType == TagType.DigitalInput)
+			if (tagType == TagType.WRTU_TAG_TYPE_DI)
 			{
 				TagExtraOptions.DI ctrl = _ctrlExtraOptions.Controls[0] as TagExtraOptions.DI;
 				_TagCfg.IsResetOnLog = ctrl.IsResetOnLogEnabled;
 			}
 
-			if (tagType == GalroRa.Wipom.Constants.TagType.SDI12)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_SDI12)
 			{
 				TagExtraOptions.SDI12 ctrl = _ctrlExtraOptions.Controls[0] as TagExtraOptions.SDI12;
 
@@ -405,7 +401,7 @@ namespace GalroRa.WipomClient.Forms
 			_ctrlBitMapAlarmPanel.Visible = false;
 			_ctrlValueChangedPanel.Visible = false;
 
-			if (alarmType == AlarmTypes.Limits)
+			if (alarmType == AlarmTypes.WRTU_ALARM_TYPE_LIMIT)
 			{
 				_ctrlLimitAlarmPanel.Visible = true;
 				_ctrlLowLow.Enabled = _ctrlLowLowEnabled.Checked;
@@ -413,14 +409,14 @@ namespace GalroRa.WipomClient.Forms
 				_ctrlHigh.Enabled = _ctrlHighEnabled.Checked;
 				_ctrlHighHigh.Enabled = _ctrlHighHighEnabled.Checked;
 			}
-			if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.ExactValue)
+			if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE)
 			{
 				_ctrlExactAlarmValuesPanel.Visible = true;
 			}
 			// The bitmap alarm list is shown only when bitmaps are enabled. It is rebuilt from the
 			// bitmap rows that have at least one text, and each row's check state comes from the
 			// stored BitMapAlarms bits.
-			if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.BitMap && _ctrlEnableBitMap.Checked)
+			if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE && _ctrlEnableBitMap.Checked)
 			{
 				_ctrlAlarmTimeout.Enabled = false;
 				_ctrlBitMapAlarmPanel.Visible = true;
@@ -440,7 +436,7 @@ namespace GalroRa.WipomClient.Forms
 					}
 				}
 			}
-			else if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.BitMap)
+			else if (alarmType == GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE)
 			{
 				_ctrlValueChangedPanel.Visible = true;
 			}
@@ -495,7 +491,7 @@ namespace GalroRa.WipomClient.Forms
 
 			_ctrlExtraOptions.Visible = false;
 
-			if (tagType == GalroRa.Wipom.Constants.TagType.SDI12)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_SDI12)
 			{
 				// The SDI12 control receives the tag config itself, and Accept_OnClick reads the
 				// values back through ctrl.TagInfo.
@@ -508,7 +504,7 @@ namespace GalroRa.WipomClient.Forms
 				_ctrlExtraOptions.Controls.Add(ctrl);
 				_ctrlExtraOptions.Visible = true;
 			}
-			if (tagType == GalroRa.Wipom.Constants.TagType.ModbusTCP)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				TagExtraOptions.MBTcp ctrl = new TagExtraOptions.MBTcp()
 				{
@@ -521,7 +517,7 @@ namespace GalroRa.WipomClient.Forms
 				_ctrlExtraOptions.Controls.Add(ctrl);
 				_ctrlExtraOptions.Visible = true;
 			}
-			if (tagType == GalroRa.Wipom.Constants.TagType.AnalogInput || tagType == GalroRa.Wipom.Constants.TagType.ModbusRTU)
+			if (tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_AI || tagType == GalroRa.Wipom.Constants.TagType.WRTU_TAG_TYPE_MB)
 			{
 				TagExtraOptions.AI ctrl = new TagExtraOptions.AI()
 				{
@@ -531,7 +527,7 @@ namespace GalroRa.WipomClient.Forms
 				_ctrlExtraOptions.Controls.Add(ctrl);
 				_ctrlExtraOptions.Visible = true;
 			}
-			if (tagType == TagType.DigitalInput)
+			if (tagType == TagType.WRTU_TAG_TYPE_DI)
 			{
 				TagExtraOptions.DI ctrl = new TagExtraOptions.DI()
 				{
@@ -556,7 +552,7 @@ namespace GalroRa.WipomClient.Forms
 			// Value maps are offered for digital outputs, scale and analog inputs, and for Modbus
 			// tags using register types 2, 3, 6 or 7. For every other type the option is unchecked
 			// and disabled, so a value map can never be saved for it.
-			if (tagType == TagType.DigitalOutput || (tagType == TagType.ModbusRTU && mbRT == 3) || (tagType == TagType.ModbusRTU && mbRT == 2) || (tagType == TagType.ModbusRTU && mbRT == 7) || (tagType == TagType.ModbusRTU && mbRT == 6) || (tagType == TagType.ModbusTCP && mbRT == 3) || (tagType == TagType.ModbusTCP && mbRT == 2) || (tagType == TagType.ModbusTCP && mbRT == 7) || (tagType == TagType.ModbusTCP && mbRT == 6) || tagType == TagType.Scale || tagType == TagType.AnalogInput)
+			if (tagType == TagType.WRTU_TAG_TYPE_DO || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 3) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 2) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 7) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 6) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 3) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 2) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 7) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 6) || tagType == TagType.Scale || tagType == TagType.WRTU_TAG_TYPE_AI)
 			{
 				_ctrlEnableVMap.Enabled = true;
 				_ctrlValueMapList.Enabled = _ctrlEnableVMap.Checked;
@@ -583,7 +579,7 @@ namespace GalroRa.WipomClient.Forms
 			// Bitmaps are allowed only for digital outputs and for Modbus register types 2, 3, 6
 			// and 7. This is a narrower set than the one for value maps, because Scale and
 			// AnalogInput are excluded.
-			if (tagType == TagType.DigitalOutput || (tagType == TagType.ModbusRTU && mbRT == 3) || (tagType == TagType.ModbusRTU && mbRT == 2) || (tagType == TagType.ModbusRTU && mbRT == 7) || (tagType == TagType.ModbusRTU && mbRT == 6) || (tagType == TagType.ModbusTCP && mbRT == 3) || (tagType == TagType.ModbusTCP && mbRT == 2) || (tagType == TagType.ModbusTCP && mbRT == 7) || (tagType == TagType.ModbusTCP && mbRT == 6))
+			if (tagType == TagType.WRTU_TAG_TYPE_DO || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 3) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 2) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 7) || (tagType == TagType.WRTU_TAG_TYPE_MB && mbRT == 6) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 3) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 2) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 7) || (tagType == TagType.WRTU_TAG_TYPE_MBTCP && mbRT == 6))
 			{
 				_ctrlEnableBitMap.Enabled = true;
 				_ctrlBitMapList.Enabled = _ctrlEnableBitMap.Checked;
@@ -600,7 +596,7 @@ namespace GalroRa.WipomClient.Forms
 			GalroRa.Wipom.Constants.TagType tagType = GetTagType(_ctrlTagType.Text, false);
 
 			//update fields controls
-			if (tagType == TagType.ModbusRTU || tagType == TagType.ModbusTCP)
+			if (tagType == TagType.WRTU_TAG_TYPE_MB || tagType == TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				_ctrlMBRegister.Enabled = true;
 				_ctrlMBRtu.Enabled = true;
@@ -645,13 +641,13 @@ namespace GalroRa.WipomClient.Forms
 
 				//scaling only applies to ...
 				if (tagType == TagType.OilMonitor || tagType == TagType.OilMonitorQop ||
-					tagType == TagType.QualityMonitor || tagType == TagType.DigitalInput ||
-					tagType == TagType.ADC || tagType == TagType.AnalogInput || tagType == TagType.DigitalOutput || tagType == TagType.Scale)
+					tagType == TagType.QualityMonitor || tagType == TagType.WRTU_TAG_TYPE_DI ||
+					tagType == TagType.WRTU_TAG_TYPE_TLC2543 || tagType == TagType.WRTU_TAG_TYPE_AI || tagType == TagType.WRTU_TAG_TYPE_DO || tagType == TagType.Scale)
 				{
 					boolRet = true;
 				}
 
-				if (tagType == TagType.ModbusRTU || tagType == TagType.ModbusTCP)
+				if (tagType == TagType.WRTU_TAG_TYPE_MB || tagType == TagType.WRTU_TAG_TYPE_MBTCP)
 				{
 					byte mbRegisterType = GetMBRegisterType(_ctrlMBRegisterType.SelectedIndex);
 
@@ -670,10 +666,10 @@ namespace GalroRa.WipomClient.Forms
 			GalroRa.Wipom.Constants.TagType tagType = GetTagType(_ctrlTagType.Text, false);
 
 			if (tagType == TagType.OilMonitor || tagType == TagType.OilMonitorQop ||
-				tagType == TagType.QualityMonitor || tagType == TagType.DigitalInput ||
-				tagType == TagType.ADC || tagType == TagType.AnalogInput || tagType == TagType.FlowMeter ||
-				tagType == TagType.DigitalOutput || tagType == TagType.Scale || tagType == TagType.CoriolisMassFlow ||
-				tagType == TagType.SDI12)
+				tagType == TagType.QualityMonitor || tagType == TagType.WRTU_TAG_TYPE_DI ||
+				tagType == TagType.WRTU_TAG_TYPE_TLC2543 || tagType == TagType.WRTU_TAG_TYPE_AI || tagType == TagType.FlowMeter ||
+				tagType == TagType.WRTU_TAG_TYPE_DO || tagType == TagType.Scale || tagType == TagType.CoriolisMassFlow ||
+				tagType == TagType.WRTU_TAG_TYPE_SDI12)
 			{
 				_ctrlEquationType.Enabled = true;
 				_ctrlValueA.Enabled = true;
@@ -684,7 +680,7 @@ namespace GalroRa.WipomClient.Forms
 			// For Modbus types with an unsupported register type, the calculation controls are
 			// disabled but keep their values. Other types without calculation support are reset to
 			// equation index 0 with both coefficients at 0.
-			if (tagType == TagType.ModbusRTU || tagType == TagType.ModbusTCP)
+			if (tagType == TagType.WRTU_TAG_TYPE_MB || tagType == TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				byte mbRegisterType = GetMBRegisterType(_ctrlMBRegisterType.SelectedIndex);
 

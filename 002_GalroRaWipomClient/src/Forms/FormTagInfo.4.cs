@@ -16,7 +16,6 @@ using GalroRa.Wipom;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Configuration;
 using GalroRa.WipomClient.Forms;
-using GalroRa.WipomDevice;
 using GalroRa.WipomClient.Forms.TagExtraOptions;
 
 
@@ -43,12 +42,12 @@ namespace GalroRa.WipomClient.Forms
 			TagType tagType = GetTagType(_ctrlTagType.Text, false);
 			byte regType = GetMBRegisterType(_ctrlMBRegisterType.SelectedIndex);
 
-			bool isModbus = (tagType == TagType.MB_register || tagType == TagType.MBTcp_register);
+			bool isModbus = (tagType == TagType.WRTU_TAG_TYPE_MB || tagType == TagType.WRTU_TAG_TYPE_MBTCP);
 
 			// Binary sources (digital inputs, outputs, LEDs and Modbus register type 1) use the
 			// two boxes as closed and opened state labels, not as units.
-			if (tagType == TagType.Input ||
-				tagType == TagType.Output ||
+			if (tagType == TagType.WRTU_TAG_TYPE_DI ||
+				tagType == TagType.WRTU_TAG_TYPE_DO ||
 				tagType == TagType.Led ||
 				(isModbus && regType == 1))
 			{
@@ -63,7 +62,7 @@ namespace GalroRa.WipomClient.Forms
 				return;
 			}
 
-			if (tagType == TagType.Formula)
+			if (tagType == TagType.WRTU_TAG_TYPE_REG)
 			{
 				this._ctrlTagUnits1.Visible = true;
 				this._ctrlUnitsLabel1.Visible = true;
@@ -89,7 +88,7 @@ namespace GalroRa.WipomClient.Forms
 
 					// A new tag starts with no expression and a bad-state colour so the user sees
 					// that one must be set. In edit mode the loaded text is left untouched.
-					if (_Mode == FormMode.Add)
+					if (_Mode == OperationMode.Add)
 					{
 						_ctrlTagUnits2.Text = "No expression";
 						_ctrlTagUnits2.BackColor = Config.BadStateBackColor;
@@ -127,20 +126,20 @@ namespace GalroRa.WipomClient.Forms
 			// These types take their source from Modbus or extra-option fields, so the address
 			// list stays empty and disabled; IsTagAddressSelected allows a null selection for
 			// them.
-			if (type == TagType.SDI12 ||
-			   type == TagType.MB_register ||
-			   type == TagType.MBTcp_register)
+			if (type == TagType.WRTU_TAG_TYPE_SDI12 ||
+			   type == TagType.WRTU_TAG_TYPE_MB ||
+			   type == TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				_ctrlDataSourceAddr.Enabled = false;
 				return;
 			}
 
-			Dictionary<int, string> registers = WipomDevice.GetRegistersSet(_HardwareId, type);
+			Dictionary<int, string> registers = WipomDevice.GetRegistersSet(_HardwareId, _DeviceClient?.FirmwareVersionNumber ?? int.MaxValue, type);
 			foreach (int regId in registers.Keys)
 			{
 				// Skip expression slots already used by another expression. The tag's own address
 				// stays listed so an edited tag can keep its slot.
-				if (type == TagType.Formula	&& regId >= 45000 && regId <= 45199
+				if (type == TagType.WRTU_TAG_TYPE_REG	&& regId >= 45000 && regId <= 45199
 					&& regId != _TagCfg.Addr && _DevCfg.GetUserExpressionByAddr(regId) != null)
 				{
 					continue;
@@ -179,7 +178,7 @@ namespace GalroRa.WipomClient.Forms
 			{
 				TagType tagType = GetTagType(_ctrlTagType.Text, false);
 
-				if (tagType == TagType.MB_register || tagType == TagType.MBTcp_register)
+				if (tagType == TagType.WRTU_TAG_TYPE_MB || tagType == TagType.WRTU_TAG_TYPE_MBTCP)
 				{
 					alarms = WipomDevice.GetAlarmsSetForModbus(GetMBRegisterType(_ctrlMBRegisterType.SelectedIndex));
 				}
@@ -399,7 +398,7 @@ namespace GalroRa.WipomClient.Forms
 					int tMsgId = message.Id;
 					_DevCfg.RemoveMessage(message);
 					_TagCfg.AlarmCfg.Messages.Remove(condition);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.RemoveMessage, tMsgId);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.DeleteMessage, tMsgId);
 				}
 			}
 
@@ -443,14 +442,14 @@ namespace GalroRa.WipomClient.Forms
 			// is needed; a new one is added, synced and then mapped to the condition.
 			if (exists == true)
 			{
-				_Gui.AutoSyncChanges(WrtuCfgSyncActions.ModifyMessage, message.Id);
+				_Gui.AutoSyncChanges(WrtuCfgSyncActions.UpdateMesage, message.Id);
 			}
 			else
 			{
 				message = form.Message;
 
 				_DevCfg.AddMessage(message);
-				_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddMessage, message.Id);
+				_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddMesage, message.Id);
 
 				if (_TagCfg.AlarmCfg.Messages.ContainsKey(condition) == true)
 				{
@@ -798,7 +797,7 @@ namespace GalroRa.WipomClient.Forms
 		{
 			TagType type = GetTagType(_ctrlTagType.Text, false);
 
-			if (type == TagType.MBTcp_register)
+			if (type == TagType.WRTU_TAG_TYPE_MBTCP)
 			{
 				if (_ctrlExtraOptions.Controls.Count > 0)
 				{
@@ -809,7 +808,7 @@ namespace GalroRa.WipomClient.Forms
 					}
 				}
 			}
-			else if (type == TagType.SDI12)
+			else if (type == TagType.WRTU_TAG_TYPE_SDI12)
 			{
 				if (_ctrlExtraOptions.Controls.Count > 0)
 				{
@@ -865,7 +864,7 @@ namespace GalroRa.WipomClient.Forms
 		{
 			bool isOk = true;
 
-			if (GetTagType(_ctrlTagType.Text, false) == TagType.None)
+			if (GetTagType(_ctrlTagType.Text, false) == TagType.WRTU_TAG_TYPE_UNKNOWN)
 			{
 				isOk = false;
 			}
@@ -882,9 +881,9 @@ namespace GalroRa.WipomClient.Forms
 			TagAddrItem item = _ctrlDataSourceAddr.SelectedItem as TagAddrItem;
 
 			if (item == null &&
-			   type != TagType.MB_register &&
-			   type != TagType.MBTcp_register &&
-			   type != TagType.SDI12)
+			   type != TagType.WRTU_TAG_TYPE_MB &&
+			   type != TagType.WRTU_TAG_TYPE_MBTCP &&
+			   type != TagType.WRTU_TAG_TYPE_SDI12)
 			{
 				isOk = false;
 			}
@@ -922,8 +921,8 @@ namespace GalroRa.WipomClient.Forms
 
 			switch (type)
 			{
-				case TagType.MB_register:
-				case TagType.MBTcp_register:
+				case TagType.WRTU_TAG_TYPE_MB:
+				case TagType.WRTU_TAG_TYPE_MBTCP:
 					{
 						bool isOk = true;
 						int n = -1;
@@ -949,8 +948,8 @@ namespace GalroRa.WipomClient.Forms
 
 			switch (type)
 			{
-				case TagType.MB_register:
-				case TagType.MBTcp_register:
+				case TagType.WRTU_TAG_TYPE_MB:
+				case TagType.WRTU_TAG_TYPE_MBTCP:
 					{
 						bool isOk = true;
 						string s = _ctrlMBRegister.Text.Trim();
@@ -1107,7 +1106,7 @@ namespace GalroRa.WipomClient.Forms
 
       // Limit ordering is enforced only for process alarms; other alarm types accept any limit
       // values.
-      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.ProcessAlarm) { return true; }
+      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.WRTU_ALARM_TYPE_LIMIT) { return true; }
 
       bool isOk = true;
 
@@ -1156,7 +1155,7 @@ namespace GalroRa.WipomClient.Forms
     {
       if (_ctrlLowEnabled.Checked == false) { return true; }
 
-      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.ProcessAlarm) { return true; }
+      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.WRTU_ALARM_TYPE_LIMIT) { return true; }
 
       bool isOk = true;
 
@@ -1201,7 +1200,7 @@ namespace GalroRa.WipomClient.Forms
     private bool IsAlarmsLowLowLimitValid()
     {
       if (_ctrlLowLowEnabled.Checked == false) { return true; }
-      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.ProcessAlarm) { return true; }
+      if (GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.WRTU_ALARM_TYPE_LIMIT) { return true; }
 
       bool isOk = true;
 

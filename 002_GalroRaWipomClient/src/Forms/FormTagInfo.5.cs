@@ -9,22 +9,20 @@ using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
 using GalroRa.WinMLib.Controls;
 using ModbusLib;
-using WpmDevice = WipomDevice;
-using GalroRa.Wipom.BinarySerializations;
 
 namespace GalroRa.WipomClient.Forms
 {
 	public partial class FormTagInfo
 	{
 		/// <summary>
-		/// Passes when HighHigh is off or the alarm type is not NormalAlarms. Otherwise HighHigh
+		/// Passes when HighHigh is off or the alarm type is not Limit. Otherwise HighHigh
 		/// must sit strictly above the nearest lower enabled limit plus the deadband.
 		/// </summary>
 		private bool IsAlarmsHighHighLimitValid()
 		{
 			if (!_ctrlHighHighEnabled.Checked) return true;
 
-			if(GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.NormalAlarms)
+			if(GetAlarmType(_ctrlAlarmType.Text) != AlarmTypes.WRTU_ALARM_TYPE_LIMIT)
 				return true;
 
 			bool boolResult = true;
@@ -400,7 +398,7 @@ namespace GalroRa.WipomClient.Forms
 				if ((int)item.Tag != 0)
 				{
 					_DevCfg.RemoveVMapItem((int)item.Tag);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.SyncConfigRemove_ValueMap, (int)item.Tag);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.DeleteVMapItem, (int)item.Tag);
 				}
 				_ctrlValueMapList.Items.Remove(item);
 			}
@@ -416,7 +414,7 @@ namespace GalroRa.WipomClient.Forms
 				if ((int)item.Tag != 0)
 				{
 					_DevCfg.RemoveVMapItem((int)item.Tag);
-					_Gui.AutoSyncChanges(WrtuCfgSyncActions.SyncConfigRemove_ValueMap, (int)item.Tag);
+					_Gui.AutoSyncChanges(WrtuCfgSyncActions.DeleteVMapItem, (int)item.Tag);
 				}
 				_ctrlValueMapList.Items.Remove(item);
 			}

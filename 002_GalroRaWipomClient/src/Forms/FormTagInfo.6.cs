@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
-using WipomClient.Managers;
 
 namespace GalroRa.WipomClient.Forms
 {

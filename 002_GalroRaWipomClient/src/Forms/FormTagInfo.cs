@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using GalroRa.Utilities;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Configuration;
-using GalroRa.Wipom.Configuration.Common;
-using GalroRa.Wipom.WinCommon;
 using GalroRa.WinMLib;
 using GalroRa.WinMLib.Controls;
 

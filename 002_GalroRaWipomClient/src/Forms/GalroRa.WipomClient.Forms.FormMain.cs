@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
-using GalroRa.WipomClient.Forms.Wizards;
 using GalroRa.WipomClient.Helpers;
 
 
@@ -26,7 +25,7 @@ namespace GalroRa.WipomClient.Forms
         private void OnSelectedIndexChanged_RS485Baudrate(object sender, EventArgs e)
         {
             _DevCfg.Rs485Cfg.Baudrate = int.Parse(_ctrlRS485Baudrate.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetRs485BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateRS485Config);
         }
 
         /// <summary>
@@ -36,37 +35,37 @@ namespace GalroRa.WipomClient.Forms
         private void OnSelectedIndexChanged_RS485Parity(object sender, EventArgs e)
         {
             if (_ctrlRS485Parity.Text == "None")
-                _DevCfg.Rs485Cfg.Parity = Parity.None;
+                _DevCfg.Rs485Cfg.Parity = (int)Parity.None;
             if (_ctrlRS485Parity.Text == "Even")
-                _DevCfg.Rs485Cfg.Parity = Parity.Even;
+                _DevCfg.Rs485Cfg.Parity = (int)Parity.Even;
             if (_ctrlRS485Parity.Text == "Odd")
-                _DevCfg.Rs485Cfg.Parity = Parity.Odd;
+                _DevCfg.Rs485Cfg.Parity = (int)Parity.Odd;
             // Every RS485 setting (baud rate, parity, stop bits, data bits) queues the same
-            // SetRs485BaudRate action, so the device receives the whole port configuration as one
+            // UpdateRS485Config action, so the device receives the whole port configuration as one
             // update.
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetRs485BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateRS485Config);
         }
 
         private void OnSelectedIndexChanged_RS485StopBits(object sender, EventArgs e)
         {
             _DevCfg.Rs485Cfg.StopBits = int.Parse(_ctrlRS485StopBits.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetRs485BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateRS485Config);
         }
 
         private void OnSelectedIndexChanged_RS485DataBits(object sender, EventArgs e)
         {
             _DevCfg.Rs485Cfg.DataBits = int.Parse(_ctrlRS485DataBits.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetRs485BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateRS485Config);
         }
 
         /// <summary>
-        /// The UART1 handlers mirror the RS485 ones: every UART1 setting queues SetUart1BaudRate,
+        /// The UART1 handlers mirror the RS485 ones: every UART1 setting queues UpdateUart1Config,
         /// and numeric fields depend on int.Parse succeeding on the combo text.
         /// </summary>
         private void OnSelectedIndexChanged_UART1Baudrate(object sender, EventArgs e)
         {
             _DevCfg.Uart1Cfg.Baudrate = int.Parse(_ctrlUart1Baudrate.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetUart1BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateUart1Config);
         }
 
         /// <summary>
@@ -76,25 +75,25 @@ namespace GalroRa.WipomClient.Forms
         private void OnSelectedIndexChanged_UART1Parity(object sender, EventArgs e)
         {
             if (_ctrlUart1Parity.Text == "None")
-                _DevCfg.Uart1Cfg.Parity = Parity.None;
+                _DevCfg.Uart1Cfg.Parity = (int)Parity.None;
             if (_ctrlUart1Parity.Text == "Even")
-                _DevCfg.Uart1Cfg.Parity = Parity.Even;
+                _DevCfg.Uart1Cfg.Parity = (int)Parity.Even;
             if (_ctrlUart1Parity.Text == "Odd")
-                _DevCfg.Uart1Cfg.Parity = Parity.Odd;
+                _DevCfg.Uart1Cfg.Parity = (int)Parity.Odd;
 
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetUart1BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateUart1Config);
         }
 
         private void OnSelectedIndexChanged_UART1StopBits(object sender, EventArgs e)
         {
             _DevCfg.Uart1Cfg.StopBits = int.Parse(_ctrlUart1StopBits.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetUart1BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateUart1Config);
         }
 
         private void OnSelectedIndexChanged_UART1DataBits(object sender, EventArgs e)
         {
             _DevCfg.Uart1Cfg.DataBits = int.Parse(_ctrlUart1DataBits.Text);
-            AppendSynchroTask(1, WrtuCfgSyncActions.SetUart1BaudRate);
+            AppendSynchroTask(1, WrtuCfgSyncActions.UpdateUart1Config);
         }
 
         /// <summary>
@@ -126,8 +125,8 @@ namespace GalroRa.WipomClient.Forms
                 // through it again.
                 if (HardwareId == HardwareId.WTimeLink)
                 {
-                    if (_action == WrtuCfgSyncActions.SetUart1BaudRate ||
-                        _action == WrtuCfgSyncActions.SetRs485BaudRate)
+                    if (_action == WrtuCfgSyncActions.UpdateUart1Config ||
+                        _action == WrtuCfgSyncActions.UpdateRS485Config)
                     {
                         return;
                     }
@@ -136,8 +135,8 @@ namespace GalroRa.WipomClient.Forms
 
                 // Only port setting changes lead to the prompt; every other action returns here
                 // with no reboot question.
-                if (_action == WrtuCfgSyncActions.SetUart1BaudRate ||
-                    _action == WrtuCfgSyncActions.SetRs485BaudRate)
+                if (_action == WrtuCfgSyncActions.UpdateUart1Config ||
+                    _action == WrtuCfgSyncActions.UpdateRS485Config)
                 {
                     var result = MessageBox.Show("Changing port settings requires device reboot." +
                                                  "\nDo you want to reboot device now?", _Cfg.Title,
@@ -153,7 +152,7 @@ namespace GalroRa.WipomClient.Forms
                             // not overlap other device calls made under the same lock.
                             lock (Program.DeviceLock)
                             {
-                                _DeviceClient.Restart();
+                                _DeviceClient.Restart(RestartReason.UserRequest);
                                 // The flag is cleared only when Restart returns; if Restart
                                 // throws, the exception is swallowed and the flag keeps its
                                 // earlier value.
@@ -206,7 +205,7 @@ namespace GalroRa.WipomClient.Forms
             _DevCfg.DeviceInfo.Name = _ctrlDeviceName.Text;
 
             if (currentValue != _DevCfg.DeviceInfo.Name)
-                AppendSynchroTask(2, WrtuCfgSyncActions.SetAttributes);
+                AppendSynchroTask(2, WrtuCfgSyncActions.UpdateDeviceInfo);
 
             SetMainFormTitle();
         }
@@ -243,7 +242,7 @@ namespace GalroRa.WipomClient.Forms
             _ctrlRtuNumber.Text = _DevCfg.DeviceInfo.RtuNumber.ToString();
 
             if (currentValue != _DevCfg.DeviceInfo.RtuNumber)
-                AppendSynchroTask(2, WrtuCfgSyncActions.SetAttributes);
+                AppendSynchroTask(2, WrtuCfgSyncActions.UpdateDeviceInfo);
 
             SetMainFormTitle();
         }
@@ -287,7 +286,7 @@ namespace GalroRa.WipomClient.Forms
             // This queues the attribute sync with priority 1, while name and RTU number changes
             // use 2.
             if (currentValue != _DevCfg.DeviceInfo.SmsLimit)
-                AppendSynchroTask(1, WrtuCfgSyncActions.SetAttributes);
+                AppendSynchroTask(1, WrtuCfgSyncActions.UpdateDeviceInfo);
 
             SetMainFormTitle();
         }
@@ -323,7 +322,7 @@ namespace GalroRa.WipomClient.Forms
             // A sync is queued only when the value actually changed, so leaving the field
             // unchanged adds no task.
             if (currentValue != _DevCfg.LcdCfg.LcdSwitchDelay)
-                AppendSynchroTask(3, WrtuCfgSyncActions.SetLcdScreensDelay);
+                AppendSynchroTask(3, WrtuCfgSyncActions.UpdateLcdConfig);
 
             SetMainFormTitle();
         }
@@ -361,7 +360,7 @@ namespace GalroRa.WipomClient.Forms
             _DevCfg.DOStateCfg.DOBehaviorOnReboot[0] = selected.Value;
 
             if (curVal != _DevCfg.DOStateCfg.DOBehaviorOnReboot[0])
-                AppendSynchroTask(3, WrtuCfgSyncActions.SetDOBehaviorOnReboot);
+                AppendSynchroTask(3, WrtuCfgSyncActions.UpdateDOStateCfg);
 
             SetMainFormTitle();
         }
@@ -380,7 +379,7 @@ namespace GalroRa.WipomClient.Forms
             _DevCfg.DOStateCfg.DOBehaviorOnReboot[1] = selected.Value;
 
             if (curVal != _DevCfg.DOStateCfg.DOBehaviorOnReboot[1])
-                AppendSynchroTask(3, WrtuCfgSyncActions.SetDOBehaviorOnReboot);
+                AppendSynchroTask(3, WrtuCfgSyncActions.UpdateDOStateCfg);
 
             SetMainFormTitle();
         }
@@ -538,7 +537,7 @@ namespace GalroRa.WipomClient.Forms
             var dlg = new FormActionInfo(this, HardwareId, _DevCfg);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.AppendActionConfig, dlg.AddedActionId);
+                AutoSyncChanges(WrtuCfgSyncActions.AddAction, dlg.AddedActionId);
                 UpdateActionList();
                 SetMainFormTitle();
             }
@@ -560,7 +559,7 @@ namespace GalroRa.WipomClient.Forms
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.UpdateActionConfig, actionId);
+                AutoSyncChanges(WrtuCfgSyncActions.UpdateAction, actionId);
                 UpdateActionList(ix);
                 SetMainFormTitle();
             }
@@ -587,7 +586,7 @@ namespace GalroRa.WipomClient.Forms
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.AppendActionConfig, dlg.AddedActionId);
+                AutoSyncChanges(WrtuCfgSyncActions.AddAction, dlg.AddedActionId);
                 UpdateActionList();
                 SetMainFormTitle();
             }
@@ -636,7 +635,7 @@ namespace GalroRa.WipomClient.Forms
             // Sends one RemoveActionConfig per deleted id after the local removal.
             foreach (var actionId in toremove)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.RemoveActionConfig, actionId);
+                AutoSyncChanges(WrtuCfgSyncActions.DeleteAction, actionId);
             }
 
             UpdateActionList();
@@ -658,7 +657,7 @@ namespace GalroRa.WipomClient.Forms
             // Clears the local list and sends a single ClearActionList instead of removing actions
             // one by one.
             _DevCfg.RemoveAllActions();
-            AutoSyncChanges(WrtuCfgSyncActions.ClearActionList);
+            AutoSyncChanges(WrtuCfgSyncActions.DeleteAllActions);
 
             UpdateActionList();
             SetMainFormTitle();
@@ -681,7 +680,7 @@ namespace GalroRa.WipomClient.Forms
         private void UpdateTagsTab()
         {
             _ctrlLogTagsAtAlignedTime.Checked = _DevCfg.DeviceInfo.LogTagsAtAlignedTime;
-            SelectItemInDropList(_ctrlLogTagAlignedPeriod, GetTextForTimePeriod(_DevCfg.DeviceInfo.LogTagsPeriod));
+            Utilities.SelectItemInDropList(_ctrlLogTagAlignedPeriod, Utilities.GetTextForTimePeriod(_DevCfg.DeviceInfo.LogTagsPeriod));
             _ctrlLogTagAlignedPeriod.Visible = _DevCfg.DeviceInfo.LogTagsAtAlignedTime;
 
             _btnEditTag.Enabled = false;
@@ -728,7 +727,7 @@ namespace GalroRa.WipomClient.Forms
 
                 if (tc != null)
                 {
-                    if (tc.Type == (int) TagType.DO && _ClientState == ClientState.Online)
+                    if (tc.Type == (int) TagType.WRTU_TAG_TYPE_DO && _ClientState == ClientState.Online)
                     {
                         _ctrlDOControlPanel.Visible = true;
                         _ctrlDOControlPanel.Tag = tc.Addr;
@@ -754,7 +753,7 @@ namespace GalroRa.WipomClient.Forms
                 TagsEdit_OnClick(sender, e);
         }
 
-        private void UpdateTagsList(int index = -1)
+        internal void UpdateTagsList(int index = -1)
         {
             if (index >= 0)
             {
@@ -801,7 +800,7 @@ namespace GalroRa.WipomClient.Forms
             var mbId = 0;
             var mbRegister = tc.Addr;
 
-            if (tc.Type == (int) TagType.ModbusMaster || tc.Type == (int) TagType.RMV100)
+            if (tc.Type == (int) TagType.WRTU_TAG_TYPE_MB || tc.Type == (int) TagType.RMV100)
             {
                 mbRegister = tc.mbRegister;
                 mbId = tc.mbRtu;
@@ -899,7 +898,7 @@ namespace GalroRa.WipomClient.Forms
             var dlg = new FormTagInfo(this, _DeviceClient, HardwareId, _DevCfg);
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                AutoSyncChanges(WrtuCfgSyncActions.AppendTagConfig, dlg.AddedTagId);
+                AutoSyncChanges(WrtuCfgSyncActions.AddTag, dlg.AddedTagId);
                 // Expressions are cleaned up after a tag is added, and the other tags' polling
                 // state is refreshed from the new tag before the list is rebuilt.
                 DeleteUnusedUserExpressions();

@@ -27,7 +27,7 @@ namespace GalroRa.WipomClient.Helpers
             {
                 case DOBehaviorOnReboot.OFF: txt = "OFF"; break;
                 case DOBehaviorOnReboot.ON: txt = "ON"; break;
-                case DOBehaviorOnReboot.KEEP_LAST_STATE: txt = "Keep Last State"; break;
+                case DOBehaviorOnReboot.LastState: txt = "Keep Last State"; break;
             }
             return txt;
         }
@@ -47,7 +47,7 @@ namespace GalroRa.WipomClient.Helpers
                 }
                 else if (textValue == "Keep Last State")
                 {
-                    Value = DOBehaviorOnReboot.KEEP_LAST_STATE;
+                    Value = DOBehaviorOnReboot.LastState;
                 }
             }
         }

@@ -1,4 +1,3 @@
-using GalroRa.WipomClient.Config;
 using System;
 
 using System.Text.RegularExpressions;

@@ -73,30 +73,30 @@ namespace GalroRa.WipomClient.Helpers
         public static bool LimitAlarmEnabled(GalroRa.Wipom.Configuration.AlarmConfig alarmCfg, 
             GalroRa.Wipom.Constants.ActionAlarm actionAlarm)
         {
-            if (actionAlarm == ActionAlarm.HIGH_HIGH_ALARM)
+            if (actionAlarm == ActionAlarm.LimitHighHigh)
                 return alarmCfg.HighHighEnabled != 0;
-            else if (actionAlarm == ActionAlarm.HIGH_ALARM)
+            else if (actionAlarm == ActionAlarm.LimitHigh)
                 return alarmCfg.HighEnabled != 0;
-            else if (actionAlarm == ActionAlarm.NORMAL)
+            else if (actionAlarm == ActionAlarm.LimitNormal)
                 return alarmCfg.NormalEnabled != 0;
-            else if (actionAlarm == ActionAlarm.LOW_ALARM)
+            else if (actionAlarm == ActionAlarm.LimitLow)
                 return alarmCfg.LowEnabled != 0;
-            else if (actionAlarm == ActionAlarm.LOW_LOW_ALARM)
+            else if (actionAlarm == ActionAlarm.LimitLowLow)
                 return alarmCfg.LowLowEnabled != 0;
             return true;
         }
 
         /// <summary>
-        /// Rate-of-change and deviation actions match their own alarm types; every other action
+        /// Value-changed and exact-value actions match their own alarm types; every other action
         /// matches a limit alarm.
         /// </summary>
         public static bool AlarmTypeMatch(Wipom.Constants.ActionAlarm actionAlarm, byte alarmType)
         {
-            if (actionAlarm == GalroRa.Wipom.Constants.ActionAlarm.RATE_OF_CHANGE_ALARM)
-                return alarmType == (byte)GalroRa.Wipom.Constants.AlarmType.RATE_OF_CHANGE;
-            else if (actionAlarm == GalroRa.Wipom.Constants.ActionAlarm.DEVIATION_ALARM)
-                return alarmType == (byte)GalroRa.Wipom.Constants.AlarmType.DEVIATION;
-            return alarmType == (byte)GalroRa.Wipom.Constants.AlarmType.LIMIT;
+            if (actionAlarm == GalroRa.Wipom.Constants.ActionAlarm.ValueChanged)
+                return alarmType == (byte)GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_VALUECHANGE;
+            else if (actionAlarm == GalroRa.Wipom.Constants.ActionAlarm.ExactValue)
+                return alarmType == (byte)GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE;
+            return alarmType == (byte)GalroRa.Wipom.Constants.AlarmTypes.WRTU_ALARM_TYPE_LIMIT;
         }
     }
 }

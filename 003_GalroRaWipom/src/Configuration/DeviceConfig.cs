@@ -441,9 +441,9 @@ namespace GalroRa.Wipom.Configuration
             rawData.Add(this.IsLogEnabled == false ? (byte)0 : (byte)1);
 
             rawData.Add(this.IsVMapEnabled == false ? (byte)0 : (byte)1);
-            // Name width on write: 24 by default, 120 for the FX-style families, 40 for
-            // CloudGateProbe, and 40 for the MCAM and Prometheus families from firmware 408.
-            int textLen = 24;
+            // Name width on write, as Parse reads it: 24 up to layout 13, 40 above (CloudGateProbe,
+            // the MCAM and Prometheus families from firmware 408, others from 402), 120 for the FX-style families.
+            int textLen = mainVersion > 13 ? 40 : 24;
             if (textLenNew)
                 textLen = 120;
             if (hwId == HardwareId.CloudGateProbe)

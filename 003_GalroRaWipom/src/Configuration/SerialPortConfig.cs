@@ -225,8 +225,8 @@ namespace GalroRa.Wipom.Configuration
         1, // Packet version
         (byte)((this.Baudrate & 0xFF000000) >> 24), (byte)((this.Baudrate & 0x00FF0000) >> 16), (byte)((this.Baudrate & 0x0000FF00) >> 8), (byte)(this.Baudrate & 0x000000FF), // Baudrate 4
         (byte)(this.Parity), // Parity
-        (byte)(this.DataBits), // DataBits
         (byte)(this.StopBits), // StopBits
+        (byte)(this.DataBits), // DataBits
         (byte)(this.ReadTimeout >> 8), (byte)(this.ReadTimeout), // Timeout
       };
 

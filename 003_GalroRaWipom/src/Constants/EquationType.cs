@@ -16,6 +16,7 @@ namespace GalroRa.Wipom.Constants
         /// </summary>
         WRTU_EQUATION_1,              // y = 1000 * (ADC_value - L) / (K - L)
         WRTU_EQUATION_4TH_POLYNOMIAL, // y = Cust4Terms[4] * (ADC_value^4) + Cust4Terms[3] * (ADC_value^3) + Cust4Terms[2] * (ADC_value^2) + Cust4Terms[1] * (ADC_value) + Cust4Terms[0]
-        WRTU_EQUATION_BIT_MASK        // y = ADC_value;
+        WRTU_EQUATION_BIT_MASK,       // y = ADC_value;
+        Quadratic = 5                 // y = A * (X ^ B), named by the client's tag dialog
     } ;
 }

@@ -30,6 +30,24 @@ namespace GalroRa.Wipom.Constants
 		CloudGateProbe = 21,
 		// Named by DeviceInfo's packet-version rule only; its device value is not known, so it takes
 		// an unused number (8 is left free: it was WiPOMCompanion in HardwareIdOld).
-		CB_MIRABEX = 22
+		CB_MIRABEX = 22,
+		// Hardware of other product lines that the client's code names; no WiPOM device reports these.
+		Companion = 100,
+		Reserved = 101,
+		WrtuBASIC = 102,
+		WIPOM_EthernetModbus = 103,
+		Wipom2TlcWiModGw = 104,
+		Wipom2TlcSswiModGw = 105,
+		Wipom2TlcWrtu = 106,
+		Wipom2TlcSrwiModGw = 107,
+		WTimeLink = 108,
+		WM100 = 109,
+		Pi_nanoPOM = 110,
+		GALRORA_WIPOM4 = 111,
+		GALRORA_WMB = 112,
+		GALRORA_WAC = 113,
+		GemisIO100 = 114,
+		Daq474x = 115,
+		Gem3Base = 116
 	}
 }

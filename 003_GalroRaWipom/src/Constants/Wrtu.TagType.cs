@@ -22,6 +22,20 @@ namespace GalroRa.Wipom.Constants
 		WRTU_TAG_TYPE_MB7389 = 12,
 		WRTU_TAG_TYPE_SDI12 = 13,
 		WRTU_TAG_TYPE_MBTCP = 14,
-		WRTU_TAG_TYPE_DS = 15
+		WRTU_TAG_TYPE_DS = 15,
+		// Tag types of other product lines that the client's code names; no WiPOM device uses these.
+		OilMonitor = 0xE0,
+		OilMonitorQop = 0xE1,
+		QualityMonitor = 0xE2,
+		Scale = 0xE3,
+		FlowMeter = 0xE4,
+		CoriolisMassFlow = 0xE5,
+		Led = 0xE6,
+		SetPoint = 0xE7,
+		ON_OFF = 0xE8,
+		QuoVadisLED = 0xE9,
+		Discrete = 0xEA,
+		AO = 0xEB,
+		RMV100 = 0xEC
 	}
 }

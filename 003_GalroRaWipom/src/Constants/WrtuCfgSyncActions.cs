@@ -69,5 +69,10 @@ namespace GalroRa.Wipom.Constants
         UpdateSensor,
 
         UpdateCGProbeDioConfig,
+
+        ChangeRtcAge,
+        ClearAlarmChannelStates,
+        StartLogger,
+        StopLogger,
     }
 }

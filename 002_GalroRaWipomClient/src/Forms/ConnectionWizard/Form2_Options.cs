@@ -1,9 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GalroRa.WipomClient.Forms.MainWindow;
-using GalroRa.WipomClient.Utils;
-using WIPOMClient.Common.Data;
 
 namespace GalroRa.WipomClient.Forms.ConnectionWizard
 {
@@ -36,7 +33,7 @@ namespace GalroRa.WipomClient.Forms.ConnectionWizard
 			SetOptions();
 
 			// Set header logo
-			_ctrlHeaderImage.Image = (Image) Program.ResManager.GetObject("Connection_Wizard_Logo");
+			_ctrlHeaderImage.Image = (Image) Program.ResManager.GetObject("WRTU_Client_Connection_Wizard_Logo");
 
 			// Set Reset Board controls visibility
 			_ctrlResetBoard.Visible = _Wizard.ResetBoardVisibility;

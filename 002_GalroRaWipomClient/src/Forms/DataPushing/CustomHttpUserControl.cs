@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using GalroRa.Err;
-using GalroRa.Log;
 using GalroRa.WinMLib.Controls;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Configuration;

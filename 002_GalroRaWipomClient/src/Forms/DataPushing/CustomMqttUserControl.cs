@@ -821,7 +821,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             this._ctrlDataTemplate.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._ctrlDataTemplate.DataFormat = GalroRa.Wipom.Constants.DataPushingFormat.Simplified;
+            this._ctrlDataTemplate.DataFormat = GalroRa.Wipom.Constants.DataPushingFormat.Custom;
             this._ctrlDataTemplate.Location = new System.Drawing.Point(10, 319);
             this._ctrlDataTemplate.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
             this._ctrlDataTemplate.Name = "_ctrlDataTemplate";

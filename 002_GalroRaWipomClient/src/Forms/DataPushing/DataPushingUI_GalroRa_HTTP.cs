@@ -25,6 +25,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         private TextBox _ctrlDataPushingOffset;
 
         public event EventHandler OnUpdateDataPushing;
+        public event UIModels.UrlsInitHandler OnInitUrls;
+        public event UIModels.UrlsRefreshHandler OnRefreshUrls;
 
         public DataPushingUI_GalroRa_HTTP(bool isNordaria = false)
         {

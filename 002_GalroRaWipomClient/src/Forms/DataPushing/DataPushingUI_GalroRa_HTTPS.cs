@@ -16,6 +16,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         /// as sender.
         /// </summary>
         public event EventHandler OnUpdateDataPushing;
+        public event UIModels.UrlsInitHandler OnInitUrls;
+        public event UIModels.UrlsRefreshHandler OnRefreshUrls;
 
         HardwareId _HardwareId;
         string _Title;

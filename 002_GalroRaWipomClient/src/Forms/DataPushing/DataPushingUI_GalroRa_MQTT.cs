@@ -33,6 +33,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
 
 
         public event EventHandler OnUpdateDataPushing;
+        public event UIModels.UrlsInitHandler OnInitUrls;
+        public event UIModels.UrlsRefreshHandler OnRefreshUrls;
 
         public DataPushingUI_GalroRa_MQTT()
         {

@@ -19,6 +19,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         private string _Title;
 
         public event EventHandler OnUpdateDataPushing;
+        public event UIModels.UrlsInitHandler OnInitUrls;
+        public event UIModels.UrlsRefreshHandler OnRefreshUrls;
 
         public DataPushingUI_HTTP_Custom()
         {

@@ -19,13 +19,15 @@ namespace GalroRa.WipomClient.Forms.DataPushing
     {
         #region Private Data
 
-        private HardwareId _HardwareId = HardwareId.UNKNOWN;
+        private HardwareId _HardwareId = HardwareId.Unknown;
 
         private string _Title = "";
 
         #endregion Private Data
 
         public event EventHandler OnUpdateDataPushing;
+        public event UIModels.UrlsInitHandler OnInitUrls;
+        public event UIModels.UrlsRefreshHandler OnRefreshUrls;
 
         #region Ctors
 

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
-using GalroRa.Wipom.Configuration.Tags;
-using GalroRa.WipomClient.Rtu;
 
 namespace GalroRa.WipomClient.Forms.PeripheralTab
 {

@@ -1,12 +1,10 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using GalroRa.ResponseDecoder;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
 using GalroRa.WipomClient.Helpers;
 
-using GalroRa.GPI;
 
 namespace GalroRa.WipomClient.Forms.PeripheralTab
 {

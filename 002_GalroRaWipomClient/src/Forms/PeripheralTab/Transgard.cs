@@ -5,10 +5,8 @@ using System.Windows.Forms;
 
 using GalroRa.WipomClient.Helpers;
 using GalroRa.WipomClient.Helpers.Events;
-using GalroRa.ResponseDecoder;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Configuration;
-using GalroRa.GPI;
 
 
 namespace GalroRa.WipomClient.Forms.PeripheralTab

@@ -299,15 +299,15 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
 
             switch (mode)
             {
-                case DIPullUpDownMode.NoPullUp_NoPullDown:
+                case DIPullUpDownMode.NoPullUpDown:
                     index = 0;
                     break;
 
-                case DIPullUpDownMode.WeakPullUp:
+                case DIPullUpDownMode.PullUp:
                     index = 1;
                     break;
 
-                case DIPullUpDownMode.WeakPullDown:
+                case DIPullUpDownMode.PullDown:
                     index = 2;
                     break;
             }
@@ -319,20 +319,20 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
         //  Return Pull up/down mode
         private DIPullUpDownMode GetPullUpDownModeFromIndex(int idx)
         {
-            DIPullUpDownMode func = DIPullUpDownMode.NoPullUp_NoPullDown;
+            DIPullUpDownMode func = DIPullUpDownMode.NoPullUpDown;
 
             switch (idx)
             {
                 case 0:
-                    func = DIPullUpDownMode.NoPullUp_NoPullDown;
+                    func = DIPullUpDownMode.NoPullUpDown;
                     break;
 
                 case 1:
-                    func = DIPullUpDownMode.WeakPullUp;
+                    func = DIPullUpDownMode.PullUp;
                     break;
 
                 case 2:
-                    func = DIPullUpDownMode.WeakPullDown;
+                    func = DIPullUpDownMode.PullDown;
                     break;
 
                 default:

@@ -62,10 +62,10 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
             int idx = 0;
             switch (uartMode)
             {
-                case FX30PeripheralsConfig.FX30UartMode.eRS485:
+                case FX30PeripheralsConfig.FX30UartMode.RS485:
                     idx = 0;
                     break;
-                case FX30PeripheralsConfig.FX30UartMode.eRS232:
+                case FX30PeripheralsConfig.FX30UartMode.RS232:
                     idx = 1;
                     break;
             }
@@ -75,14 +75,14 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
 
         private FX30PeripheralsConfig.FX30UartMode GetUartModeFromIndex(int idx)
         {
-            FX30PeripheralsConfig.FX30UartMode uartMode = FX30PeripheralsConfig.FX30UartMode.eRS485;
+            FX30PeripheralsConfig.FX30UartMode uartMode = FX30PeripheralsConfig.FX30UartMode.RS485;
             switch (idx)
             {
                 case 0:
-                    uartMode = FX30PeripheralsConfig.FX30UartMode.eRS485;
+                    uartMode = FX30PeripheralsConfig.FX30UartMode.RS485;
                     break;
                 case 1:
-                    uartMode = FX30PeripheralsConfig.FX30UartMode.eRS232;
+                    uartMode = FX30PeripheralsConfig.FX30UartMode.RS232;
                     break;
                 default:
                     // Only 0 and 1 are valid, one for each combo item.
@@ -104,7 +104,7 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
             var uartMode = GetUartModeFromIndex(idx);
             // Termination is shown only for RS485. Its value stays in the config while the box is
             // hidden.
-            _ctrlEnableTermination.Visible = (uartMode == FX30PeripheralsConfig.FX30UartMode.eRS485);
+            _ctrlEnableTermination.Visible = (uartMode == FX30PeripheralsConfig.FX30UartMode.RS485);
             _Cfg.UartMode = uartMode;
             OnCfgChanged(nameof(FX30PeripheralsConfig.UartMode));
         }

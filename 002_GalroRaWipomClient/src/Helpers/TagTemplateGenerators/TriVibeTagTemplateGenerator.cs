@@ -39,7 +39,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 1,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod = AverageMethod.VectorSum30Sec
+          AverageMethod = AverageMethod.Mean
         },
         new TagConfig
         {
@@ -53,7 +53,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 2,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod =  AverageMethod.VectorSum30Sec
+          AverageMethod =  AverageMethod.Mean
         },
         new TagConfig
         {
@@ -67,7 +67,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 3,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod = AverageMethod.VectorSum30Sec
+          AverageMethod = AverageMethod.Mean
         },
         new TagConfig
         {
@@ -81,7 +81,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 4,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod = AverageMethod.VectorSum30Sec
+          AverageMethod = AverageMethod.Mean
         },
         new TagConfig
         {
@@ -95,7 +95,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 5,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod = AverageMethod.VectorSum30Sec
+          AverageMethod = AverageMethod.Mean
         },
         new TagConfig
         {
@@ -109,7 +109,7 @@ namespace GalroRa.WipomClient.Helpers.TagTemplateGenerators
           VirtualRegisterOffset = 6,
           mbValueType = 4,
           mbValueByteOrder = ByteOrder.NoSwap,
-          AverageMethod = AverageMethod.VectorSum30Sec
+          AverageMethod = AverageMethod.Mean
         }
       };
 

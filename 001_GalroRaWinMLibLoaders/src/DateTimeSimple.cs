@@ -1,0 +1,25 @@
+namespace GalroRa.WinMLib
+{
+    /// <summary>
+    /// A plain date and time (to the second) without DateTime's checks or time zone.
+    /// </summary>
+    public class DateTimeSimple
+    {
+        public DateTimeSimple(int year, int month, int day, int hour, int minute, int second)
+        {
+            Year = year;
+            Month = month;
+            Day = day;
+            Hour = hour;
+            Minute = minute;
+            Second = second;
+        }
+
+        public int Year { get; set; }
+        public int Month { get; set; }
+        public int Day { get; set; }
+        public int Hour { get; set; }
+        public int Minute { get; set; }
+        public int Second { get; set; }
+    }
+}

@@ -1,0 +1,214 @@
+// Shared helper for tests of the client (002): the device stand-in on a free 127.0.0.1 port, the main
+// window built the way Program.Main builds it, private members by name, and answers to modal dialogs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using GalroRa.Wipom;
+using GalroRa.Wipom.Constants;
+using GalroRa.Wipom.Stubs;
+using GalroRa.WipomClient.Forms;
+using GalroRa.WipomClient.Helpers;
+
+public static class ClientKit
+{
+    static readonly Type ProgramType = typeof(FormMain).Assembly.GetType("GalroRa.WipomClient.Program");
+
+    /// <summary>Forms that show progress and close themselves; dialog answers leave them alone.</summary>
+    public static readonly HashSet<string> NotAnswered = new HashSet<string> { "FormWizardProgress", "FormLongOperation", "FormReadLoggedData" };
+
+    /// <summary>Exceptions the window message loop caught (Application.ThreadException) since OpenMainWindow.</summary>
+    public static readonly List<Exception> UiErrors = new List<Exception>();
+    private static bool _Watching;
+
+    /// <summary>The client's project file version (FormMain.ClientVersion).</summary>
+    public static string ClientVersion
+    {
+        get { return (string)typeof(FormMain).GetProperty("ClientVersion", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
+    }
+
+    /// <summary>The RTU stand-in, serving Modbus TCP on a free 127.0.0.1 port (rtu.Port).</summary>
+    public static RtuStandIn StartDevice(HardwareId hw = HardwareId.MCAM_M7, int fw = 457)
+    {
+        var rtu = new RtuStandIn(hw, fw);
+        rtu.Start(0);
+        return rtu;
+    }
+
+    /// <summary>A second, independent connection to the stand-in, to check what it holds.</summary>
+    public static WipomDevice Probe(RtuStandIn rtu)
+    {
+        var dev = new WipomDevice();
+        dev.InitWithTCPAddr("127.0.0.1", rtu.Port, (byte)0);
+        dev.ReadHardwareType();
+        dev.ReadFirmwareVersion();
+        return dev;
+    }
+
+    /// <summary>What Program.Main does before it builds the main window: logger, device lock, en-US culture, resources, recent files.</summary>
+    public static void StartProgram()
+    {
+        if (!_Watching)
+            Application.ThreadException += (s, e) => UiErrors.Add(e.Exception);
+        _Watching = true;
+        UiErrors.Clear();
+        SetStatic("_Logger", new Logger());
+        SetStatic("_DeviceLock", new object());
+        var ci = new CultureInfo("en-us");
+        Thread.CurrentThread.CurrentCulture = ci;
+        Thread.CurrentThread.CurrentUICulture = ci;
+        Call(ProgramType, "LoadBrandingResources");
+        Call(ProgramType, "GetLastOpenfiles");
+    }
+
+    /// <summary>Program.Main's start, then the main window shown (its OnLoad runs).</summary>
+    public static FormMain OpenMainWindow(string projectFile = null)
+    {
+        StartProgram();
+        var form = new FormMain { PassedFile = projectFile };
+        SetStatic("_MainWindow", form);
+        form.Show();
+        Application.DoEvents();
+        return form;
+    }
+
+    /// <summary>Connects the main window to the stand-in through Connect_OnClick and the connection wizard's pages.</summary>
+    public static DialogAnswers Connect(FormMain form, RtuStandIn rtu, params object[] laterAnswers)
+    {
+        var answers = Answer(new object[] { SelectTcp(rtu.Port), Click("Start_OnClick") }.Concat(laterAnswers).ToArray());
+        using (answers)
+            Call(form, "Connect_OnClick", form, EventArgs.Empty);
+        return answers;
+    }
+
+    /// <summary>Answers page 1 of the wizard (FormSelectCommPort) with a TCP connection to 127.0.0.1:port.</summary>
+    public static Action<Form> SelectTcp(int port)
+    {
+        return f =>
+        {
+            var page = (FormSelectCommPort)f;
+            page.DeviceClient = new WipomDevice();
+            page.DeviceClient.InitWithTCPAddr("127.0.0.1", port, (byte)0);
+            page.IPAddress = "127.0.0.1";
+            page.DialogResult = DialogResult.OK;
+        };
+    }
+
+    /// <summary>Answers a dialog by running one of its click handlers.</summary>
+    public static Action<Form> Click(string handler)
+    {
+        return f => Call(f, handler, f, EventArgs.Empty);
+    }
+
+    /// <summary>
+    /// Answers each modal dialog (MessageBox included) that opens while the result is not disposed, in order:
+    /// a DialogResult closes it with that result, an Action&lt;Form&gt; does what it likes. Past the list: Cancel.
+    /// </summary>
+    public static DialogAnswers Answer(params object[] answers)
+    {
+        return new DialogAnswers(answers);
+    }
+
+    public sealed class DialogAnswers : IDisposable
+    {
+        private readonly Queue<object> _Answers;
+        private readonly HashSet<Form> _Done = new HashSet<Form>();
+        private readonly System.Windows.Forms.Timer _Timer = new System.Windows.Forms.Timer { Interval = 100 };
+        /// <summary>Type name and caption of each dialog answered, in order.</summary>
+        public readonly List<string> Dialogs = new List<string>();
+
+        public DialogAnswers(object[] answers)
+        {
+            _Answers = new Queue<object>(answers);
+            _Timer.Tick += OnTick;
+            _Timer.Start();
+        }
+
+        private void OnTick(object sender, EventArgs e)
+        {
+            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Modal && o.Visible && !_Done.Contains(o) && !NotAnswered.Contains(o.GetType().Name));
+            if (f == null)
+                return;
+            _Done.Add(f);
+            Dialogs.Add(f.GetType().Name + ": " + f.Text);
+            object answer = _Answers.Count > 0 ? _Answers.Dequeue() : DialogResult.Cancel;
+            if (answer is DialogResult)
+                f.DialogResult = (DialogResult)answer;
+            else
+                ((Action<Form>)answer)(f);
+        }
+
+        public void Dispose()
+        {
+            _Timer.Stop();
+            _Timer.Dispose();
+        }
+    }
+
+    /// <summary>Pumps the window messages until the condition holds (false after the timeout).</summary>
+    public static bool WaitFor(Func<bool> condition, int timeoutMs = 10000)
+    {
+        DateTime end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+        while (!condition())
+        {
+            if (DateTime.UtcNow > end)
+                return false;
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        return true;
+    }
+
+    /// <summary>Calls a (private) method of an object, or a static one of a Type, by name and argument count.</summary>
+    public static object Call(object target, string name, params object[] args)
+    {
+        Type type = target as Type ?? target.GetType();
+        const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        MethodInfo method = null;
+        for (Type t = type; method == null && t != null; t = t.BaseType)
+            method = t.GetMethods(all).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length
+                && m.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(ok => ok));
+        if (method == null)
+            throw new MissingMethodException(type.Name, name);
+        try
+        {
+            return method.Invoke(target is Type ? null : target, args);
+        }
+        catch (TargetInvocationException ex)
+        {
+            ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+            throw;
+        }
+    }
+
+    /// <summary>The value of a (private) field or property.</summary>
+    public static T Get<T>(object target, string name)
+    {
+        const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, all);
+            if (f != null)
+                return (T)f.GetValue(target);
+            PropertyInfo p = t.GetProperty(name, all);
+            if (p != null)
+                return (T)p.GetValue(target);
+        }
+        throw new MissingMemberException(target.GetType().Name, name);
+    }
+
+    public static void Set(object target, string name, object value)
+    {
+        const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        target.GetType().GetField(name, all).SetValue(target, value);
+    }
+
+    private static void SetStatic(string field, object value)
+    {
+        ProgramType.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+    }
+}
