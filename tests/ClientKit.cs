@@ -14,6 +14,9 @@ using GalroRa.Wipom.Stubs;
 using GalroRa.WipomClient.Forms;
 using GalroRa.WipomClient.Helpers;
 
+// Mono's WinForms is not safe for windows on several threads at once: test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 public static class ClientKit
 {
     static readonly Type ProgramType = typeof(FormMain).Assembly.GetType("GalroRa.WipomClient.Program");

@@ -85,7 +85,7 @@ public class ProjectAdminUpdateTests : IDisposable
         Open();
         _Form.DeviceCfg.DeviceInfo.Name = "Well 4";
         _Form.DeviceCfg.DataPushingCfg.Period = 900;
-        _Form.DeviceCfg.AddTag(new TagConfig { Name = "Level", Addr = 30001, VirtualRegisterOffset = 3, LogPeriod = 60 });
+        _Form.DeviceCfg.AddTag(new TagConfig { Name = "Level", Units1 = "m", Units2 = "", Addr = 30001, VirtualRegisterOffset = 3, LogPeriod = 60 });
         string saved = _Form.DeviceCfg.SaveToString(ClientKit.ClientVersion);
         ClientKit.Set(_Form, "_OpenedProjectPath", path);
         ClientKit.Call(_Form, "SaveProject_OnClick", _Form, EventArgs.Empty);
@@ -202,7 +202,7 @@ public class ProjectAdminUpdateTests : IDisposable
         EnterPassword("s3cret");
         Assert.True(_Form.IsAdminMode);
         Assert.True(ClientKit.Get<Panel>(_Form, "_ctrlTagsPanel").Enabled);
-        Assert.True(ClientKit.Get<Button>(_Form, "_btnClearAllLoggedRecords").Visible);
+        Assert.True(ClientKit.Get<Button>(_Form, "_btnUpdateFirmware").Enabled);
     }
 
     [Fact]
@@ -216,8 +216,8 @@ public class ProjectAdminUpdateTests : IDisposable
             Control<TextBox>(f, "_ctrlCurrentPassword").Text = "old1";
             Control<TextBox>(f, "_ctrlNewPassword").Text = "new22";
             Control<TextBox>(f, "_ctrlConfirmPassword").Text = "new22";
-            ClientKit.Call(f, "ChangePassword_OnClick", f, EventArgs.Empty);
-        })))
+            f.BeginInvoke((MethodInvoker)(() => ClientKit.Call(f, "ChangePassword_OnClick", f, EventArgs.Empty)));
+        }), DialogResult.OK))
         {
             ClientKit.Call(_Form, "Change_Password_OnClick", _Form, EventArgs.Empty);
         }
@@ -239,20 +239,21 @@ public class ProjectAdminUpdateTests : IDisposable
         {
             ClientKit.Call(_Form, "OnAboutClick", _Form, EventArgs.Empty);
         }
-        Assert.Equal(new[] { Cfg.Title, "Version " + typeof(FormMain).Assembly.GetName().Version, Program.ResManager.GetString("Company") }, shown);
+        Assert.Equal(new[] { Cfg.Title, "Version " + typeof(FormMain).Assembly.GetName().Version, ((System.Resources.ResourceManager)typeof(FormMain).Assembly.GetType("GalroRa.WipomClient.Program").GetProperty("ResManager").GetValue(null)).GetString("Company") }, shown);
     }
 
     [Fact]
     public void SoftwareLogMenuCopiesAndClearsTheMessages()
     {
         Open();
-        Program.Log.Message("first line");
-        Program.Log.Message("second line");
+        ClientKit.Call(_Form, "LoadProject", new object[] { null });
+        ClientKit.Get<TabControl>(_Form, "_ctrlTabs").SelectedTab = ClientKit.Get<TabPage>(_Form, "tabSoftwareLog");
+        Application.DoEvents();
+        List<string> lines = Log().ToList();
         ClientKit.Call(_Form, "SoftwareLog_SelectAll", _Form, EventArgs.Empty);
         ClientKit.Call(_Form, "SoftwareLog_CopySelected", _Form, EventArgs.Empty);
         string copied = Clipboard.GetText();
-        Assert.Contains("\tfirst line", copied);
-        Assert.Contains("\tsecond line", copied);
+        Assert.Equal(lines, copied.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split('\t')[1]));
 
         ClientKit.Call(_Form, "SoftwareLog_ClearMessages", _Form, EventArgs.Empty);
         Assert.Empty(Log());

@@ -93,11 +93,16 @@ public class SessionTests : IDisposable
         var project = new DeviceConfiguration();
         project.DeviceInfo.Name = "Station 12";
         project.SmtpCfg.Address = "smtp.example.org";
-        project.AddContact(new ContactInfo { Id = 1, FirstName = "Ann", LastName = "Lee", Phone1 = "5550101", Email1 = "ann@example.org" });
+        project.AddContact(new ContactInfo { Id = 1, FirstName = "Ann", LastName = "Lee", Title = "Eng", Phone1 = "5550101", Phone2 = "5550102", Email1 = "ann@example.org", Email2 = "lee@example.org" });
+        string backup = Path.Combine(Path.GetTempPath(), "session-backup.wproj");
+        File.Delete(backup);
         var write = NewWizard(project);
         write.DoWriteConfig = true;
+        write.DoBackup = true;
+        write.BackupFilePath = backup;
         Assert.Equal(DialogResult.OK, write.Execute());
         write.DeviceClient.Dispose();
+        Assert.Contains("<TargetDevice>MCAM_M7</TargetDevice>", File.ReadAllText(backup));
 
         var read = NewWizard(new DeviceConfiguration());
         read.DoReadConfig = true;
@@ -110,6 +115,34 @@ public class SessionTests : IDisposable
         foreach (string part in new[] { "SMTP", "Contacts", "Messages", "Tags", "VMap", "DataPushing", "ApnConfig", "LcdConfig" })
             Assert.Equal(sent.Element(part)?.ToString(), back.Element(part)?.ToString());
         Assert.Equal("Station 12", read.DeviceConfig.DeviceInfo.Name);
+    }
+
+    [Fact]
+    public void WizardRefusesFirmwareOlderThan217()
+    {
+        ClientKit.StartProgram();
+        RtuStandIn old = ClientKit.StartDevice(HardwareId.MCAM_M7, 216);
+        try
+        {
+            var wizard = NewWizard(new DeviceConfiguration());
+            wizard.TcpPort = old.Port;
+            wizard.DoReadConfig = true;
+            Assert.Equal(DialogResult.Abort, wizard.Execute());
+            Assert.Contains("older firmware", wizard.ErrorMessage);
+            wizard.DeviceClient.Dispose();
+        }
+        finally
+        {
+            old.Stop();
+        }
+    }
+
+    [Fact]
+    public void LostDeviceTakesTheClientOffline()
+    {
+        Online();
+        _Rtu.Stop();
+        Assert.True(ClientKit.WaitFor(() => ClientKit.Get<ClientState>(_Form, "_ClientState") == ClientState.Offline, 30000));
     }
 
     private ConnectionWizardWindow NewWizard(DeviceConfiguration cfg)

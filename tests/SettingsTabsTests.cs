@@ -9,9 +9,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
+using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Stubs;
 using GalroRa.WipomClient.Forms;
+using GalroRa.WipomClient.Forms.PeripheralTab;
+using GalroRa.WipomClient.Helpers;
 using Xunit;
 
 public class SettingsTabsTests : IDisposable
@@ -65,14 +68,19 @@ public class SettingsTabsTests : IDisposable
     }
 
     [Fact]
-    public void DeviceNameReachesTheDeviceOnApplyAndForbiddenCharactersAreRefused()
+    public void GeneralSettingsReachTheDeviceOnApplyAndForbiddenNameCharactersAreRefused()
     {
         Online();
         Enter("_ctrlDeviceName", "Pump #7", "OnLeave_DeviceName");
         Assert.Equal("Pump #7", _Form.DeviceCfg.DeviceInfo.Name);
+        Control<CheckBox>("_ctrlLogTagsAtAlignedTime").Checked = true;
+        Utilities_Select("_ctrlLogTagAlignedPeriod", "5 min");
         Apply();
         using (var probe = ClientKit.Probe(_Rtu))
-            Assert.Equal("Pump #7", probe.ReadDeviceInfo().Name);
+        {
+            var info = probe.ReadDeviceInfo();
+            Assert.Equal(("Pump #7", true, 300), (info.Name, info.LogTagsAtAlignedTime, info.LogTagsPeriod));
+        }
 
         Control<TextBox>("_ctrlDeviceName").Text = "Pump*7";
         Assert.True(Refused("OnValidating_DeviceName"));
@@ -232,6 +240,35 @@ public class SettingsTabsTests : IDisposable
             Assert.Equal(DOBehaviorOnReboot.ON, probe.ReadDOStateConfig().DOBehaviorOnReboot[0]);
             var byTag = probe.ReadDOControlByTag();
             Assert.Equal((true, 7), (byTag.IsEnabled, byTag.DelayBefore));
+        }
+    }
+
+    [Fact]
+    public void NanoWiPomPanelIsHostedForItsHardwareAndItsChangesReachTheDevice()
+    {
+        var rtu = ClientKit.StartDevice(HardwareId.MCAM_M3);
+        try
+        {
+            _Form = ClientKit.OpenMainWindow();
+            ClientKit.Connect(_Form, rtu, DialogResult.No);
+            var nano = Assert.IsType<NanoWiPOM>(ClientKit.Get<UserControl>(_Form, "_PeripheralPanel"));
+            Assert.Same(nano.ctrlDO1RebootBehavior, Control<ComboBox>("_ctrlDO1RebootBehavior"));
+
+            nano.LcdScreens = LcdConfig.Screens.Info | LcdConfig.Screens.Tags;
+            Assert.Equal(LcdConfig.Screens.Info | LcdConfig.Screens.Tags, _Form.DeviceCfg.LcdCfg.LcdScreens);
+            nano.ctrlLcdScreensDelay.Text = "9";
+            ClientKit.Call(nano, "OnLeave_LcdScreensDelay", nano, EventArgs.Empty);
+            nano.ctrlDO1RebootBehavior.SelectedIndex = _Form.DOBehaviorOnRebootValueToListItemIndex(DOBehaviorOnReboot.LastState);
+            Apply();
+            using (var probe = ClientKit.Probe(rtu))
+            {
+                Assert.Equal(9, probe.ReadLcdConfig().LcdSwitchDelay);
+                Assert.Equal(DOBehaviorOnReboot.LastState, probe.ReadDOStateConfig().DOBehaviorOnReboot[0]);
+            }
+        }
+        finally
+        {
+            rtu.Stop();
         }
     }
 }

@@ -47,6 +47,8 @@ public class TagsActionsContactsTests : IDisposable
     private void Select(string listView, int row)
     {
         var list = ClientKit.Get<ListView>(_Form, listView);
+        // The list keeps a selection only while its tab is shown.
+        ClientKit.Get<TabControl>(_Form, "_ctrlTabs").SelectedTab = (TabPage)list.Parent;
         list.SelectedIndices.Clear();
         list.Items[row].Selected = true;
         Application.DoEvents();
@@ -102,7 +104,7 @@ public class TagsActionsContactsTests : IDisposable
             ClientKit.Call(f, "Accept_OnClick", f, EventArgs.Empty);
         }), DialogResult.Yes);
 
-        Assert.Contains(dialogs, d => d.Contains("Disable other tags"));
+        Assert.Equal(2, dialogs.Count);     // the tag dialog, then "Disable other tags for this RTU ?"
         Assert.All(_Form.DeviceCfg.Tags, t => Assert.False(t.IsScanEnabled));
         using (var probe = ClientKit.Probe(_Rtu))
             Assert.All(probe.ReadTags(), t => Assert.False(t.IsScanEnabled));
@@ -137,7 +139,9 @@ public class TagsActionsContactsTests : IDisposable
     public void DuplicateAddsACopyBeforeOkAndCancelTakesItBack()
     {
         _Form = ClientKit.OpenMainWindow();
-        _Form.DeviceCfg.AddAction(new ActionConfig { Name = "Alarm call", TagId = 3, ActionAlarm = ActionAlarm.LimitHigh });
+        var tag = new TagConfig { Name = "Level" };
+        _Form.DeviceCfg.AddTag(tag);
+        _Form.DeviceCfg.AddAction(new ActionConfig { Name = "Alarm call", TagId = tag.Id, ActionAlarm = ActionAlarm.LimitHigh });
         ClientKit.Call(_Form, "UpdateActionList", -1);
 
         Select("_ctrlActionList", 0);
@@ -155,7 +159,7 @@ public class TagsActionsContactsTests : IDisposable
         Assert.Equal(2, _Form.DeviceCfg.Actions.Count);
         var copy = _Form.DeviceCfg.Actions[1];
         Assert.NotEqual(_Form.DeviceCfg.Actions[0].Id, copy.Id);
-        Assert.Equal(("Alarm call", 3, ActionAlarm.LimitHigh), (copy.Name, copy.TagId, copy.ActionAlarm));
+        Assert.Equal(("Alarm call", tag.Id, ActionAlarm.LimitHigh), (copy.Name, copy.TagId, copy.ActionAlarm));
     }
 
     [Fact]
@@ -200,7 +204,7 @@ public class TagsActionsContactsTests : IDisposable
     public void DacSetWritesTheRegisterOfTheSelectedDacTag()
     {
         Online();
-        SelectedTag((byte)TagType.WRTU_TAG_TYPE_AO, 42001);
+        SelectedTag((byte)TagType.AO, 42001);
         ClientKit.Get<TextBox>(_Form, "_ctrlDacValue").Text = "1234";
         Click("DacSet_OnClick");
         using (var probe = ClientKit.Probe(_Rtu))

@@ -3,7 +3,7 @@
 // The device's byte commands (function 0x41, GalroRa.Modbus.ModbusFraming) are in RtuStandIn.Commands.cs.
 // Emulated I/O: DO1/DO2 are coils 1-2; DI1/DI2 (10001-10002) are wired back from DO1/DO2, DI3/DI4 are
 // open; each DI counter (40122..40129, high word first) counts its DI's rising edges; AIN1/AIN2/BAT/USB5V
-// (30001-30004, RMS at 30006-30007) are a 12-bit ramp of the uptime. No cell modem and no SD card.
+// (30001-30004, RMS at 30006-30007) are a 12-bit ramp of the uptime; the two DAC outputs (42000-42001) keep what is written. No cell modem and no SD card.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,7 +37,7 @@ namespace GalroRa.Wipom.Stubs
         private bool _ConfigChanged;
         private readonly bool[] _Coils = new bool[DoCount];
         private readonly uint[] _DiCounters = new uint[DiCount];
-        // Plain read/write holding registers: control, light level, general purpose, user defined.
+        // Plain read/write holding registers: control, light level, DAC, general purpose, user defined.
         private readonly Dictionary<int, int> _Holding = new Dictionary<int, int>();
         private bool _PushUnlocked;
         private DateTime _LastPush = DateTime.MinValue;
@@ -48,7 +48,7 @@ namespace GalroRa.Wipom.Stubs
         {
             _Hw = hw;
             _Fw = fw;
-            foreach (int a in new[] { ModbusMap.WRTU_MB_CONTROL_REG, 40200 }
+            foreach (int a in new[] { ModbusMap.WRTU_MB_CONTROL_REG, 40200, 42000, 42001 }
                 .Concat(Enumerable.Range(ModbusMap.WRTU_MB_GPR_FIRST, 100))
                 .Concat(Enumerable.Range(ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST, 200)))
                 _Holding[a] = 0;

@@ -445,13 +445,11 @@ namespace GalroRa.WipomClient.Forms
                 if (dlg.ReadDataMethod == ReadLoggedDataMethod.AllData)
                 {
                     _Records.Clear();
-                    _ctrlDataRecords.Items.Clear();
+                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
-                    _ctrlAlarmRecords.Items.Clear();
                     _vlistAlarmRecords.Clear();
 
-                    _ctrlEventRecords.Items.Clear();
                     _vlistEventRecords.Clear();
 
                     _ctrlDataRecords.VirtualListSize = 0;
@@ -509,13 +507,11 @@ namespace GalroRa.WipomClient.Forms
                 {
 
                     _Records.Clear();
-                    _ctrlDataRecords.Items.Clear();
+                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
-                    _ctrlAlarmRecords.Items.Clear();
                     _vlistAlarmRecords.Clear();
 
-                    _ctrlEventRecords.Items.Clear();
                     _vlistEventRecords.Clear();
 
                     _ctrlDataRecords.VirtualListSize = 0;
@@ -557,13 +553,11 @@ namespace GalroRa.WipomClient.Forms
                 else if (dlg.ReadDataMethod == ReadLoggedDataMethod.DateRange)
                 {
                     _Records.Clear();
-                    _ctrlDataRecords.Items.Clear();
+                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
-                    _ctrlAlarmRecords.Items.Clear();
                     _vlistAlarmRecords.Clear();
 
-                    _ctrlEventRecords.Items.Clear();
                     _vlistEventRecords.Clear();
 
                     _ctrlDataRecords.VirtualListSize = 0;

@@ -127,6 +127,7 @@ namespace GalroRa.WipomClient.Forms
       UpdateSystemTab();//Îáíîâë˙ĺě âęëŕäęó Ńčńňĺěŕ
       UpdateCommunicationsTab();  //è ęîěóíčęŕöčč..
       UpdateGeneralTab();
+      UpdatePeripheralsTab(); // its device buttons follow the connection
 
       SetMainFormTitle();     //âíîâü óńňŕíŕâëčâŕĺě ńîńňî˙íčĺ ďîëĺé ôîđěű.
       SetStatusBar();
@@ -883,9 +884,9 @@ namespace GalroRa.WipomClient.Forms
 
     private void DacSet_OnClick(object sender, EventArgs e)
     {
-      // The register address is read from the panel's Tag and must have been set to an int, or the
+      // The register address is read from the DAC panel's Tag and must have been set to an int, or the
       // cast throws.
-      int regAddr = (int) _ctrlDOControlPanel.Tag;
+      int regAddr = (int) _ctrlDacControlPanel.Tag;
       int newValue = int.Parse(_ctrlDacValue.Text);
 
       if (_DeviceClient == null)

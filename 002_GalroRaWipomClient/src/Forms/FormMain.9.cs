@@ -42,8 +42,10 @@ namespace GalroRa.WipomClient.Forms
             _ctrlDeviceName.KeyPress -= OnKeyPress_DeviceName;
             _ctrlDeviceName.KeyPress += OnKeyPress_DeviceName;
             // The aligned-logging controls sit on the Tags tab; UpdateTagsTab fills them.
-            FillQuietly(_ctrlLogTagsAtAlignedTime, LogTagsAtAlignedTime_OnChanged, () => { });
-            FillQuietly(_ctrlLogTagAlignedPeriod, LogTagsAtAlignedTime_OnChanged, () => { });
+            _ctrlLogTagsAtAlignedTime.CheckedChanged -= LogTagsAtAlignedTime_OnChanged;
+            _ctrlLogTagsAtAlignedTime.CheckedChanged += LogTagsAtAlignedTime_OnChanged;
+            _ctrlLogTagAlignedPeriod.SelectedIndexChanged -= LogTagsAtAlignedTime_OnChanged;
+            _ctrlLogTagAlignedPeriod.SelectedIndexChanged += LogTagsAtAlignedTime_OnChanged;
         }
 
         private void UpdateCommunicationsTab()
