@@ -599,6 +599,16 @@ namespace GalroRa.WipomClient.Forms
         #endregion
 
         #region Logged records lists
+        /// <summary>
+        /// The reading task closes the progress dialog through this: the dialog belongs to the UI
+        /// thread (under Mono, setting DialogResult runs the closing on the calling thread).
+        /// </summary>
+        private void CloseReadDataDlg(DialogResult result)
+        {
+            FormReadLoggedData dlg = _ReadDataDlg;
+            BeginInvoke((MethodInvoker)delegate { dlg.DialogResult = result; });
+        }
+
         private void LogRecords_OnRetrieveVirtualItem(object sender, RetrieveVirtualItemEventArgs e)
         {
             if (sender == _ctrlDataRecords)

@@ -655,7 +655,7 @@ namespace GalroRa.WipomClient.Forms
                         Message = "The data files are locked.\nIt is possible is device is pushing data to remote server.\n Please try again later.";
                         lock (dlgLock)
                         {
-                            _ReadDataDlg.DialogResult = DialogResult.OK;
+                            CloseReadDataDlg(DialogResult.OK);
                         }
                     }
 
@@ -665,7 +665,7 @@ namespace GalroRa.WipomClient.Forms
                         Message = "There are no logged records.";
                         lock (dlgLock)
                         {
-                            _ReadDataDlg.DialogResult = DialogResult.OK;
+                            CloseReadDataDlg(DialogResult.OK);
                         }
                         return;
                     }
@@ -681,7 +681,7 @@ namespace GalroRa.WipomClient.Forms
                             if (_ReadDataDlg.IsCanceled)
                             {
                                 Message = "Downloading data cancelled by user.";
-                                _ReadDataDlg.DialogResult = DialogResult.Abort;
+                                CloseReadDataDlg(DialogResult.Abort);
                                 return;
                             }
 
@@ -690,7 +690,7 @@ namespace GalroRa.WipomClient.Forms
                             Thread.Sleep(2000);
 
                             Message = "Logs were read successfully.";
-                            _ReadDataDlg.DialogResult = DialogResult.OK;
+                            CloseReadDataDlg(DialogResult.OK);
                         }
                     }
                 }
@@ -710,7 +710,7 @@ namespace GalroRa.WipomClient.Forms
             {
                 lock (dlgLock)
                 {
-                    _ReadDataDlg.DialogResult = DialogResult.Abort;
+                    CloseReadDataDlg(DialogResult.Abort);
                 }
 
                 string Err = "Read Logged Data Failed.";

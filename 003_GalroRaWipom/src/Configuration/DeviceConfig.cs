@@ -268,7 +268,7 @@ namespace GalroRa.Wipom.Configuration
             this.IsBitMapEnabled = RawData[index++] == 0 ? false : true;
             // From here on, each layout version adds fields at the end. Older records stop earlier
             // and leave the constructor defaults in place.
-            if (mainVersion >= 6)
+            if (mainVersion >= 5)
             {
                 this.BitMapAlarms = 0;
                 this.BitMapAlarms |= RawData[index++] << 24;
@@ -312,7 +312,7 @@ namespace GalroRa.Wipom.Configuration
                 // Older layouts have no scan flag and keep the default, true.
                 this.IsScanEnabled = RawData[index++] == 0 ? false : true;
             }
-            if (mainVersion >= 12)
+            if (mainVersion >= 11)
             {
                 #region parse mbTcp config
 
