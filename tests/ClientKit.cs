@@ -2,7 +2,9 @@
 // window built the way Program.Main builds it, private members by name, and answers to modal dialogs.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -13,6 +15,7 @@ using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Stubs;
 using GalroRa.WipomClient.Forms;
 using GalroRa.WipomClient.Helpers;
+using Xunit;
 
 // Mono's WinForms is not safe for windows on several threads at once: test classes run one after another.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -20,6 +23,16 @@ using GalroRa.WipomClient.Helpers;
 public static class ClientKit
 {
     static readonly Type ProgramType = typeof(FormMain).Assembly.GetType("GalroRa.WipomClient.Program");
+
+    /// <summary>
+    /// The client keeps its settings (Config.xml) under ApplicationData, which Mono takes from
+    /// XDG_CONFIG_HOME: the tests get a folder of their own, not the user's settings.
+    /// </summary>
+    static ClientKit()
+    {
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME",
+            Path.Combine(Path.GetTempPath(), "wipom-client-tests-" + Process.GetCurrentProcess().Id));
+    }
 
     /// <summary>Forms that show progress and close themselves; dialog answers leave them alone.</summary>
     public static readonly HashSet<string> NotAnswered = new HashSet<string> { "FormWizardProgress", "FormLongOperation", "FormReadLoggedData" };
@@ -213,5 +226,30 @@ public static class ClientKit
     private static void SetStatic(string field, object value)
     {
         ProgramType.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+    }
+}
+
+/// <summary>A client test: the RTU stand-in and the main window, both closed after each test.</summary>
+public abstract class ClientTest : IDisposable
+{
+    protected readonly RtuStandIn _Rtu = ClientKit.StartDevice();
+    protected FormMain _Form;
+
+    public void Dispose()
+    {
+        if (_Form != null)
+        {
+            _Form.Disconnect();
+            _Form.Dispose();
+        }
+        _Rtu.Stop();
+    }
+
+    /// <summary>The main window opened and connected to the stand-in; later dialogs of the connect get the answers.</summary>
+    protected void Online(params object[] laterAnswers)
+    {
+        _Form = ClientKit.OpenMainWindow();
+        ClientKit.Connect(_Form, _Rtu, laterAnswers);
+        Assert.Equal(ClientState.Online, ClientKit.Get<ClientState>(_Form, "_ClientState"));
     }
 }

@@ -15,20 +15,8 @@ using GalroRa.WipomClient.Helpers;
 using OfficeOpenXml;
 using Xunit;
 
-public class LoggedDataTests : IDisposable
+public class LoggedDataTests : ClientTest
 {
-    private readonly RtuStandIn _Rtu = ClientKit.StartDevice();
-    private FormMain _Form;
-
-    public void Dispose()
-    {
-        if (_Form != null)
-        {
-            _Form.Disconnect();
-            _Form.Dispose();
-        }
-        _Rtu.Stop();
-    }
 
     /// <summary>A logging tag on the device, the logger run for a while, then the client connected (it reads the tag).</summary>
     private void OnlineWithRecords()
@@ -41,8 +29,7 @@ public class LoggedDataTests : IDisposable
             Thread.Sleep(3500);
             dev.StopLogger();
         }
-        _Form = ClientKit.OpenMainWindow();
-        ClientKit.Connect(_Form, _Rtu);
+        Online();
     }
 
     private List<uint> DeviceRecordIds()

@@ -17,28 +17,8 @@ using GalroRa.WipomClient.Forms.ConnectionWizard;
 using GalroRa.WipomClient.Helpers;
 using Xunit;
 
-public class SessionTests : IDisposable
+public class SessionTests : ClientTest
 {
-    private readonly RtuStandIn _Rtu = ClientKit.StartDevice();
-    private FormMain _Form;
-
-    public void Dispose()
-    {
-        if (_Form != null)
-        {
-            _Form.Disconnect();
-            _Form.Dispose();
-        }
-        _Rtu.Stop();
-    }
-
-    private FormMain Online()
-    {
-        _Form = ClientKit.OpenMainWindow();
-        ClientKit.Connect(_Form, _Rtu);
-        Assert.Equal(ClientState.Online, ClientKit.Get<ClientState>(_Form, "_ClientState"));
-        return _Form;
-    }
 
     private void Click(string handler, params object[] answers)
     {

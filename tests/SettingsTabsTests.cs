@@ -17,28 +17,8 @@ using GalroRa.WipomClient.Forms.PeripheralTab;
 using GalroRa.WipomClient.Helpers;
 using Xunit;
 
-public class SettingsTabsTests : IDisposable
+public class SettingsTabsTests : ClientTest
 {
-    private readonly RtuStandIn _Rtu = ClientKit.StartDevice();
-    private FormMain _Form;
-
-    public void Dispose()
-    {
-        if (_Form != null)
-        {
-            _Form.Disconnect();
-            _Form.Dispose();
-        }
-        _Rtu.Stop();
-    }
-
-    private void Online()
-    {
-        _Form = ClientKit.OpenMainWindow();
-        ClientKit.Connect(_Form, _Rtu, DialogResult.No);
-        Assert.Equal(ClientState.Online, ClientKit.Get<ClientState>(_Form, "_ClientState"));
-    }
-
     private T Control<T>(string name) where T : Control
     {
         return ClientKit.Get<T>(_Form, name);
@@ -70,7 +50,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void GeneralSettingsReachTheDeviceOnApplyAndForbiddenNameCharactersAreRefused()
     {
-        Online();
+        Online(DialogResult.No);
         Enter("_ctrlDeviceName", "Pump #7", "OnLeave_DeviceName");
         Assert.Equal("Pump #7", _Form.DeviceCfg.DeviceInfo.Name);
         Control<CheckBox>("_ctrlLogTagsAtAlignedTime").Checked = true;
@@ -89,7 +69,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void Rs485PortSettingsReachTheDeviceOnApply()
     {
-        Online();
+        Online(DialogResult.No);
         Utilities_Select("_ctrlRS485Baudrate", "9600");
         Control<NumericUpDown>("_ctrlRS485ReadTimeout").Value = 700;
         ClientKit.Call(_Form, "RS485ReadTimeout_OnLeave", _Form, EventArgs.Empty);
@@ -112,7 +92,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void ApnReachesTheDeviceOnApplyAndClearingCellCommunicationsClearsIt()
     {
-        Online();
+        Online(DialogResult.No);
         Control<CheckBox>("_ctrlCellComm").Checked = true;
         Enter("_ctrlApnServer", "internet.example", "ApnServer_OnLeave");
         Enter("_ctrlApnUserName", "gprs", "OnLeave_ApnUser");
@@ -129,7 +109,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void SmtpSettingsReachTheDeviceOnApplyAndABadFromAddressIsRefused()
     {
-        Online();
+        Online(DialogResult.No);
         Enter("_ctrlSmtpServerAddr", "mail.example.com", "OnLeave_SmtpServer");
         Enter("_ctrlSmtpPort", "2525", "OnLeave_SmtpPort");
         Enter("_ctrlSmtpFromEmail", "rtu@example.com", "OnLeave_SmtpFromEmail");
@@ -207,7 +187,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void DataPushingFieldsMakeTheUrlThatReachesTheDeviceAndABadAddressIsRefused()
     {
-        Online();
+        Online(DialogResult.No);
         Utilities_Select("_ctrlDataPushingProtocol", "HTTPS");
         Control<TextBox>("_ctrlDataPushingPort").Text = "8443";
         Enter("_ctrlDataPushingAddress", "push.example.com/data", "OnLeave_DataPushingAddress");
@@ -228,7 +208,7 @@ public class SettingsTabsTests : IDisposable
     [Fact]
     public void DoRebootBehaviourAndDoByTagReachTheDeviceOnApply()
     {
-        Online();
+        Online(DialogResult.No);
         var do1 = Control<ComboBox>("_ctrlDO1RebootBehavior");
         do1.SelectedIndex = _Form.DOBehaviorOnRebootValueToListItemIndex(DOBehaviorOnReboot.ON);
         Control<CheckBox>("_ctrlControlDOByTag").Checked = true;

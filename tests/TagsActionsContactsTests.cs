@@ -13,28 +13,8 @@ using GalroRa.WipomClient.Forms;
 using GalroRa.WipomClient.Helpers;
 using Xunit;
 
-public class TagsActionsContactsTests : IDisposable
+public class TagsActionsContactsTests : ClientTest
 {
-    private readonly RtuStandIn _Rtu = ClientKit.StartDevice();
-    private FormMain _Form;
-
-    public void Dispose()
-    {
-        if (_Form != null)
-        {
-            _Form.Disconnect();
-            _Form.Dispose();
-        }
-        _Rtu.Stop();
-    }
-
-    private void Online()
-    {
-        _Form = ClientKit.OpenMainWindow();
-        ClientKit.Connect(_Form, _Rtu, DialogResult.No);
-        Assert.Equal(ClientState.Online, ClientKit.Get<ClientState>(_Form, "_ClientState"));
-    }
-
     private List<string> Click(string handler, params object[] answers)
     {
         using (var dialogs = ClientKit.Answer(answers))
@@ -76,7 +56,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void TagAddedThenDeletedThroughTheTagsHandlersReachesTheDevice()
     {
-        Online();
+        Online(DialogResult.No);
         Click("TagsAdd_OnClick", Fill("_ctrlTagName", "Level"));
         var tag = _Form.DeviceCfg.Tags.Single(t => t.Name == "Level");
         using (var probe = ClientKit.Probe(_Rtu))
@@ -92,7 +72,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void ScanTurnedOffForOneModbusTagIsOfferedForTheOtherTagsOfItsRtu()
     {
-        Online();
+        Online(DialogResult.No);
         foreach (var name in new[] { "Flow", "Pressure" })
             _Form.DeviceCfg.AddTag(new TagConfig { Name = name, Type = (byte)TagType.WRTU_TAG_TYPE_MB, mbRtu = 5, mbRegister = 40001, IsScanEnabled = true });
         ClientKit.Call(_Form, "UpdateTagsList", -1);
@@ -113,7 +93,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void ActionAddedThroughFormActionInfoReachesTheDevice()
     {
-        Online();
+        Online(DialogResult.No);
         Click("ActionAdd_Click", (Action<Form>)(f =>
         {
             ClientKit.Get<TextBox>(f, "_ctrlName").Text = "Morning report";
@@ -203,7 +183,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void DacSetWritesTheRegisterOfTheSelectedDacTag()
     {
-        Online();
+        Online(DialogResult.No);
         SelectedTag((byte)TagType.AO, 42001);
         ClientKit.Get<TextBox>(_Form, "_ctrlDacValue").Text = "1234";
         Click("DacSet_OnClick");
@@ -214,7 +194,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void DoTurnOnAndOffSwitchTheSelectedDoTagsOutput()
     {
-        Online();
+        Online(DialogResult.No);
         SelectedTag((byte)TagType.WRTU_TAG_TYPE_DO, WipomDevice.DOChannelToModbusAddr(2));
         Click("DOTurnOn_OnClick");
         using (var probe = ClientKit.Probe(_Rtu))
@@ -227,7 +207,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void DiCountersSetAllReachTheDeviceAndReadAllShowsThem()
     {
-        Online();
+        Online(DialogResult.No);
         var boxes = new[] { "_ctrlDIC1", "_ctrlDIC2", "_ctrlDIC3", "_ctrlDIC4" }.Select(n => ClientKit.Get<TextBox>(_Form, n)).ToArray();
         for (int i = 0; i < 4; i++)
             boxes[i].Text = (1000 * (i + 1)).ToString();
@@ -244,7 +224,7 @@ public class TagsActionsContactsTests : IDisposable
     [Fact]
     public void An2CalibrationShowsTheZeroOffsetTheDeviceKeeps()
     {
-        Online();
+        Online(DialogResult.No);
         Click("AN2Calibration_OnClick");
         using (var probe = ClientKit.Probe(_Rtu))
             Assert.Equal(probe.ReadAdcCalibrationValues().AN2ZeroOffsetVolts.ToString("0.000"), ClientKit.Get<TextBox>(_Form, "_ctrlAN2ZeroOffset").Text);

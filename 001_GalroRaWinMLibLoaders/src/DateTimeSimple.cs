@@ -15,11 +15,11 @@ namespace GalroRa.WinMLib
             Second = second;
         }
 
-        public int Year { get; set; }
-        public int Month { get; set; }
-        public int Day { get; set; }
-        public int Hour { get; set; }
-        public int Minute { get; set; }
-        public int Second { get; set; }
+        public int Year { get; }
+        public int Month { get; }
+        public int Day { get; }
+        public int Hour { get; }
+        public int Minute { get; }
+        public int Second { get; }
     }
 }

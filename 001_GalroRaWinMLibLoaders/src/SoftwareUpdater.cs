@@ -22,15 +22,15 @@ namespace GalroRa.WinMLib.SoftwareUpdater
     /// </summary>
     public class SoftwareUpdater
     {
+        private const int RequestTimeout = 15000;
+        private readonly Version _CurrentVersion;
+
         public string UpdateUrl { get; set; }
-        public Version CurrentVersion { get; set; }
-        public int Timeout { get; set; }
 
         public SoftwareUpdater(string updateUrl, Version currentVersion)
         {
             UpdateUrl = updateUrl;
-            CurrentVersion = currentVersion;
-            Timeout = 15000;
+            _CurrentVersion = currentVersion;
         }
 
         public IAsyncResult BeginCheckForUpdate(AsyncCallback callback, object state)
@@ -48,7 +48,7 @@ namespace GalroRa.WinMLib.SoftwareUpdater
             return ((Task<UpdateInfo>)asyncResult).GetAwaiter().GetResult();
         }
 
-        public UpdateInfo CheckForUpdate()
+        private UpdateInfo CheckForUpdate()
         {
             if (string.IsNullOrEmpty(UpdateUrl))
             {
@@ -56,7 +56,7 @@ namespace GalroRa.WinMLib.SoftwareUpdater
             }
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(UpdateUrl);
-            request.Timeout = Timeout;
+            request.Timeout = RequestTimeout;
             XElement root;
             using (WebResponse response = request.GetResponse())
             using (StreamReader reader = new StreamReader(response.GetResponseStream()))
@@ -66,7 +66,7 @@ namespace GalroRa.WinMLib.SoftwareUpdater
 
             UpdateInfo info = new UpdateInfo
             {
-                CurrentVersion = CurrentVersion,
+                CurrentVersion = _CurrentVersion,
                 LatestVersion = new Version((string)root.Attribute("Version")),
                 DownloadUrl = (string)root.Attribute("Url"),
                 Firmware = new List<FirmwareUpdateInfo>()

@@ -26,20 +26,21 @@ namespace GalroRa.Wipom
                 HardwareId.CELIA,
                 HardwareId.CloudgateMini
             };
+            // The progress events in this method are reported under ReadLicenseNumber.
             if (!LicenceEnabled.Contains(_HardwareId))
             {
-                OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.WriteLicenseNumber, OperationState.Skipped));
+                OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.ReadLicenseNumber, OperationState.Skipped));
                 return;
             }
             // This check uses the cached version, so the firmware version must be read first or it
             // is 0 here and the write is skipped.
             if (FirmwareVersionNumber < 218)
             {
-                OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.WriteLicenseNumber, OperationState.Skipped));
+                OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.ReadLicenseNumber, OperationState.Skipped));
                 return;
             }
             
-            OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.WriteLicenseNumber, OperationState.InProgress));
+            OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.ReadLicenseNumber, OperationState.InProgress));
             if (_ModbusClient == null)
             {
                 throw new InvalidOperationException("MODBUS Client object was not created.");
@@ -48,7 +49,7 @@ namespace GalroRa.Wipom
             byte[] response;
             _ModbusClient.ExecuteCommand(command, out response);
             ThrowExceptionIfErrorCode(response);
-            OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.WriteLicenseNumber, OperationState.Completed));
+            OnConfigOperationProgress(new CfgOpProgressEventArgs(ConfigOperation.ReadLicenseNumber, OperationState.Completed));
         }
         public HardwareStatus ReadHWStatus()
         {

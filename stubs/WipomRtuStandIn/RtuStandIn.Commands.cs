@@ -8,11 +8,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Text;
 using GalroRa.Modbus;
 using GalroRa.Wipom.ClientProtocol;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
+using GalroRa.Wipom.Helpers;
 
 namespace GalroRa.Wipom.Stubs
 {
@@ -179,16 +179,12 @@ namespace GalroRa.Wipom.Stubs
                 case 0x68: return Clear(_Sensors);
 
                 case 0x39:
+                case 0x5A:
+                    // 0x5A answers with the value's state and the tag id, 0x39 with the value only.
                     TagConfig tv = Tags().FirstOrDefault(t => t.Id == (int)U32(req, 1));
                     if (tv == null)
                         return Errors.E_MISSING;
-                    AddValue(p, tv, false, false, 4);
-                    return 0;
-                case 0x5A:
-                    TagConfig tv2 = Tags().FirstOrDefault(t => t.Id == (int)U32(req, 1));
-                    if (tv2 == null)
-                        return Errors.E_MISSING;
-                    AddValue(p, tv2, true, true, 4);
+                    AddValue(p, tv, req[0] == 0x5A, req[0] == 0x5A, 4);
                     return 0;
                 case 0x40:
                     p.Add((byte)_Tags.Count);
@@ -270,7 +266,7 @@ namespace GalroRa.Wipom.Stubs
                 case 0x0F:
                     if (U32(req, 1) >= DfSectors)
                         return Errors.E_DS_INCORRECT_SECTOR_NUMBER;
-                    if (req.Length != 5 + 512)
+                    if (req.Length != 5 + Limits.DATA_SECTOR_SIZE)
                         return Errors.E_INVALID_ARGUMENT;
                     _DfSectors[(int)U32(req, 1)] = req.Skip(5).ToArray();
                     return 0;
@@ -316,7 +312,7 @@ namespace GalroRa.Wipom.Stubs
                     // Statistics: version 3, cell task idle, the served IP address, no operator, no SIM.
                     string ip = ((IPEndPoint)_Listener.LocalEndpoint).Address.ToString();
                     p.AddRange(new byte[] { 3, (byte)WipomCellState.WCS_Idle, (byte)ip.Length });
-                    p.AddRange(Encoding.ASCII.GetBytes(ip));
+                    Utils.AddStringToBytesList(ip, p, ip.Length);
                     p.AddRange(new byte[] { 0, 0 });
                     return 0;
             }
@@ -356,7 +352,7 @@ namespace GalroRa.Wipom.Stubs
             {
                 string serial = string.Format("{0:X08}-{1:X08}-{2:X08}", Uid[0], Uid[1], Uid[2]);
                 r.Add((byte)serial.Length);
-                r.AddRange(Encoding.ASCII.GetBytes(serial));
+                Utils.AddStringToBytesList(serial, r, serial.Length);
             }
             else if (ver >= 4)
                 r.Add(0);
@@ -492,7 +488,7 @@ namespace GalroRa.Wipom.Stubs
         private byte[] DfSector(int sector)
         {
             byte[] data;
-            return _DfSectors.TryGetValue(sector, out data) ? data : Enumerable.Repeat((byte)0xFF, 512).ToArray();   // erased flash
+            return _DfSectors.TryGetValue(sector, out data) ? data : Enumerable.Repeat((byte)0xFF, Limits.DATA_SECTOR_SIZE).ToArray();   // erased flash
         }
 
         /// <summary>[year-2000][month][day][hour][minute] at offset; all zero = no limit.</summary>

@@ -316,8 +316,8 @@ namespace GalroRa.Wipom.Stubs
                 case ModbusMap.WRTU_MB_SD_CARD_CAPACITY_LO: return 0;
                 case ModbusMap.WRTU_MB_SD_CARD_CAPACITY_HI: return 0;
                 case ModbusMap.WRTU_MB_DF_DETECTED: return 1;            // the DF sector store, in bytes
-                case ModbusMap.WRTU_MB_DF_CAPACITY_LO: return (DfSectors * 512) & 0xFFFF;
-                case ModbusMap.WRTU_MB_DF_CAPACITY_HI: return (DfSectors * 512) >> 16;
+                case ModbusMap.WRTU_MB_DF_CAPACITY_LO: return (DfSectors * Limits.DATA_SECTOR_SIZE) & 0xFFFF;
+                case ModbusMap.WRTU_MB_DF_CAPACITY_HI: return (DfSectors * Limits.DATA_SECTOR_SIZE) >> 16;
             }
             return null;
         }

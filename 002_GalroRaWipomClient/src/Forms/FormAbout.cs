@@ -19,7 +19,7 @@ namespace GalroRa.WipomClient.Forms
         {
             InitializeComponent();
             Text = "About " + cfg.Title;
-            _ctrlProduct.Text = Program.ResManager.GetString("Title");
+            _ctrlProduct.Text = cfg.Title;
             _ctrlVersion.Text = "Version " + Assembly.GetExecutingAssembly().GetName().Version;
             _ctrlCompany.Text = Program.ResManager.GetString("Company");
         }

@@ -25,8 +25,6 @@ namespace GalroRa.WipomClient.Forms
         }
 
         private readonly OperationMode _Mode;
-        private readonly FormMain _Gui;
-        private readonly HardwareId _HardwareId;
         private readonly DeviceConfiguration _DevCfg;
         private readonly int _ActionIdForEditing;
         private ActionConfig _Action;
@@ -41,8 +39,6 @@ namespace GalroRa.WipomClient.Forms
             InitializeComponent();
             AddedActionId = -1;
             _Mode = OperationMode.Add;
-            _Gui = gui;
-            _HardwareId = Id;
             _DevCfg = DevCfg;
             _Action = new ActionConfig();
         }
@@ -52,8 +48,6 @@ namespace GalroRa.WipomClient.Forms
             InitializeComponent();
             AddedActionId = -1;
             _Mode = IsDuplicate ? OperationMode.Duplicate : OperationMode.Edit;
-            _Gui = gui;
-            _HardwareId = Id;
             _DevCfg = DevCfg;
             _ActionIdForEditing = ActionId;
         }

@@ -93,18 +93,16 @@ namespace GalroRa.WipomClient.Forms
         }
 
         /// <summary>
-        /// Fills every tab from _DevCfg without queueing the fills as changes.
+        /// Fills every tab from _DevCfg.
         /// </summary>
         private void UpdateProjectTabs()
         {
-            _SyncChangesEnabled = false;
             UpdateGeneralTab();
             UpdateActionList(-1);
             UpdateCommunicationsTab();
             UpdatePeripheralsTab();
             UpdateTagsList(-1);
             UpdateContactsList();
-            _SyncChangesEnabled = true;
         }
 
         /// <summary>
@@ -600,8 +598,8 @@ namespace GalroRa.WipomClient.Forms
 
         #region Logged records lists
         /// <summary>
-        /// The reading task closes the progress dialog through this: the dialog belongs to the UI
-        /// thread (under Mono, setting DialogResult runs the closing on the calling thread).
+        /// The reading task closes the progress dialog through this, on the UI thread the dialog
+        /// belongs to.
         /// </summary>
         private void CloseReadDataDlg(DialogResult result)
         {

@@ -445,7 +445,6 @@ namespace GalroRa.WipomClient.Forms
                 if (dlg.ReadDataMethod == ReadLoggedDataMethod.AllData)
                 {
                     _Records.Clear();
-                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
                     _vlistAlarmRecords.Clear();
@@ -507,7 +506,6 @@ namespace GalroRa.WipomClient.Forms
                 {
 
                     _Records.Clear();
-                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
                     _vlistAlarmRecords.Clear();
@@ -553,7 +551,6 @@ namespace GalroRa.WipomClient.Forms
                 else if (dlg.ReadDataMethod == ReadLoggedDataMethod.DateRange)
                 {
                     _Records.Clear();
-                    // The lists are virtual: their rows are the _vlist* lists (Items.Clear throws in virtual mode under Mono).
                     _vlistDataRecords.Clear();
 
                     _vlistAlarmRecords.Clear();

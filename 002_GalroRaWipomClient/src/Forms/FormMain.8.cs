@@ -115,7 +115,10 @@ namespace GalroRa.WipomClient.Forms {
         {
             statusMessages.Text = text;
             statusMessages.BackColor = color;
-            statusMessages.Font = new Font(statusMessages.Font, bold ? FontStyle.Bold : FontStyle.Regular);
+            if (statusMessages.Font.Bold != bold)
+            {
+                statusMessages.Font = new Font(statusMessages.Font, bold ? FontStyle.Bold : FontStyle.Regular);
+            }
         }
 
         private void Tabs_OnSelectedIndexChanged(object sender, EventArgs e)
@@ -352,14 +355,7 @@ namespace GalroRa.WipomClient.Forms {
             _ctrlHardwareType.Text = !online ? "UNKNOWN" : (hardware == "UNKNOWN" ? HardwareId.ToString() : hardware);
             _ctrlFirmwareVersion.Text = online ? _FirmwareVersion : "UNKNOWN";
             _ctrlUid.Text = online ? _DevCfg.DeviceInfo.DeviceSerial : "";
-
-            TextBox[] tlcBoxes = { _ctrlTlc2543Low1, _ctrlTlc2543Low2, _ctrlTlc2543Low3, _ctrlTlc2543Mid1, _ctrlTlc2543Mid2, _ctrlTlc2543Mid3,
-                                   _ctrlTlc2543Top1, _ctrlTlc2543Top2, _ctrlTlc2543Top3 };
-            for (int i = 0; i < tlcBoxes.Length; i++)
-            {
-                int[] values = i < 3 ? _Tlc2543SelftestValues?.Low : (i < 6 ? _Tlc2543SelftestValues?.Mid : _Tlc2543SelftestValues?.Top);
-                tlcBoxes[i].Text = (online && values != null) ? values[i % 3].ToString() : "";
-            }
+            ShowTlc2543Values();
 
             UpdateLoggerStateControls();
             UpdateDateTimeControls();
@@ -369,6 +365,21 @@ namespace GalroRa.WipomClient.Forms {
             UpdateDFCardInfo();
             UpdateSimInfo();
             UpdateWrtuStatistic();
+        }
+
+        /// <summary>
+        /// The DAQ-2543 self-test values of the connected device; empty offline or without the board.
+        /// </summary>
+        private void ShowTlc2543Values()
+        {
+            bool online = _ClientState == ClientState.Online;
+            TextBox[] tlcBoxes = { _ctrlTlc2543Low1, _ctrlTlc2543Low2, _ctrlTlc2543Low3, _ctrlTlc2543Mid1, _ctrlTlc2543Mid2, _ctrlTlc2543Mid3,
+                                   _ctrlTlc2543Top1, _ctrlTlc2543Top2, _ctrlTlc2543Top3 };
+            for (int i = 0; i < tlcBoxes.Length; i++)
+            {
+                int[] values = i < 3 ? _Tlc2543SelftestValues?.Low : (i < 6 ? _Tlc2543SelftestValues?.Mid : _Tlc2543SelftestValues?.Top);
+                tlcBoxes[i].Text = (online && values != null) ? values[i % 3].ToString() : "";
+            }
         }
 
         private void UpdateLoggerStateControls()

@@ -91,8 +91,7 @@ namespace GalroRa.WipomClient.Forms
             _ctrlDataPushingLogin.Text = dp.Login;
             _ctrlDataPushingPassword.Text = dp.Password;
 
-            if (_Cfg != null)
-                SetUserMode(_Cfg.IsAdminMode);
+            SetUserMode(_Cfg.IsAdminMode);
         }
 
         private void UpdatePeripheralsTab()
@@ -127,13 +126,7 @@ namespace GalroRa.WipomClient.Forms
             });
             _ctrlControlDOTag.Enabled = _ctrlControlDOBeforeDelay.Enabled = _ctrlControlDOAfterDelay.Enabled = doByTag.IsEnabled;
 
-            if (_Tlc2543SelftestValues != null)
-            {
-                var t = _Tlc2543SelftestValues;
-                _ctrlTlc2543Low1.Text = t.Low[0].ToString(); _ctrlTlc2543Mid1.Text = t.Mid[0].ToString(); _ctrlTlc2543Top1.Text = t.Top[0].ToString();
-                _ctrlTlc2543Low2.Text = t.Low[1].ToString(); _ctrlTlc2543Mid2.Text = t.Mid[1].ToString(); _ctrlTlc2543Top2.Text = t.Top[1].ToString();
-                _ctrlTlc2543Low3.Text = t.Low[2].ToString(); _ctrlTlc2543Mid3.Text = t.Mid[2].ToString(); _ctrlTlc2543Top3.Text = t.Top[2].ToString();
-            }
+            ShowTlc2543Values();
 
             // Calibration and the DI counters talk to the device, so they work only online.
             bool online = _ClientState == ClientState.Online && _DeviceClient != null;
@@ -332,7 +325,7 @@ namespace GalroRa.WipomClient.Forms
                 return text;
             if (useValueMap && tc.IsVMapEnabled)
             {
-                var item = _DevCfg.VMapItems.FirstOrDefault(o => o.TagId == tagId && o.Value == (int)tvi.CalcValueAsFloat);
+                var item = _DevCfg.GetVMapItem(tagId, (int)tvi.CalcValueAsFloat);
                 if (item != null)
                     return item.Text;
             }
@@ -352,12 +345,8 @@ namespace GalroRa.WipomClient.Forms
         private void OnValidating_DeviceName(object sender, CancelEventArgs e)
         {
             var name = _ctrlDeviceName.Text;
-            if (name.Length > 0 && name[0] != ' ' && name.All(c => char.IsLetterOrDigit(c) || "_ -#".IndexOf(c) >= 0))
-                return;
-
-            MessageBox.Show("Device Name is incorrect. It cannot be empty or start with a space and may contain only letters, digits, spaces, '_', '-' and '#'.",
-                _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            e.Cancel = true;
+            RefuseUnless(name.Length > 0 && name[0] != ' ' && name.All(c => char.IsLetterOrDigit(c) || "_ -#".IndexOf(c) >= 0),
+                "Device Name is incorrect. It cannot be empty or start with a space and may contain only letters, digits, spaces, '_', '-' and '#'.", e);
         }
 
         private void MGWakeUpPeriod_OnKeyPress(object sender, KeyPressEventArgs e)
@@ -437,8 +426,7 @@ namespace GalroRa.WipomClient.Forms
                 AppendSynchroTask(1, WrtuCfgSyncActions.UpdateCellConfig);
                 SetMainFormTitle();
             }
-            if (_Cfg != null)
-                SetUserMode(_Cfg.IsAdminMode);
+            SetUserMode(_Cfg.IsAdminMode);
         }
 
         private void ApnServer_OnLeave(object sender, EventArgs e)
@@ -484,10 +472,37 @@ namespace GalroRa.WipomClient.Forms
 
         private void RefuseIfTooLong(TextBox box, int limit, string fieldName, CancelEventArgs e)
         {
-            if (IsShortEnough(box, limit))
+            RefuseUnless(IsShortEnough(box, limit), $"{fieldName} is too long. It should be shorter than {limit} characters.", e);
+        }
+
+        /// <summary>
+        /// A Validating handler's refusal: the message, and the focus stays in the box.
+        /// </summary>
+        private void RefuseUnless(bool isValid, string message, CancelEventArgs e)
+        {
+            if (isValid)
                 return;
-            MessageBox.Show($"{fieldName} is too long. It should be shorter than {limit} characters.", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(message, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             e.Cancel = true;
+        }
+
+        /// <summary>
+        /// A Leave handler's number: the box's value when it is a number that isValid accepts;
+        /// otherwise the message, the focus back in the box, and null.
+        /// </summary>
+        private int? ReadNumber(TextBox box, Func<int, bool> isValid, string message)
+        {
+            int value;
+            if (int.TryParse(box.Text, out value) && isValid(value))
+                return value;
+            MessageBox.Show(message, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            box.Focus();
+            return null;
+        }
+
+        private static bool IsValidPort(int port)
+        {
+            return port >= 1 && port <= 65535;
         }
 
         #endregion
@@ -512,22 +527,14 @@ namespace GalroRa.WipomClient.Forms
 
         private void OnValidating_SmtpServer(object sender, CancelEventArgs e)
         {
-            if (IsValidSmtpServer())
-                return;
-            MessageBox.Show("SMTP Server is incorrect. Enter a host name or IP address without 'http://'.", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            e.Cancel = true;
+            RefuseUnless(IsValidSmtpServer(), "SMTP Server is incorrect. Enter a host name or IP address without 'http://'.", e);
         }
 
         private void OnLeave_SmtpPort(object sender, EventArgs e)
         {
-            int port;
-            if (!int.TryParse(_ctrlSmtpPort.Text, out port) || port < 1 || port > 65535)
-            {
-                MessageBox.Show("SMTP Port is incorrect. It should be in range [1..65535].", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                _ctrlSmtpPort.Focus();
-                return;
-            }
-            StoreSetting(_DevCfg.SmtpCfg.Port, port, v => _DevCfg.SmtpCfg.Port = v, 1, WrtuCfgSyncActions.UpdateSmtpConfig);
+            int? port = ReadNumber(_ctrlSmtpPort, IsValidPort, "SMTP Port is incorrect. It should be in range [1..65535].");
+            if (port != null)
+                StoreSetting(_DevCfg.SmtpCfg.Port, port.Value, v => _DevCfg.SmtpCfg.Port = v, 1, WrtuCfgSyncActions.UpdateSmtpConfig);
         }
 
         private void OnLeave_SmtpLogin(object sender, EventArgs e)
@@ -563,10 +570,7 @@ namespace GalroRa.WipomClient.Forms
 
         private void OnValidating_SmtpFromEmail(object sender, CancelEventArgs e)
         {
-            if (IsValidSmtpFromEmail())
-                return;
-            MessageBox.Show("From Email is not valid.", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            e.Cancel = true;
+            RefuseUnless(IsValidSmtpFromEmail(), "From Email is not valid.", e);
         }
 
         private void EmailSubject_OnClick(object sender, EventArgs e)
@@ -650,34 +654,20 @@ namespace GalroRa.WipomClient.Forms
 
         private void OnValidating_DataPushAddress(object sender, CancelEventArgs e)
         {
-            if (IsValidDataPushingAddress())
-                return;
-            MessageBox.Show("Data Pushing Address is incorrect. Enter a host name or IP address and path without 'http://'.", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            e.Cancel = true;
+            RefuseUnless(IsValidDataPushingAddress(), "Data Pushing Address is incorrect. Enter a host name or IP address and path without 'http://'.", e);
         }
 
         private void OnLeave_DataPushingPort(object sender, EventArgs e)
         {
-            int port;
-            if (!int.TryParse(_ctrlDataPushingPort.Text, out port) || port < 1 || port > 65535)
-            {
-                MessageBox.Show("Data Pushing Port is incorrect. It should be in range [1..65535].", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                _ctrlDataPushingPort.Focus();
-                return;
-            }
-            OnLeave_DataPushingAddress(sender, e);
+            if (ReadNumber(_ctrlDataPushingPort, IsValidPort, "Data Pushing Port is incorrect. It should be in range [1..65535].") != null)
+                OnLeave_DataPushingAddress(sender, e);
         }
 
         private void OnLeave_DataPushingOffset(object sender, EventArgs e)
         {
-            int offset;
-            if (!int.TryParse(_ctrlDataPushingOffset.Text, out offset) || !Utilities.IsValidDataPushingOffset(offset))
-            {
-                MessageBox.Show("Data Pushing offset is incorrect. It should be in range [0..59].", _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                _ctrlDataPushingOffset.Focus();
-                return;
-            }
-            StoreSetting(_DevCfg.DataPushingCfg.Offset, offset, v => _DevCfg.DataPushingCfg.Offset = v, 1, WrtuCfgSyncActions.UpdateDataPushingConfig);
+            int? offset = ReadNumber(_ctrlDataPushingOffset, Utilities.IsValidDataPushingOffset, "Data Pushing offset is incorrect. It should be in range [0..59].");
+            if (offset != null)
+                StoreSetting(_DevCfg.DataPushingCfg.Offset, offset.Value, v => _DevCfg.DataPushingCfg.Offset = v, 1, WrtuCfgSyncActions.UpdateDataPushingConfig);
         }
 
         private void OnLeave_DataPushingLogin(object sender, EventArgs e)
@@ -705,8 +695,7 @@ namespace GalroRa.WipomClient.Forms
         private void DataPushingEnabled_OnCheckedChanged(object sender, EventArgs e)
         {
             StoreSetting(_DevCfg.DataPushingCfg.IsEnabled, _ctrlDataPushingEnabled.Checked, v => _DevCfg.DataPushingCfg.IsEnabled = v, 1, WrtuCfgSyncActions.UpdateDataPushingConfig);
-            if (_Cfg != null)
-                SetUserMode(_Cfg.IsAdminMode);
+            SetUserMode(_Cfg.IsAdminMode);
         }
 
         private void DataPushingPeriod_OnSelectedIndexChanged(object sender, EventArgs e)
@@ -808,30 +797,11 @@ namespace GalroRa.WipomClient.Forms
         /// </summary>
         private void CalibrateAdcChannel(AdcChannels channel, TextBox zeroOffsetBox)
         {
-            if (_DeviceClient == null)
+            double zeroOffset = 0;
+            if (RunDeviceCommand($"{channel} was calibrated.", $"Failed to calibrate {channel}.",
+                    () => _DeviceClient.CalibrateAdc(channel, out zeroOffset)))
             {
-                string s = "Device Client is not created.\nTo create Device Client connect to device.";
-                MessageBox.Show(s, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Program.Log.Error(s);
-                return;
-            }
-
-            try
-            {
-                double zeroOffset;
-                lock (Program.DeviceLock)
-                {
-                    _DeviceClient.CalibrateAdc(channel, out zeroOffset);
-                }
                 zeroOffsetBox.Text = zeroOffset.ToString("0.000");
-                Program.Log.Message($"{channel} was calibrated, zero offset {zeroOffsetBox.Text} V.");
-            }
-            catch (Exception ex)
-            {
-                var error = $"Failed to calibrate {channel}.";
-                Program.Log.Error(error);
-                Program.Log.Error(ex.Message);
-                MessageBox.Show(error + "\nError: " + ex.Message, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

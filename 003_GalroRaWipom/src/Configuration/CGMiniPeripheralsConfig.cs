@@ -27,11 +27,6 @@ namespace GalroRa.Wipom.Configuration
             DIPullUpDownMode = new DIPullUpDownMode[CG_MINI_MAX_CHANNELS];
             S0CounterPeriodMs = new int[CG_MINI_MAX_CHANNELS];
             S0CounterSamples = new int[CG_MINI_MAX_CHANNELS];
-            SetDefaults();
-        }
-
-        public void SetDefaults()
-        {
             // The same defaults the project loader uses for a missing pin.
             for (int i = 0; i < CG_MINI_MAX_CHANNELS; i++)
             {

@@ -20,29 +20,28 @@ namespace GalroRa.Wipom.FirmwareUpdater
     /// </summary>
     public class FirmwareUpdater
     {
-        public const int FIRST_SECTOR = 0;
-        public const int SECTOR_SIZE = 512;
+        private const int FIRST_SECTOR = 0;
 
         public event ProgressUpdatedEventHandler ProgressUpdated;
         public event AddMessageEventHandler AddMessage;
 
-        public HexFileInfo2 Image { get; private set; }
+        private HexFileInfo2 _Image;
 
         public void LoadHexFile(string path)
         {
-            Image = HexFileLoader.Load(path);
-            OnAddMessage($"Firmware image loaded: {Image.Size} bytes in {Image.Chunks.Count} block(s).");
+            _Image = HexFileLoader.Load(path);
+            OnAddMessage($"Firmware image loaded: {_Image.Size} bytes in {_Image.Chunks.Count} block(s).");
         }
 
         /// <summary>
         /// The AppInfo header followed by the image, padded to whole sectors.
         /// </summary>
-        public byte[] BuildDFImage()
+        private byte[] BuildDFImage()
         {
-            int start = Image.Chunks.Min(c => c.StartAddress);
-            int length = Image.Chunks.Max(c => c.StartAddress + c.Size) - start;
+            int start = _Image.Chunks.Min(c => c.StartAddress);
+            int length = _Image.Chunks.Max(c => c.StartAddress + c.Size) - start;
             byte[] image = Enumerable.Repeat((byte)0xFF, length).ToArray();
-            foreach (HexFileInfo chunk in Image.Chunks)
+            foreach (HexFileInfo chunk in _Image.Chunks)
             {
                 Array.Copy(chunk.Data, 0, image, chunk.StartAddress - start, chunk.Size);
             }
@@ -55,7 +54,7 @@ namespace GalroRa.Wipom.FirmwareUpdater
                 crc16 = ModbusFraming.Crc16(image, 0, image.Length)
             };
             int headerSize = Marshal.SizeOf(typeof(AppInfo));
-            int total = (headerSize + length + SECTOR_SIZE - 1) / SECTOR_SIZE * SECTOR_SIZE;
+            int total = (headerSize + length + Limits.DATA_SECTOR_SIZE - 1) / Limits.DATA_SECTOR_SIZE * Limits.DATA_SECTOR_SIZE;
             byte[] df = Enumerable.Repeat((byte)0xFF, total).ToArray();
 
             IntPtr ptr = Marshal.AllocHGlobal(headerSize);
@@ -79,7 +78,7 @@ namespace GalroRa.Wipom.FirmwareUpdater
         public void UpdateFirmware(WipomDevice device, CancellationToken token)
         {
             byte[] df = BuildDFImage();
-            int sectors = df.Length / SECTOR_SIZE;
+            int sectors = df.Length / Limits.DATA_SECTOR_SIZE;
             OnAddMessage($"Writing {sectors} sectors ...");
 
             for (int s = 0; s < sectors; s++)
@@ -89,8 +88,8 @@ namespace GalroRa.Wipom.FirmwareUpdater
                     throw new TaskCancelException("Firmware upgrade was cancelled by user.");
                 }
 
-                byte[] sector = new byte[SECTOR_SIZE];
-                Array.Copy(df, s * SECTOR_SIZE, sector, 0, SECTOR_SIZE);
+                byte[] sector = new byte[Limits.DATA_SECTOR_SIZE];
+                Array.Copy(df, s * Limits.DATA_SECTOR_SIZE, sector, 0, Limits.DATA_SECTOR_SIZE);
                 for (int attempt = 1; ; attempt++)
                 {
                     try

@@ -32,8 +32,6 @@ namespace GalroRa.Modbus
             if (InterpacketDelay > 0)
                 Thread.Sleep(InterpacketDelay);
             byte[] reply = SendReceive(pdu);
-            if (ModbusFraming.ReplyPduLength(reply, reply.Length) != reply.Length)
-                throw new IOException("Malformed Modbus reply.");
             if (reply[0] == (pdu[0] | ModbusFraming.ExceptionFlag))
                 throw new ModbusExceptionException(reply[1]);
             if (reply[0] != pdu[0])

@@ -83,6 +83,9 @@ namespace GalroRa.Modbus
             }
             while (((header[0] << 8) | header[1]) != _TransactionId || header[6] != Rtu);
             LastReplyLen = header.Length + reply.Length;
+            // The MBAP length must agree with the PDU's own (function code and length fields).
+            if (ModbusFraming.ReplyPduLength(reply, reply.Length) != reply.Length)
+                throw new IOException("Malformed Modbus reply.");
             return reply;
         }
 
