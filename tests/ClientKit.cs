@@ -146,6 +146,7 @@ public static class ClientKit
 
         private void OnTick(object sender, EventArgs e)
         {
+            _Done.UnionWith(Application.OpenForms.Cast<Form>().Where(o => o.Modal && NotAnswered.Contains(o.GetType().Name)));
             Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.Modal && o.Visible && !_Done.Contains(o) && !NotAnswered.Contains(o.GetType().Name));
             if (f == null)
                 return;
@@ -158,10 +159,16 @@ public static class ClientKit
                 ((Action<Form>)answer)(f);
         }
 
+        /// <summary>
+        /// The dialogs seen are disposed here, on the UI thread: neither the client nor Mono's MessageBox disposes
+        /// them, and Mono's finalizer would detach each from its owner and lay the owner out on the finalizer thread.
+        /// </summary>
         public void Dispose()
         {
             _Timer.Stop();
             _Timer.Dispose();
+            foreach (Form f in _Done)
+                f.Dispose();
         }
     }
 

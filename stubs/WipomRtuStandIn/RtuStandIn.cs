@@ -96,6 +96,7 @@ namespace GalroRa.Wipom.Stubs
             }
             catch (SocketException) { }         // Stop() closed the listener
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // Stop() came before the loop reached AcceptTcpClient
         }
 
         /// <summary>

@@ -31,6 +31,9 @@ namespace GalroRa.WipomClient.Forms
         public void Start()
         {
             ShowDialog();
+            // Disposed here, on the UI thread: Mono's finalizer would otherwise detach it from its owner
+            // and lay the owner out on the finalizer thread.
+            Dispose();
             if (_Error != null)
             {
                 throw _Error;

@@ -733,7 +733,9 @@ namespace GalroRa.WipomClient.Forms
                 _TcpSessionTimer.Stop();
             }
 
-            taskRead.Start();
+            // The task starts once the dialog is shown: before that the dialog has no handle, its
+            // InvokeRequired is false and the task's progress calls would set its labels from the worker.
+            _ReadDataDlg.Shown += (s, a) => taskRead.Start();
             // ShowDialog blocks here until the task or its continuation sets DialogResult.
             _ReadDataDlg.ShowDialog();
 

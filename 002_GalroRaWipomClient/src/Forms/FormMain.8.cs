@@ -33,6 +33,10 @@ namespace GalroRa.WipomClient.Forms {
 
         private void OnLoad(object sender, EventArgs e)
         {
+            // The log list sits on a tab page not shown yet, and Mono makes no handle for it until then, so its
+            // InvokeRequired would be false on every thread: the handle is made now, and Logger marshals the
+            // messages of worker threads (polling, update checks, wizard, firmware upgrade) onto this thread.
+            IntPtr logHandle = _ctrlSoftwareLog.Handle;
             Program.Log.LogMessagesListControl = _ctrlSoftwareLog;
             _Cfg = Config.Load();
             UpdateColumnsInTable();
