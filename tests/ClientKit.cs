@@ -242,7 +242,8 @@ public abstract class ClientTest : IDisposable
     protected readonly RtuStandIn _Rtu = ClientKit.StartDevice();
     protected FormMain _Form;
 
-    public void Dispose()
+    /// <summary>Closes both; the test fails where the window's message loop caught an exception.</summary>
+    public virtual void Dispose()
     {
         if (_Form != null)
         {
@@ -250,6 +251,9 @@ public abstract class ClientTest : IDisposable
             _Form.Dispose();
         }
         _Rtu.Stop();
+        var uiErrors = ClientKit.UiErrors.ToList();
+        ClientKit.UiErrors.Clear();
+        Assert.Empty(uiErrors);
     }
 
     /// <summary>The main window opened and connected to the stand-in; later dialogs of the connect get the answers.</summary>

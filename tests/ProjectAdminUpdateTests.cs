@@ -19,23 +19,14 @@ using GalroRa.WipomClient.Forms;
 using GalroRa.WipomClient.Helpers;
 using Xunit;
 
-public class ProjectAdminUpdateTests : IDisposable
+public class ProjectAdminUpdateTests : ClientTest
 {
-    private RtuStandIn _Rtu;
-    private FormMain _Form;
     private HttpListener _Http;
     private string _ConfigPath;
     private string _ConfigText;
 
-    public void Dispose()
+    public override void Dispose()
     {
-        if (_Form != null)
-        {
-            _Form.Disconnect();
-            _Form.Dispose();
-        }
-        if (_Rtu != null)
-            _Rtu.Stop();
         if (_Http != null)
             _Http.Close();
         if (_ConfigPath != null)
@@ -45,6 +36,7 @@ public class ProjectAdminUpdateTests : IDisposable
             else
                 File.WriteAllText(_ConfigPath, _ConfigText);
         }
+        base.Dispose();
     }
 
     private FormMain Open(string project = null)
@@ -313,7 +305,6 @@ public class ProjectAdminUpdateTests : IDisposable
     {
         string url = Publish("<Update Version=\"0.0.0.1\" Url=\"http://127.0.0.1/setup.exe\">" +
                              "<Firmware Hardware=\"MCAM_M7\" Version=\"4.58\" Url=\"http://127.0.0.1/m7.hex\" /></Update>");
-        _Rtu = ClientKit.StartDevice();
         Open();
         Cfg.FirmwareUpdateEnabled = true;
         ClientKit.Get<GalroRa.WinMLib.SoftwareUpdater.SoftwareUpdater>(_Form, "_SoftwareUpdater").UpdateUrl = url;
@@ -349,7 +340,6 @@ public class ProjectAdminUpdateTests : IDisposable
 
     private void Online()
     {
-        _Rtu = ClientKit.StartDevice();
         Open();
         ClientKit.Connect(_Form, _Rtu);
     }

@@ -200,9 +200,9 @@ namespace GalroRa.WipomClient
             }
             else
             {
+                // The default scope is root\CIMV2; Mono's scope-and-query constructor throws NotImplementedException.
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher
-                    ("root\\CIMV2",
-                      "SELECT * FROM Win32_PnPEntity"))
+                    ("SELECT * FROM Win32_PnPEntity"))
                 {
                     List<string> _ports = new List<string>();
 
