@@ -256,6 +256,12 @@ public abstract class ClientTest : IDisposable
         Assert.Empty(uiErrors);
     }
 
+    /// <summary>The lines of the main window's Software Log tab.</summary>
+    protected IEnumerable<string> Log()
+    {
+        return ClientKit.Get<ListView>(_Form, "_ctrlSoftwareLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text);
+    }
+
     /// <summary>The main window opened and connected to the stand-in; later dialogs of the connect get the answers.</summary>
     protected void Online(params object[] laterAnswers)
     {

@@ -3,8 +3,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
+using GalroRa.Modbus;
 using GalroRa.Wipom;
 using GalroRa.Wipom.ClientProtocol;
 using GalroRa.Wipom.Configuration;
@@ -18,18 +22,27 @@ using Xunit;
 public class LoggedDataTests : ClientTest
 {
 
-    /// <summary>A logging tag on the device, the logger run for a while, then the client connected (it reads the tag).</summary>
-    private void OnlineWithRecords()
+    /// <summary>Logging tags on the device, the logger run for a while, then the client connected (it reads the tags).</summary>
+    private void OnlineWithRecords(int tags = 1)
     {
         using (WipomDevice dev = ClientKit.Probe(_Rtu))
         {
             dev.WriteDO(1, 1);
-            dev.WriteTag(new TagConfig { Id = 5, Name = "Pump", Type = (byte)TagType.WRTU_TAG_TYPE_DO, Addr = 1, LogPeriod = 1 });
+            for (int i = 0; i < tags; i++)
+                dev.WriteTag(new TagConfig { Id = 5 + i, Name = "Pump", Type = (byte)TagType.WRTU_TAG_TYPE_DO, Addr = 1, LogPeriod = 1 });
+        }
+        LogAWhile(3500);
+        Online();
+    }
+
+    private void LogAWhile(int milliseconds)
+    {
+        using (WipomDevice dev = ClientKit.Probe(_Rtu))
+        {
             dev.StartLogger();
-            Thread.Sleep(3500);
+            Thread.Sleep(milliseconds);
             dev.StopLogger();
         }
-        Online();
     }
 
     private List<uint> DeviceRecordIds()
@@ -84,12 +97,7 @@ public class LoggedDataTests : ClientTest
         OnlineWithRecords();
         Read(f => { });
         int before = ListedIds().Count;
-        using (WipomDevice dev = ClientKit.Probe(_Rtu))
-        {
-            dev.StartLogger();
-            Thread.Sleep(2500);
-            dev.StopLogger();
-        }
+        LogAWhile(2500);
 
         Read(f => ClientKit.Get<RadioButton>(f, "_rbtNew").Checked = true);
 
@@ -97,6 +105,67 @@ public class LoggedDataTests : ClientTest
         Assert.True(ListedIds().Count > before);
         Assert.Equal(Enumerable.Range(1, ListedIds().Count).Select(n => n.ToString()),
                      ClientKit.Get<List<ListViewItem>>(_Form, "_vlistDataRecords").Select(i => i.Text));
+    }
+
+    [Fact]
+    public void ReadNewAfterSortingReadsOnlyTheRecordsNotListed()
+    {
+        OnlineWithRecords();
+        Read(f => { });
+        var e = new ColumnClickEventArgs(0);
+        ClientKit.Call(_Form, "DataRecords_OnColumnClick", _Form, e);
+        ClientKit.Call(_Form, "DataRecords_OnColumnClick", _Form, e);     // descending: the oldest record last
+        LogAWhile(2500);
+
+        Read(f => ClientKit.Get<RadioButton>(f, "_rbtNew").Checked = true);
+
+        Assert.Equal(DeviceRecordIds(), ListedIds().OrderBy(i => i));
+    }
+
+    /// <summary>The device connection, failing once at the given call of one device command.</summary>
+    private sealed class FailingOnce : RealProxy
+    {
+        private readonly IModbusClient _Inner;
+        private readonly byte _Command;
+        private readonly int _FailingCall;
+        private int _Calls;
+
+        public FailingOnce(IModbusClient inner, byte command, int failingCall) : base(typeof(IModbusClient))
+        {
+            _Inner = inner;
+            _Command = command;
+            _FailingCall = failingCall;
+        }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            object[] args = call.Args;
+            if (call.MethodName == "ExecuteCommand" && ((byte[])args[0])[0] == _Command && ++_Calls == _FailingCall)
+                return new ReturnMessage(new IOException("The reply was lost."), call);
+            try
+            {
+                object result = call.MethodBase.Invoke(_Inner, args);
+                return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
+            }
+            catch (TargetInvocationException ex)
+            {
+                return new ReturnMessage(ex.InnerException, call);
+            }
+        }
+    }
+
+    [Fact]
+    public void AReadThatFailsAndResumesListsEachRecordOnce()
+    {
+        OnlineWithRecords(9);       // more records than one reply of the device holds
+        var device = ClientKit.Get<WipomDevice>(_Form, "_DeviceClient");
+        ClientKit.Set(device, "_ModbusClient", (IModbusClient)new FailingOnce(device.ModbusClient, 0x0A, 2).GetTransparentProxy());
+        device._ConnectionType = ConnectionType.ModbusRtu;     // the read resumes after 5 s (60 s on TCP)
+
+        Read(f => { });
+
+        Assert.Equal(DeviceRecordIds(), ListedIds());
     }
 
     [Fact]
@@ -141,7 +210,8 @@ public class LoggedDataTests : ClientTest
         Assert.Empty(ListedIds());
     }
 
-    private ExportDataInfo Export(ExportFileFormat format, string ext)
+    /// <summary>Export through its dialog; the answers after it: by default No to opening the file.</summary>
+    private ExportDataInfo Export(ExportFileFormat format, string ext, params object[] laterAnswers)
     {
         var edi = new ExportDataInfo
         {
@@ -153,7 +223,7 @@ public class LoggedDataTests : ClientTest
         };
         File.Delete(edi.FilePath);
         ClientKit.Set(_Form, "_ExportDataInfo", edi);
-        using (ClientKit.Answer(ClientKit.Click("OnExportClick"), DialogResult.No))
+        using (ClientKit.Answer(new object[] { ClientKit.Click("OnExportClick") }.Concat(laterAnswers.Length > 0 ? laterAnswers : new object[] { DialogResult.No }).ToArray()))
             ClientKit.Call(_Form, "OnExportClick", _Form, EventArgs.Empty);
         return edi;
     }
@@ -192,5 +262,24 @@ public class LoggedDataTests : ClientTest
                 Assert.Equal(new object[] { (double)(n + 1), (double)ids[n], "Pump", "1" },
                              Enumerable.Range(1, 4).Select(c => ws.Cells[n + 2, c].Value is IConvertible v && !(v is string) ? (object)Convert.ToDouble(v) : ws.Cells[n + 2, c].Value));
         }
+    }
+
+    [Fact]
+    public void ACancelledExportIsNotReportedAsExported()
+    {
+        OnlineWithRecords();
+        Read(f => { });
+        var records = ClientKit.Get<List<LogRecord>>(_Form, "_Records");
+        records.AddRange(Enumerable.Repeat(records[0], 300000));     // still exporting when cancelled
+        ClientKit.NotAnswered.Remove("FormLongOperation");
+        try
+        {
+            Export(ExportFileFormat.CSV, ".csv", ClientKit.Click("Cancel_OnClick"), DialogResult.No);
+        }
+        finally
+        {
+            ClientKit.NotAnswered.Add("FormLongOperation");
+        }
+        Assert.Contains("Save log records to file failed.", Log());
     }
 }

@@ -64,11 +64,6 @@ public class ProjectAdminUpdateTests : ClientTest
         return (T)f.Controls.Find(name, true).Single();
     }
 
-    private IEnumerable<string> Log()
-    {
-        return ClientKit.Get<ListView>(_Form, "_ctrlSoftwareLog").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text);
-    }
-
     [Fact]
     public void SaveThenLoadFromRecentProjectsGivesTheSameProject()
     {

@@ -67,6 +67,21 @@ public class SessionTests : ClientTest
     }
 
     [Fact]
+    public void TheWizardOffersTheConnectionTypeChosenLastTime()
+    {
+        Online();
+        _Form.Disconnect();
+        bool tcpOffered = false;
+        using (ClientKit.Answer((Action<Form>)(f =>
+        {
+            tcpOffered = ClientKit.Get<RadioButton>(f, "radioTCP").Checked;
+            f.DialogResult = DialogResult.Cancel;
+        })))
+            ClientKit.Call(_Form, "Connect_OnClick", _Form, EventArgs.Empty);
+        Assert.True(tcpOffered);
+    }
+
+    [Fact]
     public void WizardWritesAProjectAndReadsTheSameBack()
     {
         ClientKit.StartProgram();

@@ -251,4 +251,28 @@ public class SettingsTabsTests : ClientTest
             rtu.Stop();
         }
     }
+    [Fact]
+    public void ARefusedDeviceNameIsNeitherStoredNorSentToTheDevice()
+    {
+        Online(DialogResult.No);
+        string name = _Form.DeviceCfg.DeviceInfo.Name;
+        Enter("_ctrlDeviceName", "", "OnLeave_DeviceName");
+        Assert.True(Refused("OnValidating_DeviceName"));
+        Apply();
+
+        Assert.Equal(name, _Form.DeviceCfg.DeviceInfo.Name);
+        using (var probe = ClientKit.Probe(_Rtu))
+            Assert.Equal(name, probe.ReadDeviceInfo().Name);
+    }
+
+    [Fact]
+    public void DoByTagNotUsedReadsBackAsNotUsed()
+    {
+        using (var probe = ClientKit.Probe(_Rtu))
+            probe.WriteDOControlByTag(new DigitalOutputControlByTag { IsEnabled = true, TagId = -1 });
+        Online(DialogResult.No);
+
+        Assert.Equal(-1, _Form.DeviceCfg.DOControlByTag.TagId);
+        Assert.Equal("Not Used", ((TagListItem)Control<ComboBox>("_ctrlControlDOTag").SelectedItem).Name);
+    }
 }

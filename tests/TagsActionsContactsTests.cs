@@ -229,4 +229,53 @@ public class TagsActionsContactsTests : ClientTest
         using (var probe = ClientKit.Probe(_Rtu))
             Assert.Equal(probe.ReadAdcCalibrationValues().AN2ZeroOffsetVolts.ToString("0.000"), ClientKit.Get<TextBox>(_Form, "_ctrlAN2ZeroOffset").Text);
     }
+    /// <summary>A tag with a high-alarm message and a contact for it, in the project and written to the device.</summary>
+    private TagConfig TagWithMessageAndContact()
+    {
+        var contact = new ContactInfo { FirstName = "Ann", LastName = "Lee", Title = "", Phone1 = "5550101", Phone2 = "", Email1 = "", Email2 = "" };
+        _Form.DeviceCfg.AddContact(contact);
+        var message = new MessageInfo { Text = "Level high" };
+        _Form.DeviceCfg.AddMessage(message);
+        var tag = new TagConfig { Name = "Level", Type = (byte)TagType.WRTU_TAG_TYPE_DI, Addr = WipomDevice.DIChannelToModbusAddr(1) };
+        tag.AlarmCfg.Messages.Add(AlarmCondition.WRTU_ALARM_HI, message.Id);
+        tag.AlarmCfg.Contacts.Add(AlarmCondition.WRTU_ALARM_HI, new List<int> { contact.Id });
+        _Form.DeviceCfg.AddTag(tag);
+        ClientKit.Call(_Form, "SynchronizeChanges");
+        ClientKit.Call(_Form, "UpdateTagsList", -1);
+        ClientKit.Call(_Form, "UpdateContactsList");
+        return tag;
+    }
+
+    [Fact]
+    public void DeletingADuplicatedTagLeavesTheSourcesMessage()
+    {
+        Online(DialogResult.No);
+        int sourceMessage = TagWithMessageAndContact().AlarmCfg.Messages[AlarmCondition.WRTU_ALARM_HI];
+        Select("_ctrlTagsList", 0);
+        Click("TagsDuplicate_OnClick", Fill("_ctrlTagName", "Level 2"));
+        var copy = _Form.DeviceCfg.Tags.Single(t => t.Name == "Level 2");
+        Assert.NotEqual(sourceMessage, copy.AlarmCfg.Messages[AlarmCondition.WRTU_ALARM_HI]);
+
+        Select("_ctrlTagsList", _Form.DeviceCfg.Tags.IndexOf(copy));
+        Click("TagsDelete_OnClick", DialogResult.Yes, DialogResult.OK);
+
+        Assert.Equal("Level high", _Form.DeviceCfg.GetMessageByMsgId(sourceMessage).Text);
+        using (var probe = ClientKit.Probe(_Rtu))
+            Assert.Equal(new[] { sourceMessage }, probe.ReadMessages().Select(m => m.Id));
+    }
+
+    [Fact]
+    public void DeletingAContactTakesItOutOfTheDevicesTags()
+    {
+        Online(DialogResult.No);
+        TagWithMessageAndContact();
+        Select("_ctrlContactsList", 0);
+        Click("ContactsDelete_OnClick", DialogResult.Yes, DialogResult.Yes);
+
+        using (var probe = ClientKit.Probe(_Rtu))
+        {
+            Assert.Empty(probe.ReadContacts());
+            Assert.Empty(probe.ReadTags().Single().AlarmCfg.Contacts.Values.SelectMany(ids => ids));
+        }
+    }
 }

@@ -509,18 +509,6 @@ namespace GalroRa.WipomClient.Forms
         /// </summary>
         private void UpdateFirmware(string hexFilePath)
         {
-            try
-            {
-                _FirmwareUpdater.LoadHexFile(hexFilePath);
-            }
-            catch (Exception ex)
-            {
-                string err = "Failed to load firmware file " + hexFilePath + "\nError: " + ex.Message;
-                Program.Log.Error(err);
-                MessageBox.Show(err, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-
             _UpdateFirmwareDlg = new FormUpdateFirmware();
             FormUpdateFirmware dlg = _UpdateFirmwareDlg;
             ProgressUpdatedEventHandler onProgress = (s, a) => dlg.UpdateProgress(a.Progress);
@@ -532,6 +520,22 @@ namespace GalroRa.WipomClient.Forms
             _FirmwareUpdater.ProgressUpdated += onProgress;
             _FirmwareUpdater.AddMessage += onMessage;
             dlg.UpdateProgress(0);
+            // Loaded once the handlers are attached, so that its message reaches the dialog.
+            try
+            {
+                _FirmwareUpdater.LoadHexFile(hexFilePath);
+            }
+            catch (Exception ex)
+            {
+                _FirmwareUpdater.ProgressUpdated -= onProgress;
+                _FirmwareUpdater.AddMessage -= onMessage;
+                _UpdateFirmwareDlg = null;
+                dlg.Dispose();
+                string err = "Failed to load firmware file " + hexFilePath + "\nError: " + ex.Message;
+                Program.Log.Error(err);
+                MessageBox.Show(err, _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             // The upgrade starts once the dialog is shown. Cancel asks the updater to stop at the
             // next sector; the dialog stays until the updater has returned.

@@ -515,6 +515,9 @@ namespace GalroRa.WipomClient.Forms
             {
                 AutoSyncChanges(WrtuCfgSyncActions.DeleteContact, id);
             }
+            // The tags that held the contacts have changed too.
+            foreach (TagConfig tc in tagsList)
+                AutoSyncChanges(WrtuCfgSyncActions.UpdateTag, tc.Id);
             UpdateContactsList();
             SetMainFormTitle();
         }
@@ -552,6 +555,8 @@ namespace GalroRa.WipomClient.Forms
 
             _DevCfg.RemoveAllContacts();
             AutoSyncChanges(WrtuCfgSyncActions.DeleteAllContacts);
+            foreach (TagConfig tc in tagsList)
+                AutoSyncChanges(WrtuCfgSyncActions.UpdateTag, tc.Id);
             UpdateContactsList();
             SetMainFormTitle();
         }

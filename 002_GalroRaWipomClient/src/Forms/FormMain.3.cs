@@ -4,6 +4,7 @@ using GalroRa.WipomClient.Helpers;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -320,20 +321,17 @@ namespace GalroRa.WipomClient.Forms
         private void OnReadLoggedDataClick(object sender, EventArgs e)
         {
             int FirstRecordId = 0;
-            // The start id is one past the highest Tag found on the last item of any of the three
-            // lists; each list is assumed to keep its highest record id last. For example, last
-            // tags 10, 14 and 12 give a start of 15.
+            // The start id is one past the highest record id (Tag) held in any of the three lists,
+            // whatever order they are sorted in. For example, highest tags 10, 14 and 12 give a
+            // start of 15.
             if (_vlistDataRecords.Count > 0)
             {
-                //
-                // Read Parameters from last item
-                //
-                FirstRecordId = (int)_vlistDataRecords[_vlistDataRecords.Count - 1].Tag + 1;
+                FirstRecordId = _vlistDataRecords.Max(o => (int)o.Tag) + 1;
             }
 
             if (_vlistAlarmRecords.Count > 0)
             {
-                int value = (int)_vlistAlarmRecords[_vlistAlarmRecords.Count - 1].Tag + 1;
+                int value = _vlistAlarmRecords.Max(o => (int)o.Tag) + 1;
                 if (value > FirstRecordId)
                 {
                     FirstRecordId = value;
@@ -342,7 +340,7 @@ namespace GalroRa.WipomClient.Forms
 
             if (_vlistEventRecords.Count > 0)
             {
-                int value = (int)_vlistEventRecords[_vlistEventRecords.Count - 1].Tag + 1;
+                int value = _vlistEventRecords.Max(o => (int)o.Tag) + 1;
                 if (value > FirstRecordId)
                 {
                     FirstRecordId = value;
@@ -351,7 +349,7 @@ namespace GalroRa.WipomClient.Forms
             // This repeats the event-list check above and leaves the result the same.
             if (_vlistEventRecords.Count > 0)
             {
-                int value = (int)_vlistEventRecords[_vlistEventRecords.Count - 1].Tag + 1;
+                int value = _vlistEventRecords.Max(o => (int)o.Tag) + 1;
                 if (value > FirstRecordId)
                 {
                     FirstRecordId = value;
@@ -645,8 +643,7 @@ namespace GalroRa.WipomClient.Forms
                     }
 
 
-                    // A locked log does not return here; the code goes on to the empty-log check,
-                    // and if the log is not empty the read still runs and Message is replaced.
+                    // A locked log is not read.
                     if (IsDataLocked)
                     {
                         Message = "The data files are locked.\nIt is possible is device is pushing data to remote server.\n Please try again later.";
@@ -654,6 +651,7 @@ namespace GalroRa.WipomClient.Forms
                         {
                             CloseReadDataDlg(DialogResult.OK);
                         }
+                        return;
                     }
 
 

@@ -124,16 +124,12 @@ namespace GalroRa.WipomClient.Forms
                             if (_DeviceClient.FirmwareVersionNumber < 320)
                             {
                                 UpdateTitleTextOnReadLoggedDataDialog("Start read records from #" + startRecordId);
-                                // This message logs options.StartRecordId, while the dialog line
-                                // above shows the local startRecordId. The local value moves
-                                // forward after records arrive, so the two can differ after a
-                                // reconnect.
+                                // options.StartRecordId follows startRecordId once records have
+                                // arrived, so a reconnect resumes after the last record read.
                                 Program.Log.Message("Read records from #" + options.StartRecordId);
                                 bool b;
-                                // The cast uses options.StartRecordId, not the local startRecordId
-                                // advanced in the finally block. A null value makes the cast throw
-                                // InvalidOperationException, which the catch below treats as a
-                                // failed reconnect.
+                                // A null value makes the cast throw InvalidOperationException, which
+                                // the catch below treats as a failed reconnect.
                                 _DeviceClient.InitLogReading((uint)options.StartRecordId, out err, out b);
                             }
                             else
@@ -286,16 +282,15 @@ namespace GalroRa.WipomClient.Forms
                     // AppendRecordsToTable, even with zero records.
                     if (Records.Count > nLastRecordCount)
                     {
-                        // The whole Records list is passed on each call, not just the new part.
-                        // Every record already shown is appended to the virtual lists again each
-                        // time new ones arrive.
-                        AppendRecordsToTable(Records);
+                        // Only the records not shown yet are appended (Skip(-1) skips none).
+                        AppendRecordsToTable(Records.Skip(nLastRecordCount).ToList());
                         nLastRecordCount = Records.Count;
                         if (Records.Count > 0)
                         {
                             // Next id is the last id plus one. For example, if the last record is
-                            // 1499, reading would resume at 1500.
+                            // 1499, reading resumes at 1500 after a reconnect.
                             startRecordId = Records.Last().Id + 1;
+                            options.StartRecordId = startRecordId;
                         }
                     }
                 }
@@ -787,6 +782,8 @@ namespace GalroRa.WipomClient.Forms
             {
                 ExportRecordsToExcel(_ExportDataInfo, token);
             }
+            // A cancelled export ends as a failed one, so OnExportClick does not report success.
+            token.ThrowIfCancellationRequested();
         }
 
         /// <summary>

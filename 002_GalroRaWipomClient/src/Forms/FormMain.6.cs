@@ -83,6 +83,7 @@ namespace GalroRa.WipomClient.Forms
         _Cfg.IPAddressList = viewer.IPAddressList; //IP - ëčńň
         _Cfg.ActualConnectName = viewer.IPAddress;
       }
+      _Cfg.ConnectionType = (int)viewer.ConnectionType;
       _Cfg.SaveConfig();
 
 
@@ -97,6 +98,7 @@ namespace GalroRa.WipomClient.Forms
       {
         _LoggerState = viewer.LoggerState;
         _FirmwareVersion = viewer.FirmwareVersion;
+        _DeviceSerial = viewer.DeviceSerial;
         _Tlc2543SelftestValues = viewer.Tlc2543Values;
         HardwareId = viewer.HardwareId;
         _DevCfg.TargetDevice = HardwareId;
@@ -768,6 +770,7 @@ namespace GalroRa.WipomClient.Forms
       }
 
       var jobDone = new List<string>();
+      WrtuCfgSyncActions? portAction = null;
 
       foreach (var task in _SynchroTasksQ)
       {
@@ -782,13 +785,11 @@ namespace GalroRa.WipomClient.Forms
           }
 
           // These actions are one-off device commands rather than configuration writes, so they go
-          // through UpdateConfig; port settings go there too, for its reboot prompt.
+          // through UpdateConfig.
           if ((task.SyncAction == WrtuCfgSyncActions.ChangeRtcAge)
               || (task.SyncAction == WrtuCfgSyncActions.ClearAlarmChannelStates)
               || (task.SyncAction == WrtuCfgSyncActions.StartLogger)
               || (task.SyncAction == WrtuCfgSyncActions.StopLogger)
-              || (task.SyncAction == WrtuCfgSyncActions.UpdateRS485Config)
-              || (task.SyncAction == WrtuCfgSyncActions.UpdateUart1Config)
              )
           {
             UpdateConfig(task.SyncAction);
@@ -797,9 +798,19 @@ namespace GalroRa.WipomClient.Forms
             SetStatusMessage("Synchronizing ...", Config.BadStateBackColor);
             SynchronizeChanges(task.SyncAction, task.EntityId);
           }
+          if ((task.SyncAction == WrtuCfgSyncActions.UpdateRS485Config)
+              || (task.SyncAction == WrtuCfgSyncActions.UpdateUart1Config))
+          {
+            portAction = task.SyncAction;
+          }
 
           jobDone.Add(jobId);
         }
+      }
+      // Port settings need a reboot: UpdateConfig asks for it once, after every port is written.
+      if (portAction != null)
+      {
+        UpdateConfig(portAction.Value);
       }
       // Applying all tabs empties the queue; applying one tab keeps the tasks of the other tabs.
       if (tabId < 0)

@@ -20,6 +20,10 @@ namespace GalroRa.WipomClient.Forms {
         /// Seconds before the end of a TCP session at which the user is asked whether to go on.
         /// </summary>
         private const int SessionWarningSeconds = 30;
+        /// <summary>
+        /// Serial of the connected device, which a project written to it does not hold.
+        /// </summary>
+        private string _DeviceSerial;
 
         public DeviceConfiguration DeviceCfg
         {
@@ -159,6 +163,9 @@ namespace GalroRa.WipomClient.Forms {
         private void SynchronizeChanges()
         {
             SynchronizeChanges(WrtuCfgSyncActions.All, null);
+            // The whole project is on the device now: no queued change is left to apply.
+            _SynchroTasksQ.Clear();
+            SetApplyEnabled(_ctrlTabs.SelectedIndex);
         }
 
         /// <summary>
@@ -358,7 +365,7 @@ namespace GalroRa.WipomClient.Forms {
             string hardware = Program.GetHardwareTypeText(HardwareId);
             _ctrlHardwareType.Text = !online ? "UNKNOWN" : (hardware == "UNKNOWN" ? HardwareId.ToString() : hardware);
             _ctrlFirmwareVersion.Text = online ? _FirmwareVersion : "UNKNOWN";
-            _ctrlUid.Text = online ? _DevCfg.DeviceInfo.DeviceSerial : "";
+            _ctrlUid.Text = online ? _DeviceSerial : "";
             ShowTlc2543Values();
 
             UpdateLoggerStateControls();
@@ -443,6 +450,7 @@ namespace GalroRa.WipomClient.Forms {
             if (_ClientState != ClientState.Online || _DataPushInfo == null || !_DevCfg.DataPushingCfg.IsEnabled)
             {
                 _ctrlDataPushInfo.Text = (_ClientState == ClientState.Online && !_DevCfg.DataPushingCfg.IsEnabled) ? "Disabled" : "UNKNOWN";
+                _ctrlDataPushInfo.ResetBackColor();
                 _btnMoreDPErrorInfo.Visible = false;
                 return;
             }
@@ -625,7 +633,7 @@ namespace GalroRa.WipomClient.Forms {
         private void TcpSessionLimit_OnTick(object sender, EventArgs e)
         {
             int left = _Cfg.TCPSessionLimit - (int)(DateTime.UtcNow - _SessionStartTime).TotalSeconds;
-            statusSessionLabel.Text = String.Format("Session: {0:mm\\:ss} left", TimeSpan.FromSeconds(Math.Max(left, 0)));
+            statusSessionLabel.Text = String.Format("{0:mm\\:ss}", TimeSpan.FromSeconds(Math.Max(left, 0)));
             if (left > SessionWarningSeconds)
             {
                 return;

@@ -344,9 +344,14 @@ namespace GalroRa.WipomClient.Forms
         /// </summary>
         private void OnValidating_DeviceName(object sender, CancelEventArgs e)
         {
-            var name = _ctrlDeviceName.Text;
-            RefuseUnless(name.Length > 0 && name[0] != ' ' && name.All(c => char.IsLetterOrDigit(c) || "_ -#".IndexOf(c) >= 0),
+            RefuseUnless(IsValidDeviceName(),
                 "Device Name is incorrect. It cannot be empty or start with a space and may contain only letters, digits, spaces, '_', '-' and '#'.", e);
+        }
+
+        private bool IsValidDeviceName()
+        {
+            var name = _ctrlDeviceName.Text;
+            return name.Length > 0 && name[0] != ' ' && name.All(c => char.IsLetterOrDigit(c) || "_ -#".IndexOf(c) >= 0);
         }
 
         private void MGWakeUpPeriod_OnKeyPress(object sender, KeyPressEventArgs e)

@@ -45,6 +45,8 @@ namespace GalroRa.WipomClient.Forms
             // the explicit call below.
             _ctrlShowOnlyWrtuCompatiblePorts.Checked = true;
             DetectCommPorts();
+            // The connection type chosen last time (Cfg.ConnectionType) is offered again.
+            radioTCP.Checked = Cfg.ConnectionType == (int)ConnType.TCP;
         }
 
         private void Next_OnClick(object sender, EventArgs e)

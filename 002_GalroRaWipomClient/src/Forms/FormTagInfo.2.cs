@@ -40,13 +40,12 @@ namespace GalroRa.WipomClient.Forms
                 this.label35.Text = "";
             }
             // With aligned-time logging on the device, logging is forced on for this tag and the
-            // period shown comes from the device, converted from minutes to seconds; for example,
-            // a device period of 15 gives 900. The tag's own LogPeriod is then not shown.
+            // period shown comes from the device, in seconds. The tag's own LogPeriod is then not shown.
             if (_DevCfg.DeviceInfo.LogTagsAtAlignedTime)
             {
                 _TagCfg.IsLogEnabled = true; // Enforce logging at aligned time;
                 this._ctrlEnableLogging.Checked = _TagCfg.IsLogEnabled;
-                this._ctrlLogPeriod.Value = (decimal)(_DevCfg.DeviceInfo.LogTagsPeriod * 60);
+                this._ctrlLogPeriod.Value = (decimal)(_DevCfg.DeviceInfo.LogTagsPeriod);
             }
             else
             {

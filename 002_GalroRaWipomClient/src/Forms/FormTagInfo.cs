@@ -427,7 +427,7 @@ namespace GalroRa.WipomClient.Forms
 			{
 				_ctrlEnableLogging.Enabled = false;
 				_ctrlLogPeriod.Enabled = false;
-				_ctrlLogPeriod.Value = _DevCfg.DeviceInfo.LogTagsPeriod * 60;
+				_ctrlLogPeriod.Value = _DevCfg.DeviceInfo.LogTagsPeriod;
 			}
 
 			//Initializing BitMap tab
@@ -595,6 +595,17 @@ namespace GalroRa.WipomClient.Forms
 
 			//тag
 			TagConfig newTag = new TagConfig(tagCfg);
+			// The copy gets alarm messages of its own with the source's texts, so that editing or
+			// deleting the copy leaves the source's messages alone.
+			foreach (AlarmCondition condition in newTag.AlarmCfg.Messages.Keys.ToList())
+			{
+				MessageInfo source = _DevCfg.GetMessageByMsgId(newTag.AlarmCfg.Messages[condition]);
+				if (source == null) continue;
+				MessageInfo message = new MessageInfo { Text = source.Text };
+				_DevCfg.AddMessage(message);
+				_Gui.AutoSyncChanges(WrtuCfgSyncActions.AddMesage, message.Id);
+				newTag.AlarmCfg.Messages[condition] = message.Id;
+			}
 			_DevCfg.AddTag(newTag);
 			_TagCfg = newTag;
 			AddedTagId = _TagCfg.Id;

@@ -200,6 +200,10 @@ namespace GalroRa.WipomClient.Forms
         /// </summary>
         private void OnLeave_DeviceName(object sender, EventArgs e)
         {
+            // A name that OnValidating_DeviceName refuses is neither stored nor queued.
+            if (!IsValidDeviceName())
+                return;
+
             var currentValue = _DevCfg.DeviceInfo.Name;
 
             _DevCfg.DeviceInfo.Name = _ctrlDeviceName.Text;
@@ -487,12 +491,11 @@ namespace GalroRa.WipomClient.Forms
             var sActionEvent = "";
             if (ac.EventTrigger == ActionEventTrigger.Timer)
             {
-                // A repeat interval of 0 means the timer action runs once. The text for every
-                // other interval is fixed to 10 minutes and does not use RepeatIntervalInMinutes.
+                // A repeat interval of 0 means the timer action runs once.
                 if (ac.RepeatIntervalInMinutes == 0) sActionEvent = "Run once.";
                 else
                     sActionEvent =
-                        $"Run every 10 minutes starting at {ac.ActionTime.ToString("HH:mm:ss")}.";
+                        $"Run every {ac.RepeatIntervalInMinutes} minutes starting at {ac.ActionTime.ToString("HH:mm:ss")}.";
             }
             else
             {
@@ -818,9 +821,9 @@ namespace GalroRa.WipomClient.Forms
 
             if (_DevCfg.DeviceInfo.LogTagsAtAlignedTime)
             {
-                // With aligned logging every row shows LogTagsPeriod * 60 instead of the tag's own
-                // period; for example a period of 5 is shown as 300.
-                lvi.SubItems.Add($"{_DevCfg.DeviceInfo.LogTagsPeriod * 60}");
+                // With aligned logging every row shows LogTagsPeriod (seconds) instead of the tag's own
+                // period.
+                lvi.SubItems.Add($"{_DevCfg.DeviceInfo.LogTagsPeriod}");
             }
             else
             {

@@ -23,7 +23,7 @@ namespace GalroRa.WipomClient.Helpers
             FilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             // Default name stamped with the current time, e.g. logdata_20240101_093000.csv in the
             // documents folder.
-            FilePath += string.Format("\\logdata_{0:yyyyMMdd_HHmmss}.csv", DateTime.Now);
+            FilePath = System.IO.Path.Combine(FilePath, string.Format("logdata_{0:yyyyMMdd_HHmmss}.csv", DateTime.Now));
             FileFormat = ExportFileFormat.CSV;
             UseSeparateSheets = false;
             Colorize = false;

@@ -36,15 +36,15 @@ namespace GalroRa.WipomClient.Helpers
             if ((x == null) || (y == null)) return 0;
             int returnVal = -1;
             DateTime dx = DateTime.MinValue, dy = DateTime.MinValue;
-            int ix = 0, iy = 0;
+            double ix = 0, iy = 0;
 
-            // Integer compare; a second value that fails to parse leaves -1, and a first one that
-            // fails reads as 0.
+            // Numeric compare (values have decimals); a second value that fails to parse leaves -1,
+            // and a first one that fails reads as 0.
             if ((header.Contains("#")) || (header.Contains("Value")) || (header.Contains("Address"))
                 || (header.Contains("RTU")))
             {
-                int.TryParse(x.SubItems[col].Text, out ix);
-                if (int.TryParse(y.SubItems[col].Text, out iy))
+                double.TryParse(x.SubItems[col].Text, out ix);
+                if (double.TryParse(y.SubItems[col].Text, out iy))
                 {
                     if (ix < iy) returnVal = -1;
                     else if (ix > iy) returnVal = 1;

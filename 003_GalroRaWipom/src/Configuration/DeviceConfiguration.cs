@@ -318,7 +318,7 @@ namespace GalroRa.Wipom.Configuration
                             }
                             else
                             {
-                                DataPushingCfg.Url1 = String.Format("http://{0}:{1}/{2}", url.Host, port, url.PathAndQuery);
+                                DataPushingCfg.Url1 = String.Format("http://{0}:{1}{2}", url.Host, port, url.PathAndQuery);
                             }
                         }
                     }
@@ -335,7 +335,7 @@ namespace GalroRa.Wipom.Configuration
                             }
                             else
                             {
-                                DataPushingCfg.Url1 = String.Format("https://{0}:{1}/{2}", url.Host, port, url.PathAndQuery);
+                                DataPushingCfg.Url1 = String.Format("https://{0}:{1}{2}", url.Host, port, url.PathAndQuery);
                             }
                         }
                     }

@@ -41,11 +41,11 @@ namespace GalroRa.Wipom.Configuration
 
             IsEnabled = RawData[Index++] != 0;
 
-            // Only two bytes are read, so TagId stays within 0..65535 and -1 never comes back from
-            // the device.
+            // Only two bytes are read: 0xFFFF, as ToArray writes TagId -1, reads back as -1.
             TagId = 0;
             TagId |= (RawData[Index++] << 8);
             TagId |= (RawData[Index++] << 0);
+            if (TagId == 0xFFFF) TagId = -1;
 
             DelayBefore = 0;
             DelayBefore |= (RawData[Index++] << 8);

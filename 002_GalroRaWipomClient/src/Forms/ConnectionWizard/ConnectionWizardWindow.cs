@@ -52,6 +52,7 @@ namespace GalroRa.WipomClient.Forms.ConnectionWizard
         public WipomDevice DeviceClient { get; set; }
         public LoggerState LoggerState { get; private set; }
         public string FirmwareVersion { get; private set; }
+        public string DeviceSerial { get; private set; }
         public Tlc2543Selftest Tlc2543Values { get; private set; }
         public HardwareId HardwareId { get; private set; }
         public string ErrorMessage { get; private set; }
@@ -156,6 +157,7 @@ namespace GalroRa.WipomClient.Forms.ConnectionWizard
 
                 if (!DoFirmwareUpgrade)
                 {
+                    DeviceSerial = DeviceClient.ReadDeviceInfo().DeviceSerial;
                     DeviceConfiguration deviceCfg = null;
                     if (DoBackup || DoReadConfig)
                     {
