@@ -3,11 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using GalroRa.Wipom;
@@ -185,6 +187,32 @@ public static class ClientKit
         }
         return true;
     }
+
+    /// <summary>
+    /// The control whose window the X server shows at a screen point, the one a click there reaches
+    /// (Mono's windows are X windows; the order of a Controls collection need not be what is shown).
+    /// </summary>
+    public static Control ControlAt(Point screen)
+    {
+        Application.DoEvents();     // Mono's pending window changes reach the server
+        IntPtr display = XOpenDisplay(IntPtr.Zero);
+        try
+        {
+            IntPtr root = XDefaultRootWindow(display), window = root, child;
+            while (XTranslateCoordinates(display, root, window, screen.X, screen.Y, out _, out _, out child) && child != IntPtr.Zero)
+                window = child;
+            return Control.FromHandle(window);
+        }
+        finally
+        {
+            XCloseDisplay(display);
+        }
+    }
+
+    [DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+    [DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+    [DllImport("libX11")] static extern bool XTranslateCoordinates(IntPtr display, IntPtr src, IntPtr dest, int x, int y, out int destX, out int destY, out IntPtr child);
+    [DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
 
     /// <summary>Calls a (private) method of an object, or a static one of a Type, by name and argument count.</summary>
     public static object Call(object target, string name, params object[] args)

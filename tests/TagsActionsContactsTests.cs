@@ -2,6 +2,7 @@
 // client's own handlers, against the RTU stand-in where the job talks to the device.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,6 +10,7 @@ using GalroRa.Wipom;
 using GalroRa.Wipom.Configuration;
 using GalroRa.Wipom.Constants;
 using GalroRa.Wipom.Stubs;
+using GalroRa.WinMLib.Controls;
 using GalroRa.WipomClient.Forms;
 using GalroRa.WipomClient.Helpers;
 using Xunit;
@@ -88,6 +90,36 @@ public class TagsActionsContactsTests : ClientTest
         Assert.All(_Form.DeviceCfg.Tags, t => Assert.False(t.IsScanEnabled));
         using (var probe = ClientKit.Probe(_Rtu))
             Assert.All(probe.ReadTags(), t => Assert.False(t.IsScanEnabled));
+    }
+
+    [Fact]
+    public void ValueMapTextTypedIntoTheCellEditorReachesTheProject()
+    {
+        Online(DialogResult.No);
+        var tag = SelectedTag((byte)TagType.WRTU_TAG_TYPE_AI, 30001);
+        Control shownAtCell = null;
+        Click("TagsEdit_OnClick", (Action<Form>)(f =>
+        {
+            ClientKit.Get<TabControl>(f, "_ctrlTagCfgTabs").SelectedTab = ClientKit.Get<TabPage>(f, "_tabValuesMap");
+            ClientKit.Get<CheckBox>(f, "_ctrlEnableVMap").Checked = true;
+            ClientKit.Call(f, "OnClick_AddVMapItem", f, EventArgs.Empty);     // the row "0 / ---"
+            var list = ClientKit.Get<ListViewEx>(f, "_ctrlValueMapList");
+            Rectangle row = list.Items[0].Bounds;
+            var textCell = new Point(row.Left + list.Columns[0].Width + 20, row.Top + row.Height / 2);
+            // The list's item pane raises this for a double click on the cell (DoubleClickActivation).
+            ClientKit.Call(list, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, textCell.X, textCell.Y, 0));
+            // The user types into what is shown over the cell: with the editor hidden, nothing takes the text.
+            shownAtCell = ClientKit.ControlAt(list.PointToScreen(textCell));
+            if (shownAtCell is TextBox)
+            {
+                shownAtCell.Text = "Open";
+                ClientKit.Call(shownAtCell, "ProcessDialogKey", Keys.Enter);
+            }
+            ClientKit.Call(f, "Accept_OnClick", f, EventArgs.Empty);
+        }));
+
+        Assert.IsType<TextBox>(shownAtCell);
+        Assert.Contains(_Form.DeviceCfg.VMapItems, v => v.TagId == tag.Id && v.Value == 0 && v.Text == "Open");
     }
 
     [Fact]

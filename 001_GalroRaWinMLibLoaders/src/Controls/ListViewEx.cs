@@ -80,6 +80,13 @@ namespace GalroRa.WinMLib.Controls
                 cell.Width = ClientSize.Width - cell.Left;
             }
 
+            editor.Bounds = cell;
+            editor.Text = item.SubItems[subItem].Text;
+            // Shown before it joins the list: Mono's ListView draws its items in a child window of
+            // its own, and Controls.Add stacks a new child above that window only when the child is
+            // visible then; shown later, the editor stays hidden under the items.
+            editor.Visible = true;
+
             // While editing, the editor is a child of the list, so that Enter and Escape reach
             // ProcessDialogKey here before the form's Accept/Cancel buttons.
             _EditorParent = editor.Parent;
@@ -92,9 +99,6 @@ namespace GalroRa.WinMLib.Controls
             _EditItem = item;
             _EditSubItem = subItem;
 
-            editor.Bounds = cell;
-            editor.Text = item.SubItems[subItem].Text;
-            editor.Visible = true;
             editor.BringToFront();
             editor.Focus();
             TextBoxBase textBox = editor as TextBoxBase;
