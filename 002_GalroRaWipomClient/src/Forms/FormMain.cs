@@ -437,6 +437,9 @@ namespace GalroRa.WipomClient.Forms
             // The queue is created after the designer setup, so designer-triggered events that
             // fire during InitializeComponent must not rely on it being non-null.
             _SynchroTasksQ = new List<SynchroTask>();
+            // Mono's top panel lays the menu and the toolbar out in two rows and sizes itself to them, but docked with
+            // AutoSize it is given the height of one row, and the tabs covered the toolbar.
+            toolStripContainer1.TopToolStripPanel.AutoSize = false;
         }
     }
 }
