@@ -152,7 +152,7 @@ namespace GalroRa.WipomClient.Forms
         }
 
         /// <summary>
-        /// Puts the panel of Forms/PeripheralTab that belongs to the hardware into the tab, beside
+        /// Puts the panel of Forms/PeripheralTab that belongs to the hardware into the tab, below
         /// the tab's own groups. NanoWiPOM carries the tab's own groups (plus the LCD screens), so
         /// while it is shown the tab's control fields point at its controls and the tab's own
         /// handlers serve them; Transgard carries the Digital Outputs group.
@@ -168,7 +168,10 @@ namespace GalroRa.WipomClient.Forms
 
             var nano = HardwareId == HardwareId.MCAM_M3 ? new NanoWiPOM() : null;
             UsePeripheralControlsOf(nano);
-            var location = new Point(842, 10);
+            // Below the tab's own groups, the tab scrolling down to it: beside them the panel ran off the tab's right
+            // edge and under the Apply button.
+            var location = new Point(10, 470);
+            tabPeripherals.AutoScroll = true;
             switch (HardwareId)
             {
                 case HardwareId.MCAM_M3:
@@ -204,6 +207,9 @@ namespace GalroRa.WipomClient.Forms
             {
                 _PeripheralPanel.Location = location;
                 tabPeripherals.Controls.Add(_PeripheralPanel);
+                // Cut to its controls, or the empty rest of a panel wider than the tab would widen the scrolled area and
+                // take the Apply button, anchored to the right, out of sight.
+                _PeripheralPanel.Size = _PeripheralPanel.PreferredSize;
                 _btnApply3.BringToFront();
             }
         }
