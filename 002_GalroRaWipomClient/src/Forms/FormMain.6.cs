@@ -793,21 +793,25 @@ namespace GalroRa.WipomClient.Forms
              )
           {
             UpdateConfig(task.SyncAction);
+          } else if ((task.SyncAction == WrtuCfgSyncActions.UpdateRS485Config)
+              || (task.SyncAction == WrtuCfgSyncActions.UpdateUart1Config))
+          {
+            // A port is written when the next one comes; the last goes to UpdateConfig below.
+            if (portAction != null)
+            {
+              SynchronizeChanges(portAction.Value, null);
+            }
+            portAction = task.SyncAction;
           } else
           {
             SetStatusMessage("Synchronizing ...", Config.BadStateBackColor);
             SynchronizeChanges(task.SyncAction, task.EntityId);
           }
-          if ((task.SyncAction == WrtuCfgSyncActions.UpdateRS485Config)
-              || (task.SyncAction == WrtuCfgSyncActions.UpdateUart1Config))
-          {
-            portAction = task.SyncAction;
-          }
 
           jobDone.Add(jobId);
         }
       }
-      // Port settings need a reboot: UpdateConfig asks for it once, after every port is written.
+      // Port settings need a reboot: UpdateConfig writes the last port, then asks for it once.
       if (portAction != null)
       {
         UpdateConfig(portAction.Value);
