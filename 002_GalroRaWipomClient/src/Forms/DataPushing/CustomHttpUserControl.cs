@@ -139,7 +139,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         {
             // The owner's Tag is set by OnOpening_PatternsMenu just before the menu opens.
             ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
-            TextBox ctrlUrl = menuItem.Owner.Tag as TextBox;
+            ComboBox ctrlUrl = menuItem.Owner.Tag as ComboBox;
             if (ctrlUrl != null)
             {
                 ctrlUrl.SelectedText = menuItem.Text;
@@ -425,7 +425,6 @@ namespace GalroRa.WipomClient.Forms.DataPushing
                     "It will be replaced by two apostrophes", _Title,MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 // For example, a"b becomes a''b.
                 e.DisplayText = e.DisplayText.Replace("\"", "''");
-                return;
             }
 
             e.Item.SubItems[e.SubItem].Text = e.DisplayText;
@@ -470,14 +469,19 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         {
             DataPushingConfig pushingCfg = Program.MainWindow.DeviceCfg.DataPushingCfg;
 
-            // Dictionary.Add throws ArgumentException when two rows share the same name, so
-            // duplicate header names are not caught by the checks here.
+            // Two rows sharing the same name are rejected here, since Dictionary.Add would throw
+            // ArgumentException for them.
             Dictionary<string, string> headers = new Dictionary<string, string>();
             foreach (ListViewItem item in _ctrlHeaderList.Items)
             {
                 // Get key and value
                 string key = item.Text;
                 string value = item.SubItems[1].Text;
+                if (headers.ContainsKey(key))
+                {
+                    MessageBox.Show(String.Format("Header name \"{0}\" is used more than once", key), _Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
                 if (IsHeaderValid(key, value))
                 {
                     headers.Add(key, value);
