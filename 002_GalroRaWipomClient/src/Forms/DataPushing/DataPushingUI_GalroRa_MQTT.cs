@@ -468,7 +468,6 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             this._ctrlMqttKeepAlivePeriod.TabIndex = 79;
             this._ctrlMqttKeepAlivePeriod.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this._ctrlMqttKeepAlivePeriod.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnEditKeyPress_OnlyDigits);
-            this._ctrlMqttKeepAlivePeriod.Leave += new System.EventHandler(this.OnLeave_MqttKeepAlivePeriod);
             // 
             // _ctrlMqttReConnectPeriod
             // 
