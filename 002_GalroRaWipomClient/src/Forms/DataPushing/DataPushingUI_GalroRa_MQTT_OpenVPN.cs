@@ -462,7 +462,6 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             _ctrlMqttKeepAlivePeriod.TabIndex       = 79;
             _ctrlMqttKeepAlivePeriod.TextAlign      = HorizontalAlignment.Center;
             _ctrlMqttKeepAlivePeriod.KeyPress      += OnEditKeyPress_OnlyDigits;
-            _ctrlMqttKeepAlivePeriod.Leave         += OnLeave_MqttKeepAlivePeriod;
             //
             // _ctrlMqttReConnectPeriod
             //
