@@ -108,6 +108,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
                 if (!cfg.HttpHeaders.ContainsKey("Content-Type") || cfg.HttpHeaders["Content-Type"] != strValueMustBe)
                 {
                     cfg.HttpHeaders["Content-Type"] = strValueMustBe;
+                    ReloadHttpHeaders();
                 }
             }
         }
@@ -229,9 +230,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
         }
 
         /// <summary>
-        /// Only the last branch copies the text into the item and revalidates. An empty entry
-        /// restores the previous text. A quote is rewritten in DisplayText only, e.g. a"b becomes
-        /// a''b.
+        /// A non-empty entry is copied into the item and revalidated. An empty entry restores the
+        /// previous text. A quote is rewritten first, e.g. a"b becomes a''b.
         /// </summary>
         private void _ctrlHeaderList_SubItemEndEditing(object sender, SubItemEndEditingEventArgs e)
         {
@@ -246,6 +246,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
                 MessageBox.Show("Quotation character \" is not allowed.\nIt will be replaced by two apostrophs.",
                     _Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 e.DisplayText = e.DisplayText.Replace("\"", "''");
+                e.Item.SubItems[e.SubItem].Text = e.DisplayText;
+                ValidateHttpHeader();
             }
             else
             {
@@ -296,7 +298,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
 
         /// <summary>
         /// Stops at the first invalid header, so only one message shows per pass. A duplicate name
-        /// makes Dictionary.Add throw ArgumentException.
+        /// also fails validation.
         /// </summary>
         private bool ValidateHttpHeader()
         {
@@ -306,6 +308,12 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             {
                 string key = item.Text;
                 string val = item.SubItems[1].Text;
+                if (headers.ContainsKey(key))
+                {
+                    MessageBox.Show("Header name \"" + key + "\" is used more than once.",
+                        _Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
                 if(IsHeaderValid(key, val))
                 {
                     headers.Add(key, val);
