@@ -531,7 +531,6 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             this._ctrlMqttKeepAlivePeriod.TabIndex = 79;
             this._ctrlMqttKeepAlivePeriod.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this._ctrlMqttKeepAlivePeriod.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnEditKeyPress_OnlyDigits);
-            this._ctrlMqttKeepAlivePeriod.Validated += new System.EventHandler(this.OnLeave_MqttKeepAlivePeriod);
             // _ctrlMqttReConnectPeriod
             this._ctrlMqttReConnectPeriod.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F);
             this._ctrlMqttReConnectPeriod.Location = new System.Drawing.Point(127, 227);
