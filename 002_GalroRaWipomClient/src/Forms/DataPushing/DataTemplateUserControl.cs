@@ -26,7 +26,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             "        \"name\": \"<tag_name>\",\r\n" +
             "        \"units\": \"<tag_units>\",\r\n" +
             "        \"timestamp\": \"<tag_timestamp>\",\r\n" +
-            "        \"value\": \"<tag_value>\",\r\n" +
+            "        \"value\": \"<tag_value>\"\r\n" +
             "    }]";
 
         public DataTemplateUserControl()
