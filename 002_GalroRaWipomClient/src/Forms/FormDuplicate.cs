@@ -221,6 +221,8 @@ namespace GalroRa.WipomClient.Forms
 
         private void _btnDuplicateClose_Click(object sender, EventArgs e)
         {
+            if (_ctrlOptions.SelectedIndex == 0 && !paramForm.CheckInputValidation())
+                return;
             DoDuplicate();
             Close();
         }
