@@ -157,9 +157,9 @@ namespace GalroRa.WipomClient.Forms
 				return;
 
 			var fileExt = Path.GetExtension(_ExportDataInfo.FilePath);
-			if (_ExportDataInfo.FileFormat == ExportFileFormat.CSV && fileExt.ToLower() != "csv")
+			if (_ExportDataInfo.FileFormat == ExportFileFormat.CSV && fileExt.ToLower() != ".csv")
 			{
-				int iToRemove = _ExportDataInfo.FilePath.LastIndexOf('.');
+				int iToRemove = _ExportDataInfo.FilePath.Length - fileExt.Length;
 				_ExportDataInfo.FilePath = _ExportDataInfo.FilePath.Substring(0, iToRemove);
 				_ExportDataInfo.FilePath += ".csv";
 				// Setting the text raises OnFilePathTextChanged, which writes the same path back
@@ -167,9 +167,9 @@ namespace GalroRa.WipomClient.Forms
 				_ctrlFilePath.Text = _ExportDataInfo.FilePath;
 			}
 
-			if (_ExportDataInfo.FileFormat == ExportFileFormat.Excel && fileExt.ToLower() != "xlsx")
+			if (_ExportDataInfo.FileFormat == ExportFileFormat.Excel && fileExt.ToLower() != ".xlsx")
 			{
-				int iToRemove = _ExportDataInfo.FilePath.LastIndexOf('.');
+				int iToRemove = _ExportDataInfo.FilePath.Length - fileExt.Length;
 				_ExportDataInfo.FilePath = _ExportDataInfo.FilePath.Substring(0, iToRemove);
 				_ExportDataInfo.FilePath += ".xlsx";
 				_ctrlFilePath.Text = _ExportDataInfo.FilePath;
@@ -181,7 +181,8 @@ namespace GalroRa.WipomClient.Forms
 			SaveFileDialog dlg = new SaveFileDialog();
 			dlg.AddExtension = true;
 			dlg.CheckPathExists = true;
-			dlg.InitialDirectory = Path.GetDirectoryName(_ctrlFilePath.Text);
+			if (!String.IsNullOrEmpty(_ctrlFilePath.Text) && _ctrlFilePath.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0)
+				dlg.InitialDirectory = Path.GetDirectoryName(_ctrlFilePath.Text);
 			if (_ExportDataInfo.FileFormat == ExportFileFormat.CSV)
 			{
 				dlg.DefaultExt = "csv";
@@ -195,11 +196,11 @@ namespace GalroRa.WipomClient.Forms
 			if (dlg.ShowDialog() != DialogResult.OK)
 				return;
 
+			_ExportDataInfo.FilePath = dlg.FileName;
+			_ctrlFilePath.Text = _ExportDataInfo.FilePath;
 			// Marks the path as already confirmed, so OnExportClick does not ask about replacing
 			// the file.
 			_IsFileManuallySelected = true;
-			_ExportDataInfo.FilePath = dlg.FileName;
-			_ctrlFilePath.Text = _ExportDataInfo.FilePath;
 		}
 
 		private void OnRecordsCheckedChanged(object sender, EventArgs e)
@@ -277,6 +278,7 @@ namespace GalroRa.WipomClient.Forms
 				return;
 
 			_ExportDataInfo.FilePath = _ctrlFilePath.Text;
+			_IsFileManuallySelected = false;
 
 			Verify();
 		}
