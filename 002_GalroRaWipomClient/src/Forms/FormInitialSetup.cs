@@ -227,13 +227,13 @@ namespace GalroRa.WipomClient.Forms
             // Example: C:\pkg\app.tar.gz becomes /tmp/app.tar.gz.
             var remoteFile = destPath + "/" + Path.GetFileName(_ctrlInstallFile.Text);
 
-            var profile = GetWorkingProfile();
-
-            LogInfo("Validating connect info ...");
-            profile.Validate();
-
             try
             {
+                var profile = GetWorkingProfile();
+
+                LogInfo("Validating connect info ...");
+                profile.Validate();
+
                 // step 1 -> send file
                 UploadFile(profile, _ctrlInstallFile.Text, remoteFile);
 
@@ -251,7 +251,7 @@ namespace GalroRa.WipomClient.Forms
                         @"tar -xzvf " + ShellQuote(remoteFile) + @" -C " + destPath,
                         @"rm " + ShellQuote(remoteFile),
                         @"sh " + destPath + @"/install.sh",
-                        @"/home/root/wipom/bin/wipom-srv &"
+                        @"/home/root/wipom/bin/wipom-srv > /dev/null 2>&1 < /dev/null &"
                     };
                 }
                 else
