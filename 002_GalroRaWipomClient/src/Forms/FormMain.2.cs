@@ -716,9 +716,11 @@ namespace GalroRa.WipomClient.Forms
             }
             catch (Exception exp)
             {
-                // Export errors are logged only, and the user is not shown a message.
+                // Export errors are logged and shown to the user.
                 Program.Log.Error(exp.Message);
                 Cursor.Current = Cursors.Default;
+                MessageBox.Show("Failed to export contacts.\n" + exp.Message, _Cfg.Title, MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
             }
             UseWaitCursor = false;
         }
