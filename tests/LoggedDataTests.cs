@@ -241,6 +241,10 @@ public class LoggedDataTests : ClientTest
         Assert.Equal("sep=,", lines[0]);
         Assert.Equal("#,Record Id,Tag Name,Raw Value", lines[1]);
         Assert.Equal(ids.Select((id, n) => $"{n + 1},{id},Pump,1"), lines.Skip(2));
+
+        _Form.DeviceCfg.GetTagConfigByTagId(5).Name = "Pump, north";
+        edi = Export(ExportFileFormat.CSV, ".csv");
+        Assert.Equal($"1,{ids[0]},\"Pump, north\",1", File.ReadAllLines(edi.FilePath)[2]);
     }
 
     [Fact]

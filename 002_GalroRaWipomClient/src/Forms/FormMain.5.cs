@@ -470,8 +470,8 @@ namespace GalroRa.WipomClient.Forms
 
         /// <summary>
         /// Applies the same filters as the Excel path: unchecked record types are skipped, and data
-        /// and alarm records need a known tag. Field text is joined with commas as-is, so a value
-        /// containing a comma or a line break will split the row.
+        /// and alarm records need a known tag. Field text containing a comma, quote or line break
+        /// is quoted, so it stays in one field.
         /// </summary>
         private void AppendRecordsToCsvFile(TextWriter tw, List<LogRecord> Records, ExportDataInfo edi, CancellationToken token)
         {
@@ -490,18 +490,27 @@ namespace GalroRa.WipomClient.Forms
                 if ((Record.Type == Constants.RecordTypes.Event) || (tc != null))
                 {
                     Row = "";
+                    bool firstField = true;
                     foreach (ExportFileColumns Column in edi.Columns)
                     {
-                        // An empty first field means no comma is written before the second field,
-                        // so the row has one field too few.
-                        if (Row.Length > 0) Row += ",";
-                        Row += GetExportFileFieldText(Column, number, Record);
+                        // A comma goes before every field except the first, even if an earlier
+                        // field was empty.
+                        if (!firstField) Row += ",";
+                        firstField = false;
+                        Row += QuoteCsvField(GetExportFileFieldText(Column, number, Record));
                     }
                     tw.WriteLine(Row);
 
                     number++;
                 }
             }
+        }
+
+        private static String QuoteCsvField(String value)
+        {
+            if (value == null) return "";
+            if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0) return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
         #endregion
         #region * Helper Methods *
