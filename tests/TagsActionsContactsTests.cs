@@ -251,6 +251,11 @@ public class TagsActionsContactsTests : ClientTest
             b.Text = "0";
         Click("ReadAll_OnClick");
         Assert.Equal(new[] { "1000", "2000", "3000", "4000" }, boxes.Select(b => b.Text));
+
+        boxes[0].Text = "";
+        Assert.Single(Click("SetAll_OnClick", DialogResult.OK));
+        using (var probe = ClientKit.Probe(_Rtu))
+            Assert.Equal(new uint[] { 1000, 2000, 3000, 4000 }, probe.ReadDICounters().Take(4));
     }
 
     [Fact]

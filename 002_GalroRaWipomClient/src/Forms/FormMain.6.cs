@@ -589,12 +589,16 @@ namespace GalroRa.WipomClient.Forms
       string s2 = _ctrlDIC2.Text;
       string s3 = _ctrlDIC3.Text;
       string s4 = _ctrlDIC4.Text;
-      // The counters are parsed before the client check, so non-numeric text throws here, outside
-      // the try block.
-      uint counter1 = uint.Parse(s1);
-      uint counter2 = uint.Parse(s2);
-      uint counter3 = uint.Parse(s3);
-      uint counter4 = uint.Parse(s4);
+      // The counters are parsed before the client check; non-numeric text is reported and nothing
+      // is written.
+      uint counter1, counter2, counter3, counter4;
+      if (!uint.TryParse(s1, out counter1) || !uint.TryParse(s2, out counter2) ||
+          !uint.TryParse(s3, out counter3) || !uint.TryParse(s4, out counter4))
+      {
+        MessageBox.Show("DI Counter value is incorrect. It should be in range [0..\u202D4 294 967 295\u202C].",
+                        _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        return;
+      }
 
       if (_DeviceClient == null)
       {
@@ -902,7 +906,13 @@ namespace GalroRa.WipomClient.Forms
       // The register address is read from the DAC panel's Tag and must have been set to an int, or the
       // cast throws.
       int regAddr = (int) _ctrlDacControlPanel.Tag;
-      int newValue = int.Parse(_ctrlDacValue.Text);
+      int newValue;
+      if (!int.TryParse(_ctrlDacValue.Text, out newValue))
+      {
+        MessageBox.Show("DAC value is incorrect. It should be in range [0..4095].",
+                        _Cfg.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        return;
+      }
 
       if (_DeviceClient == null)
       {
