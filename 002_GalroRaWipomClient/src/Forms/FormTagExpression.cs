@@ -84,8 +84,10 @@ namespace GalroRa.WipomClient.Forms
 				}
 				else // выражение неверное
 				{
-					// An invalid expression keeps its tokens, and _Index stays 0. Adding a tag
-					// therefore overwrites the array from its first slot.
+					// An invalid expression is discarded: every slot is reset to NONE and _Index
+					// stays 0, so editing starts again from an empty array.
+					for (var i = 0; i < Expression.Expression.Length; i++)
+						Expression.Expression[i] = (short) UserExpressionTokens.NONE;
 					_btnSave.Enabled = false;
 					// Следующий элемент в выражении - тег: 
 					UpdateButtonsStateFor(NextExpressionItem.Tag);
