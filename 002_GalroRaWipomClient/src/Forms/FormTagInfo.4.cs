@@ -56,6 +56,12 @@ namespace GalroRa.WipomClient.Forms
 				this._ctrlTagUnits2.Visible = true;
 				this._ctrlUnitsLabel2.Visible = true;
 				this._ctrlTagUnits2.Width = 273;
+				_ctrlTagUnits2.ReadOnly = false;
+				_ctrlTagUnits2.ResetBackColor();
+				if (_ctrlTagUnits2.Text == "No expression")
+				{
+					_ctrlTagUnits2.Text = "";
+				}
 				_btnExpr.Visible = false;
 				this._ctrlUnitsLabel1.Text = "Closed State";
 				this._ctrlUnitsLabel2.Text = "Opened State";
