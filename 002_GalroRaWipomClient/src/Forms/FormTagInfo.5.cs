@@ -440,9 +440,8 @@ namespace GalroRa.WipomClient.Forms
 			if (e.DisplayText.Length == 0)
 			{
 				MessageBox.Show("You didn't enter value.", MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				// An empty entry is replaced by the item's text column, not by the previous value
-				// of the edited cell.
-				e.DisplayText = e.Item.SubItems[1].Text;
+				// An empty entry is replaced by the previous value of the edited cell.
+				e.DisplayText = e.Item.SubItems[e.SubItem].Text;
 				ValidateData();
 				return;
 			}
