@@ -462,8 +462,8 @@ namespace GalroRa.WipomClient.Forms
 			}
 			else
 			{
-				_ctrlEnableLogging.Enabled = true;
-				_ctrlLogPeriod.Enabled = true;
+				_ctrlEnableLogging.Enabled = !_DevCfg.DeviceInfo.LogTagsAtAlignedTime;
+				_ctrlLogPeriod.Enabled = !_DevCfg.DeviceInfo.LogTagsAtAlignedTime;
 				_ctrlDisplayOnLcd.Enabled = true;
 			}
 
