@@ -64,6 +64,10 @@ public class SettingsTabsTests : ClientTest
 
         Control<TextBox>("_ctrlDeviceName").Text = "Pump*7";
         Assert.True(Refused("OnValidating_DeviceName"));
+
+        byte rtuNumber = _Form.DeviceCfg.DeviceInfo.RtuNumber;
+        Enter("_ctrlRtuNumber", "7a", "OnLeave_RtuNumber", DialogResult.OK);
+        Assert.Equal(rtuNumber, _Form.DeviceCfg.DeviceInfo.RtuNumber);
     }
 
     [Fact]

@@ -253,14 +253,16 @@ namespace GalroRa.WipomClient.Forms
 
         /// <summary>
         /// True only for a non-empty value in 1..255, the range of the byte the value is stored in.
-        /// int.Parse can still throw on digit strings too long for an int.
+        /// Text that is not a valid int, including digit strings too long for an int, is rejected.
         /// </summary>
         private bool IsValidDeviceRtuNumber()
         {
             if (_ctrlRtuNumber.Text == "")
                 return false;
 
-            var v = int.Parse(_ctrlRtuNumber.Text);
+            int v;
+            if (!int.TryParse(_ctrlRtuNumber.Text, out v))
+                return false;
             if (v < 1 || v > 255)
                 return false;
 
@@ -300,7 +302,8 @@ namespace GalroRa.WipomClient.Forms
             if (_ctrlSmsLimit.Text == "")
                 return false;
 
-            if (int.Parse(_ctrlSmsLimit.Text) < 0)
+            int v;
+            if (!int.TryParse(_ctrlSmsLimit.Text, out v) || v < 0)
                 return false;
 
             return true;
@@ -336,7 +339,9 @@ namespace GalroRa.WipomClient.Forms
             if (_ctrlLcdScreensDelay.Text == "")
                 return false;
 
-            var v = int.Parse(_ctrlLcdScreensDelay.Text);
+            int v;
+            if (!int.TryParse(_ctrlLcdScreensDelay.Text, out v))
+                return false;
             if (v < 1 || v > 255)
                 return false;
 
