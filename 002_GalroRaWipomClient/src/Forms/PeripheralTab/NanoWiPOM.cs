@@ -548,17 +548,6 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
             //
             _ctrlDO1RebootBehavior.DropDownStyle = ComboBoxStyle.DropDownList;
             _ctrlDO1RebootBehavior.FormattingEnabled = true;
-            _ctrlDO1RebootBehavior.Items.AddRange(new object[] {
-            "300",
-            "600",
-            "1200",
-            "2400",
-            "4800",
-            "9600",
-            "19200",
-            "38400",
-            "57600",
-            "115200"});
             _ctrlDO1RebootBehavior.Location = new Point(134, 49);
             _ctrlDO1RebootBehavior.Name = "_ctrlDO1RebootBehavior";
             _ctrlDO1RebootBehavior.Size = new Size(119, 28);
