@@ -140,7 +140,7 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
         {
             // Later handlers write into this new instance.
             _Cfg = cfg;
-            Update();
+            UpdateUI();
         }
 
         /// <summary>
