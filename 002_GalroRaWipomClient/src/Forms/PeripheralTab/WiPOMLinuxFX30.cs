@@ -44,7 +44,9 @@ namespace GalroRa.WipomClient.Forms.PeripheralTab
         public void UpdateUI(FX30PeripheralsConfig cfg)
         {
             _Cfg = cfg;
-            Update();
+            _DisableCfgChangedEvent = true;
+            UpdateUI();
+            _DisableCfgChangedEvent = false;
         }
 
         public void UpdateUI()
