@@ -176,7 +176,9 @@ namespace GalroRa.WipomClient.Helpers
         {
             Bitmap b = null;
             using (FileStream fs = new FileStream(fileName, FileMode.Open)) {
-                b = new Bitmap(fs);
+                using (Bitmap tmp = new Bitmap(fs)) {
+                    b = new Bitmap(tmp);
+                }
                 fs.Close();
             }
             return b;
