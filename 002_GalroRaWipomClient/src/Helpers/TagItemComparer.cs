@@ -34,8 +34,7 @@ namespace GalroRa.WipomClient.Helpers
 
         public int Compare(object x, object y) // IComparer Member
         {
-                // Stays -1 when the second value does not parse, so such rows sort before the
-                // others.
+                // Every branch below assigns the result; values that do not parse take a default.
                 int returnVal = -1;
                 DateTime dx = DateTime.MinValue, dy = DateTime.MinValue;
                 int ix = 0, iy = 0;
@@ -45,22 +44,20 @@ namespace GalroRa.WipomClient.Helpers
                 if ((header.Contains("#")) || (header.Contains("Value")) || (header.Contains("Address"))
                     || (header.Contains("RTU")) || (header.Contains("Log Period")))
                 {
-                    // A first value that does not parse counts as 0.
+                    // A value that does not parse counts as 0.
                     int.TryParse(((ListViewItem)x).SubItems[col].Text, out ix);
-                    if (int.TryParse(((ListViewItem)y).SubItems[col].Text, out iy))
-                    {
-                        // Equal values return 0 straight away; reversing zero would change nothing
-                        // anyway.
-                        if (ix < iy) returnVal = -1;
-                        else if (ix > iy) returnVal = 1;
-                        else return 0;
-                    }
+                    int.TryParse(((ListViewItem)y).SubItems[col].Text, out iy);
+                    // Equal values return 0 straight away; reversing zero would change nothing
+                    // anyway.
+                    if (ix < iy) returnVal = -1;
+                    else if (ix > iy) returnVal = 1;
+                    else return 0;
                 }
                 else if ((header.Contains("Date")) || (header.Contains("Time")))
                 {
                     DateTime.TryParse(((ListViewItem)x).SubItems[col].Text, out dx);
-                    if(DateTime.TryParse(((ListViewItem)y).SubItems[col].Text, out dy))
-                        returnVal = DateTime.Compare(dx, dy);
+                    DateTime.TryParse(((ListViewItem)y).SubItems[col].Text, out dy);
+                    returnVal = DateTime.Compare(dx, dy);
                 }
                 else
                     returnVal = String.Compare(((ListViewItem)x).SubItems[col].Text,
