@@ -67,9 +67,9 @@ namespace GalroRa.WipomClient.Helpers
         if (!Directory.Exists(Path.GetDirectoryName(output)))
           Directory.CreateDirectory(Path.GetDirectoryName(output));
 
-        if (!name.Equals("./", StringComparison.InvariantCulture))
+        if (!name.EndsWith("/", StringComparison.InvariantCulture))
         {
-          using (FileStream fileStream = File.Open(output, FileMode.OpenOrCreate, FileAccess.Write))
+          using (FileStream fileStream = File.Open(output, FileMode.Create, FileAccess.Write))
           {
             byte[] buf = new byte[size];
             stream.Read(buf, 0, buf.Length);
