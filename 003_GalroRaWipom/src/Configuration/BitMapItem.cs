@@ -65,8 +65,8 @@ namespace GalroRa.Wipom.Configuration {
         }
 
         public int GetHashCode(BitMapItem obj) {
-            // Mixes in Id, which Equals ignores; equal items with different Ids hash differently.
-            return (int)(obj.TagId | (obj.Id << 16) | (obj.Position << 24));
+            // Leaves out Id, which Equals ignores.
+            return (int)(obj.TagId | (obj.Position << 24));
         }
     }
 }
