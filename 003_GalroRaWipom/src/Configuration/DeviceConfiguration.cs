@@ -1149,15 +1149,16 @@ namespace GalroRa.Wipom.Configuration
 
         public void SaveToFile(String PathToFile, string clientVersion)
         {
-            // FileMode.Create truncates an existing file. The writer is not disposed if
-            // SaveToString throws.
-            StreamWriter fs = new StreamWriter(new FileStream(PathToFile, FileMode.Create, FileAccess.Write));
-
+            // FileMode.Create truncates an existing file, so the data is built before the file
+            // is opened.
             String data = SaveToString(clientVersion);
 
-            fs.Write(data);
+            using (StreamWriter fs = new StreamWriter(new FileStream(PathToFile, FileMode.Create, FileAccess.Write)))
+            {
+                fs.Write(data);
 
-            fs.Close();
+                fs.Close();
+            }
         }
 
 
