@@ -55,6 +55,12 @@ public class CodecTests
     }
 
     [Fact]
+    public void DeviceInfo_FirmwareBefore390GetsPacketVersion3()
+    {
+        Assert.Equal(3, new DeviceInfo().ToArray(Hw, 389)[0]);
+    }
+
+    [Fact]
     public void ActionConfig_WriteFrameReadsBack()
     {
         ActionConfig sent = SampleAction();

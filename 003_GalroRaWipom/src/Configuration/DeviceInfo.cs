@@ -248,7 +248,7 @@ namespace GalroRa.Wipom.Configuration
           case HardwareId.CELIA:
             if (firmwareVersion < 154)
               packetVersion = 3;
-            if (firmwareVersion < 165)
+            else if (firmwareVersion < 165)
               packetVersion = 6;
             break;
           default:
@@ -256,14 +256,14 @@ namespace GalroRa.Wipom.Configuration
             {
               if (firmwareVersion < 390)
                 packetVersion = 3;
-              if (firmwareVersion < 394)
+              else if (firmwareVersion < 394)
                 packetVersion = 6;
             }
             else if (hwId == HardwareId.MCAM_M7 || hwId == HardwareId.MCAM_M7_DIN || hwId == HardwareId.MCAM_PICO)
             {
               if (firmwareVersion < 390)
                 packetVersion = 3;
-              if (firmwareVersion < 402)
+              else if (firmwareVersion < 402)
                 packetVersion = 6;
             }
             else
