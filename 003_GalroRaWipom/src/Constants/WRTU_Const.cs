@@ -182,7 +182,7 @@ namespace GalroRa.Wipom.Constants
         public const int HW_NANO_DO_CHANNEL_DOUT2 = 2;
         public const int HW_NANO_DO_COUNT = 2;
         public const int HW_NANO_DO_FIRST_CHANNEL = HW_NANO_DO_CHANNEL_DOUT1;
-        public const int HW_NANO_DO_LAST_CHANNEL = 3;
+        public const int HW_NANO_DO_LAST_CHANNEL = HW_NANO_DO_CHANNEL_DOUT2;
 
         /// <summary>
         /// Coil and register addresses start at 1, not 0, and end at 9999. That gives 9999 usable
@@ -208,7 +208,7 @@ namespace GalroRa.Wipom.Constants
         public const byte WRTU_PUSHDATA_CFG_VER2 = 2;
         public const byte WRTU_PUSHDATA_CFG_VER3 = 3;
         public const byte WRTU_PUSHDATA_CFG_VER4 = 4;
-        public const byte WRTU_PUSHDATA_CFG_VER5 = 6;
+        public const byte WRTU_PUSHDATA_CFG_VER5 = 5;
         public const byte WRTU_PUSHDATA_CFG_VER6 = 6;
         public const byte WRTU_PUSHDATA_CFG_VER7 = 7;
         public const byte WRTU_PUSHDATA_CFG_VER8 = 8;
