@@ -163,9 +163,13 @@ namespace GalroRa.Wipom.Configuration
         public bool Equals(ContactInfo x, ContactInfo y)
         {
             // The "+" separator keeps "Ann"+"Lee" apart from "An"+"nLee". A null FirstName or
-            // LastName on either side throws.
-            var val1 = x.FirstName.Trim() + "+" + x.LastName.Trim();
-            var val2 = y.FirstName.Trim() + "+" + y.LastName.Trim();
+            // LastName on either side is treated as empty.
+            if (ReferenceEquals(x, y))
+                return true;
+            if (x == null || y == null)
+                return false;
+            var val1 = (x.FirstName ?? "").Trim() + "+" + (x.LastName ?? "").Trim();
+            var val2 = (y.FirstName ?? "").Trim() + "+" + (y.LastName ?? "").Trim();
             if (val1.ToLower() == val2.ToLower())
                 return true;
             return false;
