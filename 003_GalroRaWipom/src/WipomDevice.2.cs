@@ -658,8 +658,9 @@ namespace GalroRa.Wipom
             byte[] ModbusCmd = Protocol.BuildGetLogInfoCmd();
             byte[] response;
             _ModbusClient.ExecuteCommand(ModbusCmd, out response);
+            ThrowExceptionIfErrorCode(response);
             // The three counters are 4-byte big-endian values at bytes 3-6, 7-10 and 11-14.
-            // Example: 00 00 01 00 gives 256. No error code is checked on this response before
+            // Example: 00 00 01 00 gives 256. The error code is checked on this response before
             // parsing.
             StartId = 0;
             StartId |= ((UInt32)response[3] << 24);
