@@ -630,8 +630,7 @@ namespace GalroRa.Wipom
             cmd = Protocol.BuildWriteTagCfgCmd(tc, _HardwareId, _FirmwareVersionNumber);
 
             // The write is attempted up to 5 times. Only ModbusExceptionException causes a retry.
-            // If every attempt fails, the method returns without throwing, so the caller cannot
-            // tell that the write failed.
+            // If every attempt fails, the last ModbusExceptionException is rethrown to the caller.
             int retries = 5;
             while (retries-- > 0)
             {
@@ -644,6 +643,10 @@ namespace GalroRa.Wipom
                     /// 5003 - The MODBUS or Gigacloud SS puts too much pressure on the device. It seems that when
                     /// gateway starts a poll (handling a MODBUS read) the device cannot process the Write Tag command.
                     /// In this situation this command returns error code 5003 that we simply ignore and retry.
+                    if (retries == 0)
+                    {
+                        throw;
+                    }
                     continue;
                 }
                 // A device error code is not retried. It throws right away.
