@@ -391,9 +391,8 @@ namespace GalroRa.Wipom
 
             if (tt == TagType.WRTU_TAG_TYPE_AI_RMS)
             {
-                // The addresses match the RMS group in the all-registers list, but the labels here
-                // differ from the labels there.
-                ret.Add(30006, "30006 : AIN2 RMS"); ret.Add(30007, "30007 : AIN3 RMS");
+                // The addresses and labels match the RMS group in the all-registers list.
+                ret.Add(30006, "30006 : AIN1 RMS"); ret.Add(30007, "30007 : AIN2 RMS");
             }
 
             // Digital inputs start at 10001 for every model. The input count and the use of the
