@@ -311,6 +311,9 @@ namespace GalroRa.Wipom
             // The transport kind is read before Dispose, because Disconnect sets _ModbusClient to
             // null.
             var serial = _ModbusClient is ModbusRtuClient;
+            // The reset pulse needs the open serial client, so it is sent before Dispose.
+            if (serial && reset)
+                ResetBoard();
             // Dispose clears only the client, the port and the connection type. The saved name,
             // address, RTU and timeouts stay set, so the Init calls below can reuse them.
             Dispose();
@@ -319,8 +322,6 @@ namespace GalroRa.Wipom
             Thread.Sleep(5000); //wait device reset
             if (serial)
             {
-                if (reset)
-                    ResetBoard();
                 // The caller's extra delay applies only on the serial path. On TCP the delay
                 // argument is ignored.
                 if (delay.HasValue)
