@@ -38,26 +38,22 @@ namespace GalroRa.WipomClient.Helpers
             DateTime dx = DateTime.MinValue, dy = DateTime.MinValue;
             double ix = 0, iy = 0;
 
-            // Numeric compare (values have decimals); a second value that fails to parse leaves -1,
-            // and a first one that fails reads as 0.
+            // Numeric compare (values have decimals); a value that fails to parse reads as 0.
             if ((header.Contains("#")) || (header.Contains("Value")) || (header.Contains("Address"))
                 || (header.Contains("RTU")))
             {
                 double.TryParse(x.SubItems[col].Text, out ix);
-                if (double.TryParse(y.SubItems[col].Text, out iy))
-                {
-                    if (ix < iy) returnVal = -1;
-                    else if (ix > iy) returnVal = 1;
-                    else return 0;
-                }
+                double.TryParse(y.SubItems[col].Text, out iy);
+                if (ix < iy) returnVal = -1;
+                else if (ix > iy) returnVal = 1;
+                else return 0;
             }
             else if ((header.Contains("Date")) || (header.Contains("Time")))
             {
-                // A date that fails to parse on the first side becomes DateTime.MinValue and sorts
-                // earliest.
+                // A date that fails to parse becomes DateTime.MinValue and sorts earliest.
                 DateTime.TryParse(x.SubItems[col].Text, out dx);
-                if (DateTime.TryParse(y.SubItems[col].Text, out dy))
-                    returnVal = DateTime.Compare(dx, dy);
+                DateTime.TryParse(y.SubItems[col].Text, out dy);
+                returnVal = DateTime.Compare(dx, dy);
             }
             else
                 returnVal = string.Compare(x.SubItems[col].Text, y.SubItems[col].Text);
