@@ -1,4 +1,4 @@
-// The settings of the General, Communications and Peripherals tabs (issue 7), through the client's
+// The settings of the General, Communications and Peripherals tabs, through the client's
 // own handlers: a change reaches the project and, applied, the RTU stand-in; a refused value is
 // refused. The SMTP test mail goes to a local SMTP server from Debian's python3-aiosmtpd.
 using System;

@@ -1,4 +1,4 @@
-// Tags, actions, contacts and the I/O controls of the main window (issue 6), run through the
+// Tags, actions, contacts and the I/O controls of the main window, run through the
 // client's own handlers, against the RTU stand-in where the job talks to the device.
 using System;
 using System.Collections.Generic;
