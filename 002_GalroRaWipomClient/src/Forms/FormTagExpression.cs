@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GalroRa.Wipom.Configuration;
+using GalroRa.Wipom.Constants;
 
 namespace GalroRa.WipomClient.Forms
 {
@@ -52,7 +53,7 @@ namespace GalroRa.WipomClient.Forms
 			{
 				// Addresses 45000..45199 are system expression tags and are not offered for
 				// selection. Both bounds are inclusive.
-				if (t.Addr >= 45000 && t.Addr <= 45199)
+				if (t.Addr >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST && t.Addr <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST)
 					continue;
 				_ctrlTagList.Items.Add(t.Name);
 			}

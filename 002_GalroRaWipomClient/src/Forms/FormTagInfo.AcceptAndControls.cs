@@ -37,7 +37,7 @@ namespace GalroRa.WipomClient.Forms
 			_TagCfg.Addr = (tagAddr == null) ? 0 : tagAddr.Address;
 			// Addresses 45000 to 45199 select counter tags, which never keep a second unit, so
 			// Units2 is blanked even if the text box holds a value.
-			if (_TagCfg.Addr >= 45000 && _TagCfg.Addr <= 45199)
+			if (_TagCfg.Addr >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST && _TagCfg.Addr <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST)
 			{
 				_TagCfg.Units2 = "";
 			}
@@ -58,7 +58,7 @@ namespace GalroRa.WipomClient.Forms
 			// The same 45000 to 45199 range is checked again here so that GetTagType can tell
 			// counter tags apart from other tags that show the same type text.
 			bool isCounterType = false;
-			if (tagAddr != null && tagAddr.Address >= 45000 && tagAddr.Address <= 45199)
+			if (tagAddr != null && tagAddr.Address >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST && tagAddr.Address <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST)
 			{
 				isCounterType = true;
 			}

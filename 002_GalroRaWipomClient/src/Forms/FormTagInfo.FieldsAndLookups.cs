@@ -233,7 +233,7 @@ namespace GalroRa.WipomClient.Forms
             //
             //Set fields in Custom Expression tab
             //
-            if ((_TagCfg.Addr >= 45000) && (_TagCfg.Addr <= 45199))
+            if ((_TagCfg.Addr >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST) && (_TagCfg.Addr <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST))
             {
                 this._ctrlTagUnits2.MaxLength = 1024;
                 if (_Mode == OperationMode.Edit)
@@ -429,7 +429,7 @@ namespace GalroRa.WipomClient.Forms
                     return false;
                 }
                 int HReg = AddrItem.Address;
-                if ((HReg >= 45000) && (HReg <= 45199))
+                if ((HReg >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST) && (HReg <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST))
                 {
                     return true;
                 }

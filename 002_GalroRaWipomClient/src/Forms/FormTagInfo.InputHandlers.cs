@@ -79,8 +79,8 @@ namespace GalroRa.WipomClient.Forms
 
 				// Addresses 45000..45199 are the user-expression slots. There, the second units
 				// box shows a read-only expression instead of units text, with a longer MaxLength.
-				if (item.Address >= 45000 &&
-					item.Address <= 45199)
+				if (item.Address >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST &&
+					item.Address <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST)
 				{
 					this._ctrlTagUnits2.Visible = true;
 					_ctrlTagUnits2.ReadOnly = true;
@@ -145,7 +145,7 @@ namespace GalroRa.WipomClient.Forms
 			{
 				// Skip expression slots already used by another expression. The tag's own address
 				// stays listed so an edited tag can keep its slot.
-				if (type == TagType.WRTU_TAG_TYPE_REG	&& regId >= 45000 && regId <= 45199
+				if (type == TagType.WRTU_TAG_TYPE_REG	&& regId >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST && regId <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST
 					&& regId != _TagCfg.Addr && _DevCfg.GetUserExpressionByAddr(regId) != null)
 				{
 					continue;
@@ -852,8 +852,8 @@ namespace GalroRa.WipomClient.Forms
 	        // does not apply to them.
 	        if (item == null) { return true; }
 
-	        if (item.Address >= 45000 && 
-	            item.Address <= 45199) 
+	        if (item.Address >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST && 
+	            item.Address <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST) 
 	        { 
 	            return true; 
 	        }
