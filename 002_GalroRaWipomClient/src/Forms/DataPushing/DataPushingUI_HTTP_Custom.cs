@@ -240,21 +240,17 @@ namespace GalroRa.WipomClient.Forms.DataPushing
                 MessageBox.Show(e.SubItem == 0 ? "You didn't enter key." : "You didn't enter value.",
                     _Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 e.DisplayText = e.Item.SubItems[e.SubItem].Text;
+                return;
             }
-            else if (e.DisplayText.Contains('\"'))
+            if (e.DisplayText.Contains('\"'))
             {
                 MessageBox.Show("Quotation character \" is not allowed.\nIt will be replaced by two apostrophs.",
                     _Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 e.DisplayText = e.DisplayText.Replace("\"", "''");
-                e.Item.SubItems[e.SubItem].Text = e.DisplayText;
-                ValidateHttpHeader();
             }
-            else
-            {
-                e.Item.SubItems[e.SubItem].Text = e.DisplayText;
-                // validate HTTP headers new values
-                ValidateHttpHeader();
-            }
+            e.Item.SubItems[e.SubItem].Text = e.DisplayText;
+            // validate HTTP headers new values
+            ValidateHttpHeader();
         }
 
         /// <summary>
