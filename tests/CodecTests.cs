@@ -61,6 +61,16 @@ public class CodecTests
     }
 
     [Fact]
+    public void SmtpConfig_FixedWidthFieldsOfOldFirmwareReadBack()
+    {
+        const int fw = 280;
+        SmtpConfig sent = new SmtpConfig { Address = "smtp.example.org", Port = 587, Login = "ann", Password = "pw" };
+        SmtpConfig read = new SmtpConfig();
+        read.Parse(Reply(0x37, Protocol.BuildWriteSmtpCfgCmd(sent, Hw, fw)), 3, fw);
+        Assert.Equal(new object[] { sent.Address, sent.Port, sent.Login, sent.Password }, new object[] { read.Address, read.Port, read.Login, read.Password });
+    }
+
+    [Fact]
     public void ActionConfig_WriteFrameReadsBack()
     {
         ActionConfig sent = SampleAction();

@@ -104,10 +104,9 @@ namespace GalroRa.Wipom.Configuration
         {
             List<byte> TmpData = new List<byte>();
 
-            // The header always says version 3, even when the legacy fixed-width body below is
-            // written. Parse therefore has to be told the firmware, because the version byte alone
-            // does not describe the layout.
-            TmpData.Add(3);                             // RecVersion
+            // The version byte names the body written below, as Parse reads it: 1 for the
+            // fixed-width fields, 2 for length-prefixed strings without the subject, 3 with it.
+            TmpData.Add((byte)(hwId == HardwareId.FX30 || hwId == HardwareId.CloudgateMini || hwId == HardwareId.CELIA || firmwareVersion >= 291 ? 3 : firmwareVersion > 285 ? 2 : 1)); // RecVersion
 
             TmpData.Add((byte)(Port >> 8));
             TmpData.Add((byte)(Port >> 0));
