@@ -89,6 +89,16 @@ public class LoggedDataTests : ClientTest
         Assert.Empty(ClientKit.Get<List<ListViewItem>>(_Form, "_vlistAlarmRecords"));
         Assert.Empty(ClientKit.Get<List<ListViewItem>>(_Form, "_vlistEventRecords"));
         Assert.True(ClientKit.Get<Button>(_Form, "_btnExportToCsv").Enabled);
+
+        // Offline the button stays enabled: Read only asks to connect, and the records read stay listed.
+        _Form.Disconnect();
+        using (var dialogs = ClientKit.Answer(DialogResult.OK))
+        {
+            ClientKit.Call(_Form, "OnReadLoggedDataClick", _Form, EventArgs.Empty);
+            Assert.Single(dialogs.Dialogs);
+        }
+        Assert.Contains(Log(), l => l.Contains("Device Client is not created"));
+        Assert.Equal(ids, ListedIds());
     }
 
     [Fact]

@@ -320,6 +320,13 @@ namespace GalroRa.WipomClient.Forms
 
         private void OnReadLoggedDataClick(object sender, EventArgs e)
         {
+            // Offline, ReadLoggedData only tells the user to connect; the options dialog and the
+            // lists of records already read are left alone.
+            if (_DeviceClient == null)
+            {
+                ReadLoggedData(new ReadLoggedDataOptions());
+                return;
+            }
             int FirstRecordId = 0;
             // The start id is one past the highest record id (Tag) held in any of the three lists,
             // whatever order they are sorted in. For example, highest tags 10, 14 and 12 give a
