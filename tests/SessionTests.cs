@@ -82,6 +82,22 @@ public class SessionTests : ClientTest
     }
 
     [Fact]
+    public void ABackupPathTypedBeforePreviousIsKeptAndUsed()
+    {
+        _Form = ClientKit.OpenMainWindow();
+        string backup = Path.Combine(Path.GetTempPath(), "session-previous.wproj");
+        File.Delete(backup);
+        using (ClientKit.Answer(ClientKit.SelectTcp(_Rtu.Port), (Action<Form>)(f =>
+        {
+            ClientKit.Get<CheckBox>(f, "_ctrlBackup").Checked = true;
+            ClientKit.Get<TextBox>(f, "_ctrlBackupPath").Text = backup;
+            ClientKit.Call(f, "Prev_OnClick", f, EventArgs.Empty);
+        }), ClientKit.SelectTcp(_Rtu.Port), ClientKit.Click("Start_OnClick")))
+            ClientKit.Call(_Form, "Connect_OnClick", _Form, EventArgs.Empty);
+        Assert.True(File.Exists(backup));
+    }
+
+    [Fact]
     public void WizardWritesAProjectAndReadsTheSameBack()
     {
         ClientKit.StartProgram();

@@ -56,11 +56,11 @@ namespace GalroRa.WipomClient.Forms.ConnectionWizard
 			// Set sync time option
 			_ctrlSyncTimeToPC.Checked = _Wizard.SyncTime;
 
+			// Set backup path, before the option: checking the box stores the box's path
+			_ctrlBackupPath.Text = _Wizard.BackupFilePath;
+
 			// Set backup option
 			_ctrlBackup.Checked = _Wizard.DoBackup;
-
-			// Set backup path
-			_ctrlBackupPath.Text = _Wizard.BackupFilePath;
 
 			// Set offline option
 			_ctrlGoOffline.Checked = _Wizard.GoOfflineOnCompleted;
