@@ -93,6 +93,28 @@ public class TagsActionsContactsTests : ClientTest
     }
 
     [Fact]
+    public void TheTagDialogShowsTheCountsOfAScaledModbusTagsRegister()
+    {
+        Online(DialogResult.No);
+        using (var probe = ClientKit.Probe(_Rtu))
+            probe.ModbusClient.WriteRegister(42001, 1234);
+        var tag = new TagConfig { Name = "Flow", Type = (byte)TagType.WRTU_TAG_TYPE_MB, mbRtu = 5, mbRegisterType = 3, mbRegister = 42001 };
+        tag.ScalingInfo.IsEnabled = true;
+        _Form.DeviceCfg.AddTag(tag);
+        ClientKit.Call(_Form, "UpdateTagsList", -1);
+        Select("_ctrlTagsList", 0);
+
+        string counts = null;
+        Click("TagsEdit_OnClick", (Action<Form>)(f =>
+        {
+            ClientKit.Call(f, "OnTimer", f, EventArgs.Empty);
+            counts = ClientKit.Get<Label>(f, "_ctrlCurrentCounts").Text;
+            f.DialogResult = DialogResult.Cancel;
+        }), DialogResult.Yes);
+        Assert.Equal("1234", counts);
+    }
+
+    [Fact]
     public void ValueMapTextTypedIntoTheCellEditorReachesTheProject()
     {
         Online(DialogResult.No);

@@ -345,6 +345,11 @@ namespace GalroRa.WipomClient.Forms
                     case TagType.WRTU_TAG_TYPE_REG:
                         UpdateCurrentCountsFromDeviceRegister(ModbusClient);
                         break;
+                    // Modbus tags read the tag's own register at the tag's RTU address
+                    case TagType.WRTU_TAG_TYPE_MB:
+                    case TagType.WRTU_TAG_TYPE_MBTCP:
+                        UpdateCurrentCountsFromModbusRegister(ModbusClient);
+                        break;
                 }
             }
             catch
