@@ -210,6 +210,19 @@ public class SettingsTabsTests : ClientTest
     }
 
     [Fact]
+    public void APushPeriodUnderAMinuteClearsTheOffsetShownAndStored()
+    {
+        _Form = ClientKit.OpenMainWindow();
+        var dp = _Form.DeviceCfg.DataPushingCfg;
+        dp.IsEnabled = true; dp.Period = 300; dp.Offset = 30;
+        using (var ui = new GalroRa.WipomClient.Forms.DataPushing.NewBoundaryUserControl())
+        {
+            ClientKit.Get<ComboBox>(ui, "_ctrlDataPushingPeriod").SelectedItem = "30 sec";
+            Assert.Equal(("0", 30, 0), (ClientKit.Get<TextBox>(ui, "_ctrlDataPushingOffset").Text, dp.Period, dp.Offset));
+        }
+    }
+
+    [Fact]
     public void DoRebootBehaviourAndDoByTagReachTheDeviceOnApply()
     {
         Online(DialogResult.No);

@@ -258,7 +258,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             int newPeriod = Utilities.GetPeriodInSecondsFromText(_ctrlDataPushingPeriod.Text);
 
             // The minute offset only applies to periods of at least 60 seconds while pushing is
-            // enabled. Otherwise the box is disabled and shows 0.
+            // enabled. Otherwise the box is disabled and shows 0, and a period the user picks
+            // also sets the stored offset to 0.
             if (newPeriod >= 60 && pushingCfg.IsEnabled)
             {
                 _ctrlDataPushingOffset.Enabled = true;
@@ -267,6 +268,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             {
                 _ctrlDataPushingOffset.Enabled = false;
                 _ctrlDataPushingOffset.Text = "0";
+                if (orgPeriod != newPeriod) pushingCfg.Offset = 0;
             }
 
             if (orgPeriod != newPeriod)

@@ -203,8 +203,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             int t1 = cfg.Period;
             int t2 = Utilities.GetPeriodInSecondsFromText(_ctrlDataPushingPeriod.Text);
             // The offset applies only to periods of at least 60 seconds ("1 min" and up) and only
-            // while pushing is enabled. Otherwise the box is disabled and shows "0". Only the box
-            // text is reset here, not cfg.Offset.
+            // while pushing is enabled. Otherwise the box is disabled and shows "0", and a period
+            // the user picks also sets cfg.Offset to 0.
             if (t2 >= 60 && cfg.IsEnabled)
             {
                 _ctrlDataPushingOffset.Enabled = true;
@@ -213,6 +213,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             {
                 _ctrlDataPushingOffset.Enabled = false;
                 _ctrlDataPushingOffset.Text = "0";
+                if (t1 != t2) cfg.Offset = 0;
             }
             if (t1 != t2)
             {

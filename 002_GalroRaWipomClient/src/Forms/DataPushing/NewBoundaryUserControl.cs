@@ -84,8 +84,8 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             var prevValue = cfg.Period;
             var newValue = Utilities.GetPeriodInSecondsFromText(_ctrlDataPushingPeriod.Text);
             // The offset is editable only for periods of at least 60 seconds while pushing is
-            // enabled. Otherwise only the box is reset to "0". cfg.Offset is written by the offset
-            // Leave handler.
+            // enabled. Otherwise the box is reset to "0", and so is cfg.Offset when the user picks
+            // the period (the disabled box's Leave handler never runs).
             if (newValue >= 60 && cfg.IsEnabled)
             {
                 _ctrlDataPushingOffset.Enabled = true;
@@ -94,6 +94,7 @@ namespace GalroRa.WipomClient.Forms.DataPushing
             {
                 _ctrlDataPushingOffset.Enabled = false;
                 _ctrlDataPushingOffset.Text = "0";
+                if (prevValue != newValue) cfg.Offset = 0;
             }
             if (prevValue != newValue)
             {
