@@ -106,15 +106,14 @@ namespace GalroRa.Wipom.Configuration
 
             // The version byte names the body written below, as Parse reads it: 1 for the
             // fixed-width fields, 2 for length-prefixed strings without the subject, 3 with it.
-            TmpData.Add((byte)(hwId == HardwareId.FX30 || hwId == HardwareId.CloudgateMini || hwId == HardwareId.CELIA || firmwareVersion >= 291 ? 3 : firmwareVersion > 285 ? 2 : 1)); // RecVersion
+            bool alwaysPrefixed = hwId == HardwareId.FX30 || hwId == HardwareId.CloudgateMini || hwId == HardwareId.CELIA;
+            TmpData.Add((byte)(alwaysPrefixed || firmwareVersion >= 291 ? 3 : firmwareVersion > 285 ? 2 : 1)); // RecVersion
 
             TmpData.Add((byte)(Port >> 8));
             TmpData.Add((byte)(Port >> 0));
 
             // These platforms always take length-prefixed strings, including the subject.
-            if (hwId == HardwareId.FX30 ||
-                hwId == HardwareId.CloudgateMini ||
-                hwId == HardwareId.CELIA)
+            if (alwaysPrefixed)
             {
                 // The prefix is the character count cast to a byte. A string longer than 255 wraps
                 // its prefix, and multibyte encodings may not match it.
