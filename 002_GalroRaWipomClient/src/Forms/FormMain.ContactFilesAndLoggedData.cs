@@ -397,7 +397,7 @@ namespace GalroRa.WipomClient.Forms
                     LastRecordNumber = 0;
                     // GetLogInfo is tried only on firmware 257 or newer; on failure
                     // UseLimitRecordsOption stays false and TotalRecords stays -1.
-                    if (_DeviceClient.FirmwareVersionNumber >= 257 && _DeviceClient != null)
+                    if (_DeviceClient.FirmwareVersionNumber >= 257)
                     {
                         try
                         {
