@@ -98,11 +98,9 @@ public class TagsActionsContactsTests : ClientTest
         Online(DialogResult.No);
         using (var probe = ClientKit.Probe(_Rtu))
             probe.ModbusClient.WriteRegister(42001, 1234);
-        var tag = new TagConfig { Name = "Flow", Type = (byte)TagType.WRTU_TAG_TYPE_MB, mbRtu = 5, mbRegisterType = 3, mbRegister = 42001 };
+        var tag = SelectedTag((byte)TagType.WRTU_TAG_TYPE_MB, 0);
+        tag.mbRtu = 5; tag.mbRegisterType = 3; tag.mbRegister = 42001;
         tag.ScalingInfo.IsEnabled = true;
-        _Form.DeviceCfg.AddTag(tag);
-        ClientKit.Call(_Form, "UpdateTagsList", -1);
-        Select("_ctrlTagsList", 0);
 
         string counts = null;
         Click("TagsEdit_OnClick", (Action<Form>)(f =>
